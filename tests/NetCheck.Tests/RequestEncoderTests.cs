@@ -1,0 +1,10 @@
+using Xunit;
+
+namespace NetCheck.Tests
+{
+    public class PlaceholderTests
+    {
+        [Fact]
+        public void Builds() { Assert.True(true); }
+    }
+}
