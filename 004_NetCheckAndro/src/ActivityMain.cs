@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using Common.App.Resource;
+using App.Resource;
 
 using Android.App;
 using Android.Content;
@@ -10,16 +11,11 @@ using Android.Widget;
 using Android.Views;
 using Android.Net;
 using Android.Support.V4.App;
-using Android.Support.V4.Content;
 using Android.Support.V4.View;
 using Android.Util;
 using Framework;
-using Framework.Ap;
 using Framework.Base;
-using Framework.Resource;
-using Framework.Sys;
 using Framework.Ui;
-using Framework.Ui.Dialog;
 
 using Object = Java.Lang.Object;
 using Runnable = Java.Lang.Runnable;
@@ -61,6 +57,7 @@ namespace NetCheck.Andro
 			RequestWindowFeature(WindowFeatures.NoTitle);
 			SetContentView(Resource.Layout.ActivityMainTabs);
 			CreateTabs();
+			CustomInitValreLin();
 		}
 
 		private void CreateTabs()

@@ -9,7 +9,6 @@ using Android.Util;
 using Android.Views;
 
 using Framework;
-using Framework.Io;
 using Framework.Net;
 
 using Debug = System.Diagnostics.Debug;
@@ -48,7 +47,7 @@ namespace NetCheck.Andro
 			{
 				if (a_BasicStatus.WifiName != WifiName)
 				{
-					Lib.Log("WifiName Changed: " + InternetSource);
+					Lib.Log("WifiName Changed: " + WifiName);
 					return ChangeStatus.ServiceChange;
 				}
 				if (a_BasicStatus.WifiIp != WifiIp)

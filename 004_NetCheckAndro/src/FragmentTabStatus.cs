@@ -16,14 +16,13 @@ using Framework.Andro;
 using Framework.Base;
 using Framework.Extension;
 using Framework.Internet;
-using Framework.Log;
-using Framework.Media.Image;
 using Framework.Net;
 using System.Collections.Generic;
-using Android.Animation;
 using Android.Graphics.Drawables;
 using Android.Graphics;
 using Android.Telephony;
+using MobileSubType = ValreLin.MessageObjects.MobileSubType;
+using NetworkType = Android.Telephony.NetworkType;
 
 namespace NetCheck.Andro
 {
@@ -185,10 +184,10 @@ namespace NetCheck.Andro
 
       _LayoutMain = inflater.Inflate(Resource.Layout.FragmentTabStatus, container, false);
       
-      _ImageViewWifi = _LayoutMain.FindViewById<ImageView>(Resource.Id.imageViewWifi);
+      _ImageViewWifi = _LayoutMain.FindViewById<ImageView>(Resource.Id.ImageViewWifi);
       _ImageViewWifi.Click += delegate { StartActivity(new Intent(Android.Provider.Settings.ActionWifiSettings)); };      
 
-      _ImageViewMobile = _LayoutMain.FindViewById<ImageView>(Resource.Id.imageViewMobile);
+      _ImageViewMobile = _LayoutMain.FindViewById<ImageView>(Resource.Id.ImageViewMobile);
       _ImageViewMobile.Click += delegate { StartActivity(new Intent(Android.Provider.Settings.ActionWirelessSettings)); };
 
       _ImageViewCircleDns = _LayoutMain.FindViewById<ImageView>(Resource.Id.ImageViewCircleDns);
@@ -200,7 +199,7 @@ namespace NetCheck.Andro
       _ImageViewCircleHttps = _LayoutMain.FindViewById<ImageView>(Resource.Id.ImageViewCircleHttps);
       _ImageViewCircleHttps.SetAnimatedBackgroundResource(Resource.Drawable.LoadingAnimation);
 
-      _ImageViewCircleOwnIp = _LayoutMain.FindViewById<ImageView>(Resource.Id.ImageViewCircleIpAdress);
+      _ImageViewCircleOwnIp = _LayoutMain.FindViewById<ImageView>(Resource.Id.ImageViewCircleOwnIp);
       _ImageViewCircleOwnIp.SetAnimatedBackgroundResource(Resource.Drawable.LoadingAnimation);
 
 
@@ -222,18 +221,18 @@ namespace NetCheck.Andro
       _TextView4G = _LayoutMain.FindViewById<TextView>(Resource.Id.TextView4G);
 
 
-      _TextSpeedDns = _LayoutMain.FindViewById<TextView>(Resource.Id.TextSpeedDns);
-      _TextSpeedHttp = _LayoutMain.FindViewById<TextView>(Resource.Id.TextSpeedHttp);
-      _TextSpeedHttps = _LayoutMain.FindViewById<TextView>(Resource.Id.TextSpeedHttps);
+      _TextSpeedDns = _LayoutMain.FindViewById<TextView>(Resource.Id.TextViewDnsSpeed);
+      _TextSpeedHttp = _LayoutMain.FindViewById<TextView>(Resource.Id.TextViewHttpSpeed);
+      _TextSpeedHttps = _LayoutMain.FindViewById<TextView>(Resource.Id.TextViewHttpsSpeed);
 
 
       _TextViewStatus = _LayoutMain.FindViewById<TextView>(Resource.Id.TextViewStatus);
 
       _ViewLineMobile = _LayoutMain.FindViewById<View>(Resource.Id.ViewLineMobile);
       _ViewLineWifi = _LayoutMain.FindViewById<View>(Resource.Id.ViewLineWifi);
-      _ViewLineDns = _LayoutMain.FindViewById<View>(Resource.Id.ViewLineDNS);
-      _ViewLineHttp = _LayoutMain.FindViewById<View>(Resource.Id.ViewLineHTTP);
-      _ViewLineHttps = _LayoutMain.FindViewById<View>(Resource.Id.ViewLineHTTPS);
+      _ViewLineDns = _LayoutMain.FindViewById<View>(Resource.Id.ViewLineDns);
+      _ViewLineHttp = _LayoutMain.FindViewById<View>(Resource.Id.ViewLineHttp);
+      _ViewLineHttps = _LayoutMain.FindViewById<View>(Resource.Id.ViewLineHttps);
 
       _LinearLayoutDnsBorder = _LayoutMain.FindViewById<LinearLayout>(Resource.Id.LinearLayoutDnsBorder);
       _LinearLayoutHttpBorder = _LayoutMain.FindViewById<LinearLayout>(Resource.Id.LinearLayoutHttpBorder);
@@ -249,10 +248,10 @@ namespace NetCheck.Andro
 
 
       _TextRescan = _LayoutMain.FindViewById<TextView>(Resource.Id.TextRescan);
-      _LayoutMain.FindViewById<LinearLayout>(Resource.Id.LinearLayoutOwnIp).Click += delegate { FragmentActivityBase.BaseInstance.ShowPopup(new PopupMessageParams() { MessageType = MessageType.Info, MessageText = App.Resource.AppText.OwnIpMessage, ShowHideMessage = true }); };
-      _LayoutMain.FindViewById<LinearLayout>(Resource.Id.LinearLayoutDnsBorder).Click += delegate { FragmentActivityBase.BaseInstance.ShowPopup(new PopupMessageParams() { MessageType = MessageType.Info, MessageText = App.Resource.AppText.DnsMessage, ShowHideMessage = true }); };
-      _LayoutMain.FindViewById<LinearLayout>(Resource.Id.LinearLayoutHttpBorder).Click += delegate { FragmentActivityBase.BaseInstance.ShowPopup(new PopupMessageParams() { MessageType = MessageType.Info, MessageText = App.Resource.AppText.HttpMessage, ShowHideMessage = true }); };
-      _LayoutMain.FindViewById<LinearLayout>(Resource.Id.LinearLayoutHttpsBorder).Click += delegate { FragmentActivityBase.BaseInstance.ShowPopup(new PopupMessageParams() { MessageType = MessageType.Info, MessageText = App.Resource.AppText.HttpsMessage, ShowHideMessage = true }); };
+      _LayoutMain.FindViewById<LinearLayout>(Resource.Id.LinearLayoutIpBorder).Click += delegate { FragmentActivityBase.BaseInstance.ShowPopup(new PopupMessageParams() { MessageType = MessageType.Ok, MessageText = App.Resource.AppText.OwnIpMessage, ShowHideMessage = true }); };
+      _LayoutMain.FindViewById<LinearLayout>(Resource.Id.LinearLayoutDnsBorder).Click += delegate { FragmentActivityBase.BaseInstance.ShowPopup(new PopupMessageParams() { MessageType = MessageType.Ok, MessageText = App.Resource.AppText.DnsMessage, ShowHideMessage = true }); };
+      _LayoutMain.FindViewById<LinearLayout>(Resource.Id.LinearLayoutHttpBorder).Click += delegate { FragmentActivityBase.BaseInstance.ShowPopup(new PopupMessageParams() { MessageType = MessageType.Ok, MessageText = App.Resource.AppText.HttpMessage, ShowHideMessage = true }); };
+      _LayoutMain.FindViewById<LinearLayout>(Resource.Id.LinearLayoutHttpsBorder).Click += delegate { FragmentActivityBase.BaseInstance.ShowPopup(new PopupMessageParams() { MessageType = MessageType.Ok, MessageText = App.Resource.AppText.HttpsMessage, ShowHideMessage = true }); };
 
       var l_Assets = GlobalObjects.CurrentContext.Assets;
 
@@ -382,7 +381,7 @@ namespace NetCheck.Andro
           var l_ChangeStatus = _CurrentBasicStatus.HasChange(l_CurrentInfo);
           // During the first 10 polls the view is refreshed even if nothing changed. After that an
           // unchanged status is skipped unless a rescan was asked for.
-          if (l_ChangeStatus == ChangeStatus.None && a_IgnoreChange == false && l_RescanTrigger == false) return;
+          if (l_ChangeStatus == ChangeStatus.NoChange && a_IgnoreChange == false && l_RescanTrigger == false) return;
 
           _CurrentBasicStatus = l_CurrentInfo;
           // Only a change in the connecting service or a rescan starts the DNS/HTTP/HTTPS checks.
@@ -516,14 +515,14 @@ namespace NetCheck.Andro
       {
         switch (a_BasicInfo.MobileInfo.MobileTechnology)
         {
-          case MobileTechnology.Mobile2G:
+          case MobileTechnology.Mobile_2G:
             _TextView2G.Visibility = ViewStates.Visible;
             break;
-          case MobileTechnology.Mobile3G:
+          case MobileTechnology.Mobile_3G:
             _TextView2G.Visibility = ViewStates.Visible;
             _TextView3G.Visibility = ViewStates.Visible;
             break;
-          case MobileTechnology.Mobile4G:
+          case MobileTechnology.Mobile_4G:
             _TextView2G.Visibility = ViewStates.Visible;
             _TextView3G.Visibility = ViewStates.Visible;
             _TextView4G.Visibility = ViewStates.Visible;
@@ -546,20 +545,20 @@ namespace NetCheck.Andro
           {
             switch (a_BasicInfo.MobileInfo.MobileTechnology)
             {
-              case MobileTechnology.Mobile2G:
+              case MobileTechnology.Mobile_2G:
                 _LineColor = _Color2G;
                 _ViewLineMobile.SetBackgroundColor(_Color2G);
                 _ImageViewMobile.SetBackgroundDrawable(Resources.GetDrawable(Resource.Drawable.borderradio2GActive));
                 _TextView2G.SetBackgroundColor(_Color2G);
                 break;
-              case MobileTechnology.Mobile3G:
+              case MobileTechnology.Mobile_3G:
                 _LineColor = _Color3G;
                 _ViewLineMobile.SetBackgroundColor(_Color3G);
                 _ImageViewMobile.SetBackgroundDrawable(Resources.GetDrawable(Resource.Drawable.borderradio3GActive));
                 _TextView2G.SetBackgroundColor(_Color2G);
                 _TextView3G.SetBackgroundColor(_Color3G);
                 break;
-              case MobileTechnology.Mobile4G:
+              case MobileTechnology.Mobile_4G:
                 _LineColor = _Color4G;
                 _ViewLineMobile.SetBackgroundColor(_Color4G);
                 _ImageViewMobile.SetBackgroundDrawable(Resources.GetDrawable(Resource.Drawable.borderradio4GActive));
@@ -709,7 +708,7 @@ namespace NetCheck.Andro
       {
         // The reply is expected to be "ip|hostname". A body with no '|' would throw when the
         // second part is read.
-        var l_TempArray = l_OwnIpTask.Body.Split('|');
+        var l_TempArray = l_OwnIpTask.StringResult.Split('|');
         var l_Ip = l_TempArray[0];
         var l_Dns = l_TempArray[1];
         Lib.InvokeOnUiThread(() =>
@@ -867,7 +866,7 @@ namespace NetCheck.Andro
 
       // The status shows as slow only when the active source is mobile and the generation is 2G.
       // Wi-Fi or faster mobile shows all OK.
-      if ((_CurrentBasicStatus.MobileInfo != null) && (_CurrentBasicStatus.MobileInfo.MobileTechnology == MobileTechnology.Mobile2G) && (_CurrentBasicStatus.InternetSource == InternetSource.Mobile))
+      if ((_CurrentBasicStatus.MobileInfo != null) && (_CurrentBasicStatus.MobileInfo.MobileTechnology == MobileTechnology.Mobile_2G) && (_CurrentBasicStatus.InternetSource == InternetSource.Mobile))
       {
         Lib.InvokeOnUiThread(() => SetStatusSlow());
       }
@@ -918,15 +917,15 @@ namespace NetCheck.Andro
       {
         switch (_CurrentBasicStatus.MobileInfo.MobileTechnology)
         {
-          case MobileTechnology.Mobile2G:
+          case MobileTechnology.Mobile_2G:
             a_Color = _Color2G;
             a_Border = Resources.GetDrawable(Resource.Drawable.borderradio2GActive);
             break;
-          case MobileTechnology.Mobile3G:
+          case MobileTechnology.Mobile_3G:
             a_Color = _Color3G;
             a_Border = Resources.GetDrawable(Resource.Drawable.borderradio3GActive);
             break;
-          case MobileTechnology.Mobile4G:
+          case MobileTechnology.Mobile_4G:
             a_Color = _Color4G;
             a_Border = Resources.GetDrawable(Resource.Drawable.borderradio4GActive);
             break;
@@ -1114,29 +1113,29 @@ namespace NetCheck.Andro
         case NetworkType.Evdo0:
           // SingleOrDefault throws if the list holds more than one entry with the same subtype, so
           // each subtype must appear at most once.
-          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.CDMA_EVDO_REV_0);
+          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.Cellular_EVDO);
         case NetworkType.EvdoA:
-          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.CDMA_EVDO_REV_A);
+          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.Cellular_EVDOA);
         case NetworkType.Hsdpa:
-          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.GSM_HSDPA);
+          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.Cellular_HSDPA);
         case NetworkType.Hspa:
-          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.GSM_HSPA);
+          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.Cellular_HSPA);
         case NetworkType.Hsupa:
-          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.GSM_HSUPA);
+          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.Cellular_HSUPA);
         case NetworkType.OneXrtt:
-          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.CDMA_1_X_RTT);
+          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.Cellular_1XRTT);
         case NetworkType.Umts:
-          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.GSM_UMTS);
+          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.Cellular_UMTS);
         case NetworkType.Cdma:
-          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.CDMA);
+          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.Cellular_CDMA);
         case NetworkType.Gprs:
-          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.GSM_GPRS);
+          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.Cellular_GPRS);
         case NetworkType.Edge:
-          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.GSM_GPRS_EDGE);
+          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.Cellular_EDGE);
         case NetworkType.Iden:
-          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.IDEN);
+          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.Cellular_IDEN);
         case NetworkType.EvdoB:
-          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.CDMA_EVDO_REV_B);
+          return _MobileInfoData.MobileInfoDataList.SingleOrDefault(i => i.MobileSubType == MobileSubType.Cellular_EVDOB);
         default:
           return null;
 
@@ -1145,6 +1144,11 @@ namespace NetCheck.Andro
     private void ApplyTexts()
     {
       _TextRescan.Text = App.Resource.AppText.StatusButtonRescan;
+      // The status shown is the one whose image is visible; its text is set again in the new language.
+      if (_ImageViewAllOk.Visibility == ViewStates.Visible) SetStatusAllOk();
+      if (_ImageViewSlow.Visibility == ViewStates.Visible) SetStatusSlow();
+      if (_ImageViewScan.Visibility == ViewStates.Visible) SetStatusScan();
+      if (_ImageViewFail.Visibility == ViewStates.Visible) SetStatusNotConnected();
     }
 
     #endregion

@@ -235,6 +235,69 @@ namespace NetCheck.Andro {
 			// aapt resource value: 0x7f020031
 			public const int wifi_off = 2130837553;
 			
+			// aapt resource value: 0x7f020032
+			public const int Bar4 = 2130837554;
+			
+			// aapt resource value: 0x7f020033
+			public const int BarOff = 2130837555;
+			
+			// aapt resource value: 0x7f020034
+			public const int Boxinactive = 2130837556;
+			
+			// aapt resource value: 0x7f020035
+			public const int LoadingAnimation = 2130837557;
+			
+			// aapt resource value: 0x7f020036
+			public const int Off = 2130837558;
+			
+			// aapt resource value: 0x7f020037
+			public const int PHONEsmall = 2130837559;
+			
+			// aapt resource value: 0x7f020038
+			public const int PluginSmallerAnimation = 2130837560;
+			
+			// aapt resource value: 0x7f020039
+			public const int RefreshButtonBorder = 2130837561;
+			
+			// aapt resource value: 0x7f02003a
+			public const int RefreshButtonBorderDeaktiv = 2130837562;
+			
+			// aapt resource value: 0x7f02003b
+			public const int RefreshButtonBorderSmall = 2130837563;
+			
+			// aapt resource value: 0x7f02003c
+			public const int WifiSmallerAnimation = 2130837564;
+			
+			// aapt resource value: 0x7f02003d
+			public const int borderradio2GActive = 2130837565;
+			
+			// aapt resource value: 0x7f02003e
+			public const int borderradio3GActive = 2130837566;
+			
+			// aapt resource value: 0x7f02003f
+			public const int borderradio4GActive = 2130837567;
+			
+			// aapt resource value: 0x7f020040
+			public const int borderwifiActive = 2130837568;
+			
+			// aapt resource value: 0x7f020041
+			public const int disappear = 2130837569;
+			
+			// aapt resource value: 0x7f020042
+			public const int disappearlow = 2130837570;
+			
+			// aapt resource value: 0x7f020043
+			public const int wifibar1 = 2130837571;
+			
+			// aapt resource value: 0x7f020044
+			public const int wifibar1Off = 2130837572;
+			
+			// aapt resource value: 0x7f020045
+			public const int wifibar3 = 2130837573;
+			
+			// aapt resource value: 0x7f020046
+			public const int wifismall = 2130837574;
+			
 			static Drawable()
 			{
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -525,6 +588,9 @@ namespace NetCheck.Andro {
 			// aapt resource value: 0x7f060024
 			public const int textview_message = 2131099684;
 			
+			// aapt resource value: 0x7f06005d
+			public const int AdContainerTabLayout = 2131099741;
+			
 			static Id()
 			{
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -565,6 +631,15 @@ namespace NetCheck.Andro {
 			
 			// aapt resource value: 0x7f030009
 			public const int TabStatus = 2130903049;
+			
+			// aapt resource value: 0x7f03000a
+			public const int ActivityMainTabs = 2130903050;
+			
+			// aapt resource value: 0x7f03000b
+			public const int FragmentTabSpeed = 2130903051;
+			
+			// aapt resource value: 0x7f03000c
+			public const int FragmentTabStatus = 2130903052;
 			
 			static Layout()
 			{

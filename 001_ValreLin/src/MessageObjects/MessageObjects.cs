@@ -24,7 +24,7 @@ namespace ValreLin.MessageObjects
     /// Unknown is zero and acts as the default. Other members are numbered implicitly in
     /// declaration order, so keep that order.
     /// </summary>
-    internal enum MobileSubType
+    public enum MobileSubType
     {
         Unknown,
 

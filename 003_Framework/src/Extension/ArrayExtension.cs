@@ -524,7 +524,7 @@ namespace Framework.Extension
         /// <returns>String in hexadecimal representation.</returns>
         public static string ToHexString(this byte[] a_Bytes, string a_Delimiter, int a_Offset, int a_ByteCount)
         {
-            var builder = new StringBuilder(a_Bytes.Length* (2 + a_Offset + a_ByteCount));
+            var builder = new StringBuilder(a_ByteCount * (2 + a_Delimiter.Length));
 
             for (int i = a_Offset; i < a_Offset + a_ByteCount; i++)
             {

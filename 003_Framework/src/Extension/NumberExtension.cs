@@ -269,7 +269,7 @@ namespace Framework.Extension
             var random = NumberExtension.GetSeededRandom();
             for (int i = 0; i < a_ByteCount; i++)
             {
-                int number = random.Next(min, max);
+                int number = random.Next(min, max + 1);
                 result += number.FromUtf32Code();
             }
 
@@ -408,7 +408,7 @@ namespace Framework.Extension
             var random = GetSeededRandom();
             for (int i = 0; i < a_RandomNumLetters; i++)
             {
-                var c = (char) random.Next(65, 90);
+                var c = (char) random.Next(65, 91);
                 letterString.Append(c);
             }
 
@@ -431,13 +431,13 @@ namespace Framework.Extension
                 if (random.Next(0, 2) == 1)
                 {
                     // 65 - 90 A-Z
-                    var c = (char) random.Next(65, 90);
+                    var c = (char) random.Next(65, 91);
                     numberLetterString.Append(c);
                 }
                 else
                 {
                     // 48 - 57 0-9
-                    var n = (char) random.Next(48, 57);
+                    var n = (char) random.Next(48, 58);
                     numberLetterString.Append(n);
                 }
             }
@@ -466,12 +466,9 @@ namespace Framework.Extension
                 sb.Append(a_Duration.Hours.ToString("D2"));
                 sb.Append(":");
             }
-            else
-            {
-                sb.Append(a_Duration.Minutes.ToString("D2"));
-                sb.Append(":");
-                sb.Append(a_Duration.Seconds.ToString("D2"));
-            }
+            sb.Append(a_Duration.Minutes.ToString("D2"));
+            sb.Append(":");
+            sb.Append(a_Duration.Seconds.ToString("D2"));
 
             return sb.ToString();
         }

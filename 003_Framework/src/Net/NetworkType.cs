@@ -2,6 +2,7 @@ using Android.Content;
 using Android.Telephony;
 using Android.Net;
 using Android.Net.Wifi;
+using MobileSubType = ValreLin.MessageObjects.MobileSubType;
 
 namespace Framework.Net
 {
@@ -169,7 +170,7 @@ namespace Framework.Net
                                                                                                 new MobileInfoDataItem() { MobileSubType = MobileSubType.Cellular_HSPA  , MobileTechnology = MobileTechnology.Mobile_3G, Title = "HSPA"      , SearchQualifier = "HSPA"    , MaxBandwidth = "3600 kbit", MaxBandwidthBps = 3600000 , Description_En = "High Speed Packet Access "               }, 
                                                                                                 new MobileInfoDataItem() { MobileSubType = MobileSubType.Cellular_HSDPA , MobileTechnology = MobileTechnology.Mobile_3G, Title = "HSDPA"     , SearchQualifier = "HSDPA"   , MaxBandwidth = "57600 kbit", MaxBandwidthBps = 57600000, Description_En = "High Speed Downlink Packet Access"         }, 
                                                                                                 new MobileInfoDataItem() { MobileSubType = MobileSubType.Cellular_HSUPA , MobileTechnology = MobileTechnology.Mobile_3G, Title = "HSUPA"     , SearchQualifier = "HSUPA"   , MaxBandwidth = "57600 kbit", MaxBandwidthBps = 57600000, Description_En = "High Speed Uplink Packet Access"           }, 
-                                                                                                new MobileInfoDataItem() { MobileSubType = MobileSubType.Cellular_LTE   , MobileTechnology = MobileTechnology.Mobile_4G, Title = "LTE"       , SearchQualifier = "LTE"     , MaxBandwidth = "75000 kbit", MaxBandwidthBps = 75000000, Description_En = "Enhanced High Rate Packet Data"           }, 
+                                                                                                new MobileInfoDataItem() { MobileSubType = MobileSubType.Cellular_LTE   , MobileTechnology = MobileTechnology.Mobile_4G, Title = "LTE"       , SearchQualifier = "LTE"     , MaxBandwidth = "75000 kbit", MaxBandwidthBps = 75000000, Description_En = "Long Term Evolution"                      }, 
                                                                                                 new MobileInfoDataItem() { MobileSubType = MobileSubType.Cellular_EVDOB , MobileTechnology = MobileTechnology.Mobile_4G, Title = "EvDo rev. B" , SearchQualifier = "EvDo rev. B", MaxBandwidth = "93000 kbit", MaxBandwidthBps = 93000000, Description_En = "Evolution Data Only revision B"          }, 
                                                                                                 new MobileInfoDataItem() { MobileSubType = MobileSubType.Cellular_EHRPD , MobileTechnology = MobileTechnology.Mobile_4G, Title = "eHRPD"     , SearchQualifier = "eHRPD"   , MaxBandwidth = "93000 kbit", MaxBandwidthBps = 93000000, Description_En = "Enhanced High Rate Packet Data"           }
                                                                                             };

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using MobileSubType = ValreLin.MessageObjects.MobileSubType;
 
 namespace Framework.Net
 {
@@ -141,8 +142,6 @@ namespace Framework.Net
                 ReportChange(a_NicConfigItemChangeCallback, NicConfigProperty.MobileTechnology, MobileTechnology, a_NewNicConfig.MobileTechnology);
                 MobileTechnology = a_NewNicConfig.MobileTechnology;
             }
-            // MobileOperator is copied and reported here but is not part of Equals, so a change in
-            // it alone never makes NotifyConfigChangeIfAny act.
             if (!Equals(a_NewNicConfig.MobileOperator, MobileOperator))
             {
                 ReportChange(a_NicConfigItemChangeCallback, NicConfigProperty.MobileOperator, MobileOperator, a_NewNicConfig.MobileOperator);
@@ -228,12 +227,10 @@ namespace Framework.Net
             {
                 return true;
             }
-            // EthernetInterfaceNames goes through reference Equals here, not ListEquals, so two
-            // separate NicConfig instances compare equal only when both lists are the same object.
             return Equals(other.InternetSource, InternetSource)
                 && other.DnsIsChecked.Equals(DnsIsChecked)
                 && other.DnsAvailable.Equals(DnsAvailable)
-                && Equals(other.EthernetInterfaceNames, EthernetInterfaceNames)
+                && ListEquals(other.EthernetInterfaceNames, EthernetInterfaceNames)
                 && other.EthernetAvailable.Equals(EthernetAvailable)
                 && Equals(other.WirelessInterfaceName, WirelessInterfaceName)
                 && other.WirelessAvailable.Equals(WirelessAvailable)
@@ -244,7 +241,8 @@ namespace Framework.Net
                 && other.MobileBandwidthInKiloBit == MobileBandwidthInKiloBit
                 && Equals(other.MobileType, MobileType)
                 && Equals(other.MobileSubType, MobileSubType)
-                && Equals(other.MobileTechnology, MobileTechnology);
+                && Equals(other.MobileTechnology, MobileTechnology)
+                && Equals(other.MobileOperator, MobileOperator);
         }
 
         /// <summary>
@@ -258,8 +256,8 @@ namespace Framework.Net
                 var hashCode = InternetSource.GetHashCode();
                 hashCode = (hashCode * 397) ^ DnsAvailable.GetHashCode();
                 hashCode = (hashCode * 397) ^ DnsIsChecked.GetHashCode();
-                // List hash is by reference, in line with the reference comparison used in Equals.
-                hashCode = (hashCode * 397) ^ (EthernetInterfaceNames != null ? EthernetInterfaceNames.GetHashCode() : 0);
+                // The list adds only its count, so lists equal by content give the same hash.
+                hashCode = (hashCode * 397) ^ EthernetInterfaceNames.Count;
                 hashCode = (hashCode * 397) ^ EthernetAvailable.GetHashCode();
                 hashCode = (hashCode * 397) ^ (WirelessInterfaceName != null ? WirelessInterfaceName.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ WirelessAvailable.GetHashCode();

@@ -8,6 +8,7 @@
 using System;
 using System.Threading;
 using Android.Net;
+using MobileSubType = ValreLin.MessageObjects.MobileSubType;
 
 namespace Framework.Net
 {
@@ -200,6 +201,8 @@ namespace Framework.Net
                 nicConfig.MobileOperator = telephonyManager.NetworkOperatorName;
                 nicConfig.MobileInterfaceName = telephonyManager.SimOperatorName;
                 nicConfig.MobileInterfaceDescription = networkInfoMobile.SubtypeName;
+                // 3G unless the network type below says otherwise.
+                nicConfig.MobileTechnology = MobileTechnology.Mobile_3G;
 
                 switch (telephonyManager.NetworkType)
                 {
@@ -244,10 +247,8 @@ namespace Framework.Net
                         break;
                 }
 
-                // Whatever the switch above set, the technology is put back to 3G here and only
-                // set to 2G for MMS, EDGE or GPRS.
+                // MMS, EDGE or GPRS are 2G whatever the network type said.
                 nicConfig.MobileAvailable = true;
-                nicConfig.MobileTechnology = MobileTechnology.Mobile_3G;
 
                 if (networkInfoMobile.Subtype == ConnectivityType.MobileMms || networkInfoMobile.SubtypeName == "EDGE" || networkInfoMobile.SubtypeName == "GPRS")
                 {
@@ -262,9 +263,6 @@ namespace Framework.Net
                 {
                     nicConfig.MobileSubType = MobileSubType.Cellular_GPRS;
                 }
-
-                // Replaces the operator name read above with the network's ExtraInfo.
-                nicConfig.MobileOperator = networkInfoMobile.ExtraInfo;
             }
 
             NetworkInfo networkInfoWimax = connectivityManager.GetNetworkInfo(ConnectivityType.Wimax);
@@ -301,23 +299,11 @@ namespace Framework.Net
                 OnNetCheckStart();
             }
 
-            // Keeps only the source, DNS flag and operator; every other field stays at its
-            // default, so the comparison after the check almost always counts as changed.
-            NicConfig nicConfigPrevious = new NicConfig
-            {
-                InternetSource = _NicConfigCurrent.InternetSource,
-                DnsAvailable = _NicConfigCurrent.DnsAvailable,
-                MobileOperator = _NicConfigCurrent.MobileOperator,
-                MobileInterfaceName = string.Empty,
-                MobileInterfaceDescription = string.Empty
-            };
-
             var nicConfigNext = GetNics();
 
-
-            // The new snapshot becomes current before the events fire, so handlers read the new
-            // state through CurrentNicConfig.
-            _NicConfigCurrent = nicConfigNext;
+            // The new snapshot's values are copied into CurrentNicConfig before the complete
+            // event fires, so handlers read the new state through CurrentNicConfig.
+            NotifyConfigChangeIfAny(nicConfigNext);
             _IsChecking = false;
             if (nicConfigNext.InternetSource != NicType.Unknown)
             {
@@ -333,12 +319,10 @@ namespace Framework.Net
                     OnNetCheckComplete(false, false, null, this);
                 }
             }
-
-            NotifyConfigChangeIfAny(nicConfigPrevious);
         }
 
         /// <summary>
-        /// Here _NicConfigCurrent holds the new snapshot and the argument holds the earlier one.
+        /// Here _NicConfigCurrent still holds the earlier snapshot and the argument the new one.
         /// </summary>
         private void NotifyConfigChangeIfAny( NicConfig a_NicConfigNext)
         {
@@ -365,8 +349,8 @@ namespace Framework.Net
                     }
                 }
 
-                // The argument's values are copied into the current object, so after this the
-                // current object matches the earlier snapshot's fields.
+                // The new values are copied into the current object, each change reported with its
+                // old and new value.
                 _NicConfigCurrent.CopyAndReportChange(a_NicConfigNext, NicConfigItemChange);
 
                 if (OnNicConfigChanged != null)

@@ -10,8 +10,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using ValreLin.Client;
-using Common.App.Src;
-using SalesAssistant;
 using Framework.Andro.Common;
 using Framework.Extension;
 
@@ -54,7 +52,7 @@ namespace Framework.Base
         }
 
         /// <summary>
-        /// The checkbox starts selected unless the caller clears this.
+        /// The checkbox starts checked unless the caller clears this.
         /// </summary>
         private bool _HideMessageDefault = true;
     }
@@ -336,7 +334,7 @@ namespace Framework.Base
         {
             // The setting key is built from the message text, so editing or translating a message
             // yields a new key and the message shows again even if it was hidden before.
-            return AppSettingsBase.GetOrSetDefault("NotAgain_" + a_Message.GetHashCode(), false);
+            return AppSettingsBase.GetOrSetDefault("NotAgain_" + StableHash(a_Message), false);
         }
 
         /// <summary>
@@ -347,7 +345,23 @@ namespace Framework.Base
         {
             // Uses the same key scheme as IsMessageHiddenByUser; both must change together or
             // stored choices will no longer match.
-            AppSettingsBase.Set("NotAgain_" + a_Message.GetHashCode(), true);
+            AppSettingsBase.Set("NotAgain_" + StableHash(a_Message), true);
+        }
+
+        /// <summary>
+        /// Hash of the text that is the same in every process (FNV-1a over its chars);
+        /// string.GetHashCode is randomized per process, so a stored choice would not be found
+        /// after a restart.
+        /// </summary>
+        private static int StableHash(string a_Text)
+        {
+            unchecked
+            {
+                var l_Hash = (int)2166136261;
+                foreach (var l_Char in a_Text)
+                    l_Hash = (l_Hash ^ l_Char) * 16777619;
+                return l_Hash;
+            }
         }
 
         public void ShowPopup(PopupMessageParams a_PopupMessageParams)
@@ -459,7 +473,7 @@ namespace Framework.Base
             _CheckBoxHide = popupLayout.FindViewById<CheckBox>(Framework.Andro.Common.Resource.Id.checkBoxMessageHide);
             _CheckBoxHide.Visibility = a_PopupMessageParams.ShowHideMessage ? ViewStates.Visible : ViewStates.Gone;
             _CheckBoxHide.Text = App.Resource.CommonText.MessageNotAgain;
-            _CheckBoxHide.Selected = a_PopupMessageParams.HideMessageDefault;
+            _CheckBoxHide.Checked = a_PopupMessageParams.HideMessageDefault;
             var imageviewIcon = popupLayout.FindViewById<ImageView>(Framework.Andro.Common.Resource.Id.imageview_message_icon);
 
             // Handlers are attached to the fresh buttons of each newly inflated layout, so they do

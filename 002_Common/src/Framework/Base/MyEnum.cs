@@ -1,5 +1,4 @@
 using Android.Content;
-using Android.Locations;
 using Android.OS;
 using Android.Util;
 using Android.Widget;

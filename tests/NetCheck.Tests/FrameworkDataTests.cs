@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using Framework;
+using Framework.Extension;
+using ValreLin.Internal;
+using Xunit;
+
+namespace NetCheck.Tests
+{
+    public class ConversionTests
+    {
+        [Fact]
+        public void BytesConvertToNumbersStringsAndArrays()
+        {
+            Assert.Equal(1234567890123L, BitConverter.GetBytes(1234567890123L).ToInt64());
+            Assert.Equal(2.5, BitConverter.GetBytes(2.5).ToDouble());
+            Assert.Equal(-2L, BitConverter.GetBytes((short)-2).ToInt16());
+            Assert.Equal("0a-ff", new byte[] { 10, 255 }.ToHexString("-"));
+            Assert.Equal("ff", new byte[] { 10, 255 }.ToHexString("-", 1, 1));
+            Assert.Equal("äb", "xäb".ToBytesUtf8().SubArray(1).ToStringUtf8());
+            Assert.Equal(new byte[] { 2, 3 }, new byte[] { 1, 2, 3, 4 }.SubArray(1, 2));
+            Assert.True(new byte[] { 1 }.Append(new byte[] { 2 }).IsEqual(new byte[] { 1, 2 }));
+            Assert.Equal(new byte[] { 1, 0, 0 }, new byte[] { 1 }.FastCopyNew(3, 0, true));
+            Assert.True(new byte[3].AllZero());
+            Assert.Equal("192.168.0.1", 0x0100A8C0L.ToIpString());
+            Assert.Equal("[Incorrect IP Bytes]", new byte[3].ToIpString());
+        }
+
+        [Fact]
+        public void NumbersFormatAlignAndRandomize()
+        {
+            Assert.Equal("3 GB", (3L * 1024 * 1024 * 1024).ToGbMbOrKbString());
+            Assert.Equal("3072 MB", (3L * 1024 * 1024 * 1024).ToGbMbOrKbString(true));
+            Assert.Equal("2 KB", 2048.ToGbMbOrKbString());
+            Assert.Equal("1 Byte", 1.ToGbMbOrKbString());
+            Assert.Equal(1.5, 1572864L.ToMb());
+            Assert.True(1.004.Equals2DigitPrecision(1.012));
+            Assert.False(1.0.Equals3DigitPrecision(1.002));
+            Assert.Equal(12, 13.AlignToLower(4));
+            Assert.Equal(16, 13.AlignToHigher(4));
+            Assert.Equal(16, 16.GetRandomBytes().Length);
+            Assert.DoesNotContain((byte)0, 4096.GetRandomBytesWithoutZero());
+            Assert.Matches("^[0-9]{40}$", 40.RandomNumberString());
+            Assert.InRange(3.Random(), 0, 3);
+            Assert.True("  ".IsNullOrEmptyWithTrim());
+        }
+
+        [Fact]
+        public void ToHourMinuteSecondStringWritesAllParts()
+        {
+            Assert.Equal("01:02:03", new TimeSpan(1, 2, 3).ToHourMinuteSecondString());
+            Assert.Equal("02:03", new TimeSpan(0, 2, 3).ToHourMinuteSecondString());
+        }
+
+        [Fact]
+        public void RandomStringsReachTheirLastCharacter()
+        {
+            Assert.Contains('Z', 3000.RandomLetterString());
+            Assert.Contains('9', 6000.RandomNumberLetterString());
+            Assert.Contains('Z', 6000.RandomNumberLetterString());
+            Assert.Contains('z', 3000.GetRandomString(RandomStringType.LowerCaseLettersOnly));
+            Assert.Matches("^[0-9]+$", 3000.GetRandomString(RandomStringType.NumbersOnly));
+        }
+
+        [Fact]
+        public void ToHexStringWithOffsetHandlesLargeArrays()
+        {
+            Assert.Equal("00 00", new byte[50000].ToHexString(" ", 49990, 2));
+        }
+    }
+
+    public class SerializationTests
+    {
+        public class Sample
+        {
+            public string Name { get; set; }
+            public int Count { get; set; }
+        }
+
+        [Fact]
+        public void JsonAndXmlRoundTrip()
+        {
+            var l_Sample = new Sample { Name = "Net", Count = 3 };
+
+            var l_Json = l_Sample.SerializeJson();
+            Assert.Equal("{\"Count\":3,\"Name\":\"Net\"}", l_Json);
+            Assert.Equal("Net", l_Json.ToBytesUtf8().DeserializeJson<Sample>().Name);
+            Assert.Equal(3, l_Sample.SerializeXml().DeserializeXml<Sample>().Count);
+        }
+
+        [Fact]
+        public void BinaryRoundTripKeepsValueTypes()
+        {
+            var l_Values = new Dictionary<string, object> { { "i", 7 }, { "t", TimeSpan.FromMinutes(2) }, { "s", "x" } };
+
+            var l_Back = l_Values.SerializeBinary().DeserializeBinary<Dictionary<string, object>>();
+
+            Assert.Equal(TimeSpan.FromMinutes(2), l_Back["t"]);
+            Assert.Equal(7, l_Back["i"]);
+        }
+
+        [Fact]
+        public void IsolatedStorageSavesAndLoads()
+        {
+            var l_Name = "h3-" + Guid.NewGuid() + ".json";
+            new Sample { Name = "stored" }.SaveToIsolatedStorage(l_Name);
+
+            Assert.Equal("stored", ((Sample)new Sample().LoadFromIsolatedStorage(l_Name)).Name);
+            Assert.Null(new Sample().LoadFromIsolatedStorage(l_Name + ".missing"));
+        }
+    }
+
+    public class CryptoTests
+    {
+        [Fact]
+        public void RsaAesAndCombinedRoundTrip()
+        {
+            var l_Rsa = new RSACryptoServiceProvider(2048);
+            string l_Public = l_Rsa.ToXmlString(false), l_Private = l_Rsa.ToXmlString(true);
+            var l_Data = "secret".ToBytesUtf8();
+            var l_Key = 32.GetRandomBytes();
+
+            Assert.Equal(l_Data, l_Data.RsaEncryptWithPublicCapiKey(l_Public).RsaDecryptWithPrivateCapiKey(l_Private));
+            Assert.Equal(l_Data, l_Data.AesEncrypt(l_Key).AesDecrypt(l_Key));
+            Assert.Equal(l_Data, l_Data.AesRsaEncryptCombined(l_Public).AesRsaDecryptCombined(l_Private));
+            Assert.Equal("AQI=", new byte[] { 1, 2 }.Base64Encode());
+        }
+
+        [Fact]
+        public void KeyStoreGivesKeyOnlyForRsaSizedData()
+        {
+            Assert.Equal(256, new byte[245].RsaEncryptWithPublicCapiKey(KeyStoreCapi.GetKeyForSize(245)).Length);
+            Assert.Null(KeyStoreCapi.GetKeyForSize(246));
+        }
+    }
+
+    public class FinalFileTests
+    {
+        [Fact]
+        public void WritesReadsSeeksAndDeletes()
+        {
+            var l_Path = Path.Combine(Path.GetTempPath(), "h3-" + Guid.NewGuid() + ".txt");
+            using (var l_File = new FinalFile())
+            {
+                l_File.Open(l_Path, FinalFileMode.Write);
+                l_File.WriteString("0123");
+                l_File.Write(new byte[] { 52, 53, 54 }, 1);
+            }
+            Assert.Throws<Exception>(() => new FinalFile().Open(l_Path, FinalFileMode.Write));
+
+            using (var l_File = new FinalFile())
+            {
+                l_File.Open(l_Path);
+                Assert.Equal(6, l_File.Length);
+                Assert.Equal(4, l_File.SeekEnd(-2));
+                Assert.Equal("56", l_File.ReadString());
+                l_File.SeekBegin(1);
+                var l_Buffer = new byte[3];
+                Assert.Equal(2, l_File.Read(l_Buffer, 1, 2));
+                Assert.Equal("12", l_Buffer.ToStringUtf8(1, 2));
+                Assert.Equal(5, l_File.SeekCurrent(2));
+                Assert.Equal("6", l_File.ReadAll().ToStringUtf8());
+            }
+
+            using (var l_File = new FinalFile())
+            {
+                l_File.Open(l_Path, FinalFileMode.OverwriteIfExist);
+                Assert.Equal(0, l_File.Length);
+                l_File.Dispose();
+                l_File.Delete();
+            }
+            Assert.Throws<Exception>(() => new FinalFile().Open(l_Path));
+        }
+
+        [Fact]
+        public void AppStorageIsUnderLocalApplicationData()
+        {
+            var l_File = new FinalFile();
+            l_File.Open("h3-" + Guid.NewGuid(), FinalFileMode.OverwriteIfExist, FinalFileLocation.AppStorage);
+            l_File.Dispose();
+            l_File.Delete();
+
+            Assert.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), l_File.FullPath);
+        }
+    }
+}

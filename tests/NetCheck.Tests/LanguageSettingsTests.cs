@@ -1,0 +1,43 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using App.Resource;
+using Framework;
+using Xunit;
+
+namespace NetCheck.Tests
+{
+    [Collection("Device")]
+    public class LanguageSettingsTests : IDisposable
+    {
+        private readonly DeviceFixture _Device;
+
+        public LanguageSettingsTests(DeviceFixture a_Device)
+        {
+            _Device = a_Device;
+        }
+
+        public void Dispose()
+        {
+            Lib.InvokeOnUiThreadWithBlock(() => CommonText.Instance.SetLanguage("EN"));
+        }
+
+        [Fact]
+        public void PickingGermanRelabelsTheTabsAndTheStatusTexts()
+        {
+            _Device.Run("tab 1");
+            _Device.Run("tap SelectLanguageButton");
+            _Device.Run("pick 1");
+            _Device.Run("tab 0");
+            var l_Dump = _Device.Run("dump");
+
+            var l_Titles = Regex.Matches(l_Dump, "id=android:Title text=\"([^\"]*)\"").Select(m => m.Groups[1].Value);
+            Assert.Equal(new[] { "Status", "Einstellungen", "Über" }, l_Titles);
+            Assert.Contains("id=TextRescan text=\"Erneut prüfen\"", l_Dump);
+            // Whatever the check has reached, its status text is the German one.
+            var l_Status = Regex.Match(l_Dump, "id=TextViewStatus text=\"([^\"]*)\"").Groups[1].Value;
+            Assert.Contains(l_Status, AppText.LanguageDE);
+            Assert.DoesNotContain(l_Status, AppText.LanguageEN);
+        }
+    }
+}
