@@ -3,7 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Threading;
+using Android.Stubs;
+using Common.App.Base;
 using Framework;
+using Framework.Base;
 using Framework.Extension;
 using ValreLin.Internal;
 using Xunit;
@@ -184,6 +188,128 @@ namespace NetCheck.Tests
             l_File.Delete();
 
             Assert.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), l_File.FullPath);
+        }
+    }
+
+    /// <summary>
+    /// FragmentActivityBase's helpers and GoogleLog on the booted app.
+    /// </summary>
+    [Collection("Device")]
+    public class CommonHelperTests
+    {
+        private readonly DeviceFixture _Device;
+
+        public CommonHelperTests(DeviceFixture a_Device)
+        {
+            _Device = a_Device;
+        }
+
+        private static FragmentActivityBase Activity
+        {
+            get { return (FragmentActivityBase)Screen.Current; }
+        }
+
+        private string Popup()
+        {
+            var l_Dump = _Device.Run("dump");
+            var l_Start = l_Dump.IndexOf("popup:");
+            return l_Start < 0 ? "" : l_Dump.Substring(l_Start).Split("last intent:")[0];
+        }
+
+        [Theory]
+        [InlineData(MessageType.Ok, "info", "button_confirmation_cancel gone")]
+        [InlineData(MessageType.Warning, "warning", "button_confirmation_cancel gone")]
+        [InlineData(MessageType.Like, "like", "button_confirmation_cancel gone")]
+        [InlineData(MessageType.ConfirmOnly, "checkmark", "button_confirmation_cancel gone")]
+        [InlineData(MessageType.ConfirmCancel, "help", "button_confirmation_cancel text")]
+        public void ShowPopupShowsOneMessageWithIconAndButtonsOfItsType(MessageType a_Type, string a_Icon, string a_Cancel)
+        {
+            var l_Ok = false;
+            Activity.ShowPopup(new PopupMessageParams { MessageType = a_Type, MessageText = "First", OkOrConfirmOrButton1 = () => l_Ok = true });
+            Activity.ShowPopup(new PopupMessageParams { MessageText = "Second" });
+
+            var l_Popup = Popup();
+            _Device.Run("tap button_message_ok");
+
+            Assert.Contains("image=" + a_Icon, l_Popup);
+            Assert.Contains(a_Cancel, l_Popup);
+            Assert.Contains("\"First\"", l_Popup);
+            Assert.DoesNotContain("Second", l_Popup);
+            Assert.True(l_Ok);
+            Assert.Equal("", Popup());
+        }
+
+        [Fact]
+        public void ShowListPickerGivesPickedIndex()
+        {
+            var l_Picked = -1;
+            Activity.ShowListPicker(new ListPickerParams { ListItems = new List<Tuple<string, string>> { Tuple.Create("A", ""), Tuple.Create("B", "b") }, ListItemSelect = i => l_Picked = i });
+
+            Assert.Contains("ListViewPicker", Popup());
+            _Device.Run("pick 1");
+            Assert.Equal(1, l_Picked);
+            Assert.Equal("", Popup());
+        }
+
+        [Fact]
+        public void StoreLinksFallBackToWebAndEmailGoesToDevice()
+        {
+            FragmentActivityBase.OpenMarketplace("app.id");
+            Assert.Equal("http://play.google.com/store/apps/details?id=app.id", Device.LastIntent.Data.ToString());
+            FragmentActivityBase.ShowMarketplaceByPublisher("Maker");
+            Assert.Equal("http://play.google.com/store/search?q=pub:Maker", Device.LastIntent.Data.ToString());
+            FragmentActivityBase.CreateEmail("to@mail.example", "Subject", "Body");
+            Assert.Equal("action=android.intent.action.SEND data= type=message/rfc822 extras={android.intent.extra.EMAIL=[to@mail.example], android.intent.extra.SUBJECT=Subject, android.intent.extra.TEXT=Body}", Device.LastIntent.ToString());
+        }
+
+        [Fact]
+        public void ScreenSizeAndAndroidVersionComeFromDevice()
+        {
+            Assert.Equal(new System.Drawing.Size(Device.DisplayWidth, Device.DisplayHeight), FragmentActivityBase.ScreenSize);
+            Assert.Equal(50, FragmentActivityBase.GetRelativeWidth(Device.DisplayWidth * 2, 100));
+            Assert.Equal(300, FragmentActivityBase.GetRelativeHeight(Device.DisplayHeight / 3, 100));
+            Assert.True(FragmentActivityBase.IsAndroidV4OrAbove());
+            var l_Release = Device.State.Build.Release;
+            try
+            {
+                Device.Set("build.release", "2.3.7");
+                Assert.False(FragmentActivityBase.IsAndroidV4OrAbove());
+                Device.Set("build.release", "L");
+                Assert.False(FragmentActivityBase.IsAndroidV4OrAbove());
+            }
+            finally { Device.Set("build.release", l_Release); }
+        }
+
+        [Fact]
+        public void GoogleLogSendsHitsOnlyWhenAnalyticsEnabled()
+        {
+            var l_Log = new StringWriter();
+            var l_Error = Console.Error;
+            Console.SetError(l_Log);
+            try
+            {
+                GoogleLog.EventNow("Cat", "Now");
+                GoogleLog.Page("Screen1");
+                GoogleLog.Event("Cat", "Later");
+                AppSettingsBase.Set("EnableAnalytics", false);
+                GoogleLog.EventNow("Cat", "Off");
+                GoogleLog.Event("Cat", "Off");
+                GoogleLog.Start();
+                Thread.Sleep(1500);
+                UiThread.WaitIdle();
+            }
+            finally
+            {
+                AppSettingsBase.Set("EnableAnalytics", true);
+                Console.SetError(l_Error);
+            }
+
+            var l_Text = l_Log.ToString();
+            Assert.Contains("hit: t=event ec=Cat ea=Now ev=0", l_Text);
+            Assert.Contains("hit: t=screenview cd=Screen1", l_Text);
+            Assert.Contains("ea=Later", l_Text);
+            Assert.Contains("ec=App Start ea=Start", l_Text);
+            Assert.DoesNotContain("ea=Off", l_Text);
         }
     }
 }
