@@ -1,0 +1,116 @@
+using System;
+using System.Diagnostics;
+using System.Text.RegularExpressions;
+using System.Threading;
+using App.Resource;
+using NetCheck.Andro;
+using Xunit;
+
+namespace NetCheck.Tests
+{
+    /// <summary>
+    /// The Status tab on the booted app, with the stand-in internet of stubs/netns.sh.
+    /// </summary>
+    [Collection("Device")]
+    public class StatusTabTests : IDisposable
+    {
+        private readonly DeviceFixture _Device;
+
+        public StatusTabTests(DeviceFixture a_Device)
+        {
+            _Device = a_Device;
+            _Device.Run("tab 0");
+        }
+
+        public void Dispose()
+        {
+            _Device.Run("set mobile.subtypeName LTE");
+            _Device.Run("set mobile.networkType Lte");
+            _Device.Run("set mobile.connected false");
+            _Device.Run("set wifi.connected true");
+            WaitForStatus(AppText.StatusAllAvailable);
+        }
+
+        private string WaitForStatus(string a_Status)
+        {
+            var l_Watch = Stopwatch.StartNew();
+            string l_Dump;
+            do
+            {
+                Thread.Sleep(250);
+                l_Dump = _Device.Run("dump");
+            }
+            while (Status(l_Dump) != a_Status && l_Watch.ElapsedMilliseconds < 30000);
+            return l_Dump;
+        }
+
+        private static string Status(string a_Dump)
+        {
+            return Regex.Match(a_Dump, "id=TextViewStatus text=\"([^\"]*)\"").Groups[1].Value;
+        }
+
+        [Fact]
+        public void ConnectedWifiEndsAllAvailableWithTimesAndOwnIp()
+        {
+            var l_Dump = WaitForStatus(AppText.StatusAllAvailable);
+            // The own IP is asked for after the three checks.
+            Thread.Sleep(1000);
+            l_Dump = _Device.Run("dump");
+
+            Assert.Equal(AppText.StatusAllAvailable, Status(l_Dump));
+            Assert.Contains("text=\"HomeNet\"", l_Dump);
+            Assert.Matches("id=TextViewDnsSpeed text=\"\\d+ msec\"", l_Dump);
+            Assert.Matches("id=TextViewHttpSpeed text=\"\\d+ msec\"", l_Dump);
+            Assert.Matches("id=TextViewHttpsSpeed text=\"\\d+ msec\"", l_Dump);
+            Assert.Contains("id=TextViewIpAdress text=\"127.0.0.1\"", l_Dump);
+            Assert.Matches("id=TextViewOwnUrl selected text=\"[a-z.]+\"", l_Dump);
+        }
+
+        [Fact]
+        public void NoWifiAndNoMobileEndsNoInternet()
+        {
+            WaitForStatus(AppText.StatusAllAvailable);
+            _Device.Run("set wifi.connected false");
+            _Device.Run("set mobile.connected false");
+
+            var l_Dump = WaitForStatus(AppText.StatusNoInternet);
+
+            Assert.Equal(AppText.StatusNoInternet, Status(l_Dump));
+            Assert.Contains("id=TextViewIpAdress text=\"\"", l_Dump);
+        }
+
+        [Fact]
+        public void MobileEdgeLinkEndsLowSpeed()
+        {
+            _Device.Run("set wifi.connected false");
+            _Device.Run("set mobile.subtypeName EDGE");
+            _Device.Run("set mobile.networkType Edge");
+            _Device.Run("set mobile.connected true");
+
+            var l_Dump = WaitForStatus(AppText.StatusLowSpeed);
+
+            Assert.Equal(AppText.StatusLowSpeed, Status(l_Dump));
+            Assert.Matches("id=TextView2G background=#FFFFFF00", l_Dump);
+        }
+
+        [Fact]
+        public void HasChangeTellsServiceFromBasicChanges()
+        {
+            Func<BasicStatus> l_Wifi = () => new BasicStatus { InternetSource = InternetSource.Wifi, WifiName = "HomeNet", WifiIp = "1", WifiSpeed = "72 mbit", MobileName = "Telco" };
+            var l_Current = l_Wifi();
+
+            Assert.Equal(ChangeStatus.NoChange, l_Current.HasChange(l_Wifi()));
+            var l_OtherName = l_Wifi();
+            l_OtherName.WifiName = "Cafe";
+            Assert.Equal(ChangeStatus.ServiceChange, l_Current.HasChange(l_OtherName));
+            var l_OtherSpeed = l_Wifi();
+            l_OtherSpeed.WifiSpeed = "54 mbit";
+            Assert.Equal(ChangeStatus.BasicChange, l_Current.HasChange(l_OtherSpeed));
+            // Off Wi-Fi, a mobile detail is a change of service and Wi-Fi details are ignored.
+            l_Current.InternetSource = l_OtherName.InternetSource = InternetSource.Mobile;
+            Assert.Equal(ChangeStatus.NoChange, l_Current.HasChange(l_OtherName));
+            l_OtherName.MobileName = "Other";
+            Assert.Equal(ChangeStatus.ServiceChange, l_Current.HasChange(l_OtherName));
+        }
+    }
+}
