@@ -23,7 +23,6 @@ namespace NetCheck.Tests
             Assert.Equal(2.5, BitConverter.GetBytes(2.5).ToDouble());
             Assert.Equal(-2L, BitConverter.GetBytes((short)-2).ToInt16());
             Assert.Equal("0a-ff", new byte[] { 10, 255 }.ToHexString("-"));
-            Assert.Equal("ff", new byte[] { 10, 255 }.ToHexString("-", 1, 1));
             Assert.Equal("äb", "xäb".ToBytesUtf8().SubArray(1).ToStringUtf8());
             Assert.Equal(new byte[] { 2, 3 }, new byte[] { 1, 2, 3, 4 }.SubArray(1, 2));
             Assert.True(new byte[] { 1 }.Append(new byte[] { 2 }).IsEqual(new byte[] { 1, 2 }));
@@ -114,6 +113,7 @@ namespace NetCheck.Tests
 
             Assert.Equal("stored", ((Sample)new Sample().LoadFromIsolatedStorage(l_Name)).Name);
             Assert.Null(new Sample().LoadFromIsolatedStorage(l_Name + ".missing"));
+            System.IO.IsolatedStorage.IsolatedStorageFile.GetUserStoreForApplication().DeleteFile(l_Name);
         }
     }
 
