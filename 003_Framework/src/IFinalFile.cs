@@ -36,17 +36,5 @@ namespace Framework
     /// </summary>
     public interface IFinalFile
     {
-        void Open(string a_PathAndName, FinalFileMode a_Mode = FinalFileMode.Read, FinalFileLocation a_FinalFileLocation = FinalFileLocation.LocalPath);
-        string ReadString(string a_Encoding = "utf8");
-        void WriteString(string a_Text, string a_Encoding = "utf8");
-        long SeekBegin(int a_Index);
-        long SeekCurrent(int a_Index);
-        long SeekEnd(int a_Index);
-        long Length { get; }
-        string FullPath { get; }
-        byte[] ReadAll();
-        int Read(byte[] a_Buffer, int a_BufferIndex = 0, int a_Length = -1);
-        void Write(byte[] a_Buffer, int a_BufferIndex = 0, int a_Length = -1);
-        void Delete();
     }
 }

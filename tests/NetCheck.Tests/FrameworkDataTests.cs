@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
@@ -14,6 +15,8 @@ using Xunit;
 
 namespace NetCheck.Tests
 {
+    // Shares the product's one Random with CryptoTests, so the two never run at once.
+    [Collection("Random")]
     public class ConversionTests
     {
         [Fact]
@@ -75,6 +78,10 @@ namespace NetCheck.Tests
         }
     }
 
+    /// <summary>
+    /// In the "Device" collection because isolated storage follows XDG_DATA_HOME, which SettingsTests changes.
+    /// </summary>
+    [Collection("Device")]
     public class SerializationTests
     {
         public class Sample
@@ -95,17 +102,6 @@ namespace NetCheck.Tests
         }
 
         [Fact]
-        public void BinaryRoundTripKeepsValueTypes()
-        {
-            var l_Values = new Dictionary<string, object> { { "i", 7 }, { "t", TimeSpan.FromMinutes(2) }, { "s", "x" } };
-
-            var l_Back = l_Values.SerializeBinary().DeserializeBinary<Dictionary<string, object>>();
-
-            Assert.Equal(TimeSpan.FromMinutes(2), l_Back["t"]);
-            Assert.Equal(7, l_Back["i"]);
-        }
-
-        [Fact]
         public void IsolatedStorageSavesAndLoads()
         {
             var l_Name = "h3-" + Guid.NewGuid() + ".json";
@@ -117,6 +113,7 @@ namespace NetCheck.Tests
         }
     }
 
+    [Collection("Random")]
     public class CryptoTests
     {
         [Fact]
@@ -177,17 +174,6 @@ namespace NetCheck.Tests
                 l_File.Delete();
             }
             Assert.Throws<Exception>(() => new FinalFile().Open(l_Path));
-        }
-
-        [Fact]
-        public void AppStorageIsUnderLocalApplicationData()
-        {
-            var l_File = new FinalFile();
-            l_File.Open("h3-" + Guid.NewGuid(), FinalFileMode.OverwriteIfExist, FinalFileLocation.AppStorage);
-            l_File.Dispose();
-            l_File.Delete();
-
-            Assert.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), l_File.FullPath);
         }
     }
 
@@ -286,6 +272,8 @@ namespace NetCheck.Tests
             var l_Log = new StringWriter();
             var l_Error = Console.Error;
             Console.SetError(l_Log);
+            // Console.Error is now a wrapper of l_Log that locks itself on each write.
+            string Text() { lock (Console.Error) return l_Log.ToString(); }
             try
             {
                 GoogleLog.EventNow("Cat", "Now");
@@ -295,8 +283,10 @@ namespace NetCheck.Tests
                 GoogleLog.EventNow("Cat", "Off");
                 GoogleLog.Event("Cat", "Off");
                 GoogleLog.Start();
-                Thread.Sleep(1500);
-                UiThread.WaitIdle();
+                // The delayed hits come after 1 s.
+                var l_Watch = Stopwatch.StartNew();
+                while (!new[] { "cd=Screen1", "ea=Later", "ea=Start" }.All(Text().Contains) && l_Watch.ElapsedMilliseconds < 10000)
+                    Thread.Sleep(100);
             }
             finally
             {

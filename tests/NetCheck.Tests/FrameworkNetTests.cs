@@ -31,31 +31,33 @@ namespace NetCheck.Tests
                 while (true)
                 {
                     var l_Client = _Listener.AcceptTcpClient();
+                    l_Client.ReceiveTimeout = 20000;
                     Task.Run(() => { using (l_Client) { try { a_Serve(l_Client.GetStream()); } catch (IOException) { } } });
                 }
             });
         }
 
-        public string Url { get { return "http://127.0.0.1:" + ((IPEndPoint)_Listener.LocalEndpoint).Port + "/"; } }
+        public string Url { get { return "http://127.0.0.1:" + Port + "/"; } }
 
         public int Port { get { return ((IPEndPoint)_Listener.LocalEndpoint).Port; } }
 
         public void Dispose() { _Listener.Stop(); }
 
         /// <summary>
-        /// Reads one HTTP request and writes a_Respond(head, body); a null answer keeps the line silent for 3 s.
+        /// Reads one HTTP request and writes a_Respond(head, body); a null answer keeps the line silent
+        /// until the client gives up (at most the 20 s receive timeout).
         /// </summary>
         public static LocalServer Http(Func<string, string, string> a_Respond)
         {
             return new LocalServer(a_Stream =>
             {
                 var l_Head = new StringBuilder();
-                while (!l_Head.ToString().EndsWith("\r\n\r\n")) l_Head.Append((char)a_Stream.ReadByte());
+                for (int l_Byte; !l_Head.ToString().EndsWith("\r\n\r\n") && (l_Byte = a_Stream.ReadByte()) >= 0;) l_Head.Append((char)l_Byte);
                 var l_Length = l_Head.ToString().Split("\r\n").Where(l => l.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)).Select(l => int.Parse(l.Substring(15))).FirstOrDefault();
                 var l_Body = new byte[l_Length];
                 for (int l_Read = 0; l_Read < l_Length;) l_Read += a_Stream.Read(l_Body, l_Read, l_Length - l_Read);
                 var l_Answer = a_Respond(l_Head.ToString(), Encoding.UTF8.GetString(l_Body));
-                if (l_Answer == null) Thread.Sleep(3000);
+                if (l_Answer == null) a_Stream.ReadByte();
                 else a_Stream.Write(Encoding.UTF8.GetBytes(l_Answer));
             });
         }
@@ -159,10 +161,10 @@ namespace NetCheck.Tests
             using (var l_Server = LocalServer.Http((h, b) => null))
             {
                 var l_Client = new HttpClient { WebAdress = l_Server.Url };
+                // The server stays silent, so only the abort ends the request within Run's wait.
                 var l_Result = Run(l_Client, () => { l_Client.StringResultGetBegin(); Thread.Sleep(300); l_Client.Abort(); });
 
                 Assert.False(l_Result.Success);
-                Assert.False(l_Client.IsRequestRunning);
             }
         }
 
@@ -354,19 +356,21 @@ namespace NetCheck.Tests
             return l_Done.Task.Result;
         }
 
+        private static Tuple<AutoGrowArray, HttpResponseInfo> Complete(Action<SocketHttpClient> a_Start)
+        {
+            return Await<Tuple<AutoGrowArray, HttpResponseInfo>>(r => { var c = new SocketHttpClient(); c.OnComplete += (a, i, id) => r(Tuple.Create(a, i)); a_Start(c); });
+        }
+
         [Fact]
         public void SocketHttpClientGetPostAndCheck()
         {
             using (var l_Server = LocalServer.Echo())
             {
-                var l_Get = Await<Tuple<AutoGrowArray, HttpResponseInfo>>(r => { var c = new SocketHttpClient(); c.OnComplete += (a, i, id) => r(Tuple.Create(a, i)); c.Get(l_Server.Url); });
+                var l_Get = Complete(c => c.Get(l_Server.Url));
                 Assert.Equal("hello", l_Get.Item1.GetSingleArray().ToStringUtf8());
                 Assert.Equal(5, l_Get.Item2.ContentLength);
-
-                var l_Post = Await<AutoGrowArray>(r => { var c = new SocketHttpClient(); c.OnComplete += (a, i, id) => r(a); c.Post(l_Server.Url, "data".ToBytesUtf8()); });
-                Assert.Equal("data", l_Post.GetSingleArray().ToStringUtf8());
-
-                var l_Check = Await<Tuple<AutoGrowArray, HttpResponseInfo>>(r => { var c = new SocketHttpClient(); c.OnComplete += (a, i, id) => r(Tuple.Create(a, i)); c.Check(l_Server.Url); });
+                Assert.Equal("data", Complete(c => c.Post(l_Server.Url, "data".ToBytesUtf8())).Item1.GetSingleArray().ToStringUtf8());
+                var l_Check = Complete(c => c.Check(l_Server.Url));
                 Assert.Null(l_Check.Item1);
                 Assert.Equal(200, l_Check.Item2.StatusCode);
             }

@@ -31,7 +31,7 @@ namespace NetCheck.Tests
             WaitForStatus(AppText.StatusAllAvailable);
         }
 
-        private string WaitForStatus(string a_Status)
+        private string WaitForStatus(string a_Status, string a_AlsoShown = "")
         {
             var l_Watch = Stopwatch.StartNew();
             string l_Dump;
@@ -40,7 +40,7 @@ namespace NetCheck.Tests
                 Thread.Sleep(250);
                 l_Dump = _Device.Run("dump");
             }
-            while (Status(l_Dump) != a_Status && l_Watch.ElapsedMilliseconds < 30000);
+            while ((Status(l_Dump) != a_Status || !l_Dump.Contains(a_AlsoShown)) && l_Watch.ElapsedMilliseconds < 30000);
             return l_Dump;
         }
 
@@ -52,10 +52,8 @@ namespace NetCheck.Tests
         [Fact]
         public void ConnectedWifiEndsAllAvailableWithTimesAndOwnIp()
         {
-            var l_Dump = WaitForStatus(AppText.StatusAllAvailable);
             // The own IP is asked for after the three checks.
-            Thread.Sleep(1000);
-            l_Dump = _Device.Run("dump");
+            var l_Dump = WaitForStatus(AppText.StatusAllAvailable, "id=TextViewIpAdress text=\"127.0.0.1\"");
 
             Assert.Equal(AppText.StatusAllAvailable, Status(l_Dump));
             Assert.Contains("text=\"HomeNet\"", l_Dump);

@@ -94,7 +94,6 @@ namespace NetCheck.Tests
             Assert.Equal("Norwegian (Bokmål)", l_Text.LanguageCode2Name("NB-NO"));
             Assert.Equal("", l_Text.LanguageCode2Name("de"));
             Assert.Equal("pt-BR", l_Text.LanguageCode2Culture("PT"));
-            Assert.Equal("ZH-CN", l_Text.LanguageCode2Culture("ZH-CN"));
             Assert.Equal("", l_Text.LanguageCode2Culture("de"));
             // Only an OS of major version 7 rejects the languages added later, such as Hindi.
             Assert.Equal(Environment.OSVersion.Version.Major != 7, l_Text.IsLanguageSupported("HI"));

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Text;
 
 namespace Framework.Extension
 {
@@ -37,7 +36,7 @@ namespace Framework.Extension
         /// </summary>
         public static string ToStringUtf8(this MemoryStream a_MemoryStream)
         {
-            return Encoding.UTF8.GetString(a_MemoryStream.ToArray());
+            return a_MemoryStream.ToArray().ToStringUtf8();
         }
     }
 }

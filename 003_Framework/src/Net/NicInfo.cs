@@ -247,9 +247,9 @@ namespace Framework.Net
                         break;
                 }
 
-                // MMS, EDGE or GPRS are 2G whatever the network type said.
                 nicConfig.MobileAvailable = true;
 
+                // MMS, EDGE or GPRS are 2G whatever the network type said.
                 if (networkInfoMobile.Subtype == ConnectivityType.MobileMms || networkInfoMobile.SubtypeName == "EDGE" || networkInfoMobile.SubtypeName == "GPRS")
                 {
                     nicConfig.MobileTechnology = MobileTechnology.Mobile_2G;
@@ -301,10 +301,10 @@ namespace Framework.Net
 
             var nicConfigNext = GetNics();
 
+            _IsChecking = false;
             // The new snapshot's values are copied into CurrentNicConfig before the complete
             // event fires, so handlers read the new state through CurrentNicConfig.
             NotifyConfigChangeIfAny(nicConfigNext);
-            _IsChecking = false;
             if (nicConfigNext.InternetSource != NicType.Unknown)
             {
                 if (OnNetCheckComplete != null)
