@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Common.App.Resource;
 
 namespace App.Resource
@@ -390,15 +389,7 @@ namespace App.Resource
                 "有新版本可用。現在更新嗎？", "目前版本：", "可用版本：", "喜歡這個應用程式嗎？請在商店中為它評分。", "完整版沒有廣告。現在取得嗎？", "不再顯示此訊息",
                 "語言", "是", "否", "確定", "取消");
 
-            // The text properties in declaration order, so each name maps to the index it reads.
-            int l_Index = 0;
-            foreach (PropertyInfo l_Property in typeof(CommonText).GetProperties(BindingFlags.Public | BindingFlags.Static))
-            {
-                if (l_Property.PropertyType == typeof(string))
-                {
-                    Keys[l_Property.Name] = l_Index++;
-                }
-            }
+            FillKeys(typeof(CommonText), Keys);
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace App.Resource
 {
@@ -437,15 +436,7 @@ namespace App.Resource
                 "網際網路可用", "重新掃描", "從網際網路看到的您的公用 IP 位址和主機名稱。", "DNS 會將網址轉換為 IP 位址。顯示它是否正常以及耗時多久。",
                 "透過 HTTP 從網頁伺服器下載一個小檔案，並顯示耗時。", "透過加密的 HTTPS 連線下載一個小檔案，並顯示耗時。");
 
-            // The text properties in declaration order, so each name maps to the index it reads.
-            int l_Index = 0;
-            foreach (PropertyInfo l_Property in typeof(AppText).GetProperties(BindingFlags.Public | BindingFlags.Static))
-            {
-                if (l_Property.PropertyType == typeof(string))
-                {
-                    Keys[l_Property.Name] = l_Index++;
-                }
-            }
+            FillKeys(typeof(AppText), Keys);
         }
 
         /// <summary>

@@ -338,6 +338,22 @@ namespace Common.App.Resource
                 }
             }
         /// <summary>
+        /// Maps each public static text property of a_TextClass to the index it reads; the
+        /// properties are declared in index order.
+        /// </summary>
+        protected static void FillKeys(Type a_TextClass, SortedDictionary<String, int> a_Keys)
+            {
+            int l_Index = 0;
+            foreach (PropertyInfo l_Property in a_TextClass.GetProperties(BindingFlags.Public | BindingFlags.Static))
+                {
+                if (l_Property.PropertyType == typeof(String))
+                    {
+                    a_Keys[l_Property.Name] = l_Index++;
+                    }
+                }
+            }
+
+        /// <summary>
         /// Resolves a text by property name. It first tries an exact public static property, then
         /// falls back to public instance properties whose names contain the key. The fallback must
         /// find exactly one match, or it throws.
