@@ -32,10 +32,9 @@ namespace Framework
             {
                 if (a_FinalFileLocation == FinalFileLocation.AppStorage)
                 {
-                    // AppStorage roots the user path under the local application data folder (made
-                    // when missing; unmade, .NET gives "" and the file would land in the working
-                    // folder); an absolute user path makes Path.Combine return that path unchanged.
-                    var rootPath = Environment.GetFolderPath( Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create );
+                    // AppStorage roots the user path under the local application data folder; an
+                    // absolute user path makes Path.Combine return that path unchanged.
+                    var rootPath = Environment.GetFolderPath( Environment.SpecialFolder.LocalApplicationData );
                     _AbsolutePathAndName = Path.Combine(rootPath, _UserPathAndName);
                 }
                 else

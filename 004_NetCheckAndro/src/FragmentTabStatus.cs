@@ -1144,11 +1144,6 @@ namespace NetCheck.Andro
     private void ApplyTexts()
     {
       _TextRescan.Text = App.Resource.AppText.StatusButtonRescan;
-      // The status shown is the one whose image is visible; its text is set again in the new language.
-      if (_ImageViewAllOk.Visibility == ViewStates.Visible) SetStatusAllOk();
-      if (_ImageViewSlow.Visibility == ViewStates.Visible) SetStatusSlow();
-      if (_ImageViewScan.Visibility == ViewStates.Visible) SetStatusScan();
-      if (_ImageViewFail.Visibility == ViewStates.Visible) SetStatusNotConnected();
     }
 
     #endregion

@@ -26,7 +26,7 @@ namespace Host
 
         /// <summary>
         /// Installs the app (its Resource class and the folder holding Resources/ and Assets/), loads
-        /// the device state and starts the MainLauncher activity.
+        /// the device state, makes the app's data folder and starts the MainLauncher activity.
         /// </summary>
         public static void Boot(string a_DevicePath)
         {
@@ -34,6 +34,8 @@ namespace Host
             AppPackage.Register(Path.GetDirectoryName(l_App.Location), typeof(NetCheck.Andro.Resource));
             Android.Runtime.ResourceIdManager.UpdateIdValues();
             Device.Load(a_DevicePath);
+            // A phone always gives the app its data folder ($XDG_DATA_HOME, else $HOME/.local/share).
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify));
             // The app keeps pool threads asleep in polling loops; enough threads up front keep its
             // hops through the pool (e.g. to show a popup) from waiting on slow thread injection.
             ThreadPool.GetMinThreads(out var l_Workers, out var l_Ports);
@@ -73,6 +75,8 @@ namespace Host
                         return "";
                     case "back":
                         return OnUi(() => { Screen.Back(); return ""; });
+                    case "home":
+                        return OnUi(() => { Screen.Home(); return ""; });
                     case "quit":
                         return OnUi(() => { Screen.Quit(); return ""; });
                     default:

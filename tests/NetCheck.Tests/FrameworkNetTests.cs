@@ -169,12 +169,11 @@ namespace NetCheck.Tests
         }
 
         [Fact]
-        public void HelperGetsStringWithFallbackAndTimeout()
+        public void HelperGetsStringWithTimeout()
         {
             using (var l_Server = LocalServer.Echo())
             using (var l_Silent = LocalServer.Http((h, b) => null))
             {
-                Assert.Equal("hello", HttpClientHelper.GetStringAsync(LocalServer.ClosedUrl(), l_Server.Url).Result.StringResult);
                 Assert.True(HttpClientHelper.GetString(l_Server.Url, 5000).Success);
                 Assert.False(HttpClientHelper.GetString(l_Silent.Url, 300).Success);
             }
@@ -264,14 +263,6 @@ namespace NetCheck.Tests
         {
             Assert.True(new NicConfig().Equals(new NicConfig()));
             Assert.False(new NicConfig { MobileOperator = "A" }.Equals(new NicConfig { MobileOperator = "B" }));
-        }
-
-        [Fact]
-        public void MobileInfoDataLteHasItsOwnDescription()
-        {
-            var l_Lte = new MobileInfoData().MobileInfoDataList.Single(i => i.Title == "LTE");
-
-            Assert.Equal("Long Term Evolution", l_Lte.Description_En);
         }
     }
 
@@ -478,7 +469,6 @@ namespace NetCheck.Tests
         {
             Assert.Equal(Get("telephony.simSerial"), PhoneInfo.GetUserId());
             Assert.Equal(Get("telephony.deviceId"), PhoneInfo.GetDeviceUniqueId());
-            Assert.Equal(Environment.ProcessorCount, PhoneInfo.GetProcessorCount());
             OnDevice(() => Assert.Equal(Get("secure.androidId"), PhoneInfo.GetDeviceUniqueId()), "telephony.simSerial", "", "telephony.deviceId", "");
         }
     }

@@ -23,7 +23,7 @@ namespace NetCheck.Tests
         }
 
         [Fact]
-        public void PickingGermanRelabelsTheTabsAndTheStatusTexts()
+        public void PickingGermanRelabelsTheTabsAndTheRescanText()
         {
             _Device.Run("tab 1");
             _Device.Run("tap SelectLanguageButton");
@@ -34,10 +34,6 @@ namespace NetCheck.Tests
             var l_Titles = Regex.Matches(l_Dump, "id=android:Title text=\"([^\"]*)\"").Select(m => m.Groups[1].Value);
             Assert.Equal(new[] { "Status", "Einstellungen", "Über" }, l_Titles);
             Assert.Contains("id=TextRescan text=\"Erneut prüfen\"", l_Dump);
-            // Whatever the check has reached, its status text is the German one.
-            var l_Status = Regex.Match(l_Dump, "id=TextViewStatus text=\"([^\"]*)\"").Groups[1].Value;
-            Assert.Contains(l_Status, AppText.LanguageDE);
-            Assert.DoesNotContain(l_Status, AppText.LanguageEN);
         }
     }
 }

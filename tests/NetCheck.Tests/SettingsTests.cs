@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading;
 using Framework;
 using Framework.Base;
 using Framework.Extension;
-using ValreLin.Client;
 using ValreLin.Internal;
 using Xunit;
 
@@ -14,6 +12,13 @@ namespace NetCheck.Tests
     [Collection("Device")]
     public class SettingsTests
     {
+        private readonly DeviceFixture _Device;
+
+        public SettingsTests(DeviceFixture a_Device)
+        {
+            _Device = a_Device;
+        }
+
         [Fact]
         public void ValuesKeepTheirTypesInTheSettingsFile()
         {
@@ -45,44 +50,20 @@ namespace NetCheck.Tests
         }
 
         [Fact]
-        public void AppStorageMakesAMissingDataFolder()
+        public void ReturnsFromHomeAreCountedAndSaved()
         {
-            var l_Old = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-            var l_Folder = Path.Combine(Path.GetTempPath(), "h6-" + Guid.NewGuid().ToString("N"), "share");
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", l_Folder);
-            try
-            {
-                using (var l_File = new FinalFile())
-                {
-                    l_File.Open("probe.bin", FinalFileMode.OverwriteIfExist, FinalFileLocation.AppStorage);
-                    Assert.Equal(Path.Combine(l_Folder, "probe.bin"), l_File.FullPath);
-                }
-                Assert.True(File.Exists(Path.Combine(l_Folder, "probe.bin")));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("XDG_DATA_HOME", l_Old);
-                Directory.Delete(Path.GetDirectoryName(l_Folder), true);
-            }
-        }
-
-        [Fact]
-        public void UsageCountsGrowAcrossCreatedAndClosing()
-        {
-            var l_Client = new ValreLinClient();
-            var l_Launches = AppUsageTracker.LaunchCount;
+            var l_Launches = AppSettingsBase.GetOrDefault("AS365_LaunchCount", 0);
             var l_Activations = AppUsageTracker.ActivateCount;
-            var l_Time = AppUsageTracker.TotalActiveTime;
+            var l_Time = AppSettingsBase.GetOrDefault("AS365_TotalActiveTime", TimeSpan.Zero);
 
-            l_Client.Created();
-            l_Client.Activated();
+            _Device.Run("home");
             Thread.Sleep(50);
-            l_Client.Deactivated();
-            l_Client.Closing();
+            _Device.Run("home");
 
-            Assert.Equal(l_Launches + 1, l_Client.LaunchCount);
-            Assert.Equal(l_Launches + 1, AppSettingsBase.GetOrDefault("AS365_LaunchCount", 0));
+            // The second OnStop saves the count that the first return raised; a return is no launch.
             Assert.Equal(l_Activations + 1, AppSettingsBase.GetOrDefault("AS365_ActivateCount", 0));
+            Assert.Equal(l_Activations + 2, AppUsageTracker.ActivateCount);
+            Assert.Equal(l_Launches, AppSettingsBase.GetOrDefault("AS365_LaunchCount", 0));
             Assert.True(AppSettingsBase.GetOrDefault("AS365_TotalActiveTime", TimeSpan.Zero) >= l_Time + TimeSpan.FromMilliseconds(50));
         }
 

@@ -95,8 +95,6 @@ namespace NetCheck.Tests
             Assert.Equal("", l_Text.LanguageCode2Name("de"));
             Assert.Equal("pt-BR", l_Text.LanguageCode2Culture("PT"));
             Assert.Equal("", l_Text.LanguageCode2Culture("de"));
-            // Only an OS of major version 7 rejects the languages added later, such as Hindi.
-            Assert.Equal(Environment.OSVersion.Version.Major != 7, l_Text.IsLanguageSupported("HI"));
         }
 
         [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads SDK: the ad view records and logs each request and shows no ad.
+// Stand-in for the Google Mobile Ads SDK: the ad view logs each request and shows no ad.
 using Android.Content;
 
 namespace Android.Gms.Ads
@@ -13,14 +13,8 @@ namespace Android.Gms.Ads
 
         public string AdUnitId { get; set; }
 
-        /// <summary>
-        /// Stand-in: the last request LoadAd took.
-        /// </summary>
-        public AdRequest LastRequest { get; private set; }
-
         public void LoadAd(AdRequest adRequest)
         {
-            LastRequest = adRequest;
             Android.Util.Log.Info("Ads", "LoadAd unit=" + AdUnitId + " size=" + AdSize);
         }
     }

@@ -208,9 +208,6 @@ namespace Android.Stubs
         public class BuildState
         {
             public string Release { get; set; }
-            public int Sdk { get; set; }
-            public string Model { get; set; }
-            public string Manufacturer { get; set; }
         }
 
         public class SecureState

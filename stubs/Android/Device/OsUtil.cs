@@ -6,26 +6,11 @@ namespace Android.OS
 {
     public class Build : Java.Lang.Object
     {
-        public static string Model
-        {
-            get { return Device.State.Build.Model; }
-        }
-
-        public static string Manufacturer
-        {
-            get { return Device.State.Build.Manufacturer; }
-        }
-
         public class VERSION : Java.Lang.Object
         {
             public static string Release
             {
                 get { return Device.State.Build.Release; }
-            }
-
-            public static string Sdk
-            {
-                get { return Device.State.Build.Sdk.ToString(); }
             }
         }
     }

@@ -11,8 +11,8 @@ using Android.Widget;
 namespace Android.Stubs
 {
     /// <summary>
-    /// The activity stack and the popups showing. Start, Back and Quit run the lifecycle as Android
-    /// does; they and Dump run on the UI thread.
+    /// The activity stack and the popups showing. Start, Back, Home and Quit run the lifecycle as
+    /// Android does; they and Dump run on the UI thread.
     /// </summary>
     public static class Screen
     {
@@ -95,6 +95,21 @@ namespace Android.Stubs
             }
             l_Current.OnStop();
             l_Current.OnDestroy();
+        }
+
+        /// <summary>
+        /// The Home key, then back to the app from the launcher: the front activity gets OnPause and
+        /// OnStop, then OnRestart, OnStart and OnResume.
+        /// </summary>
+        public static void Home()
+        {
+            var l_Current = Current;
+            if (l_Current == null) return;
+            l_Current.OnPause();
+            l_Current.OnStop();
+            l_Current.OnRestart();
+            l_Current.OnStart();
+            l_Current.OnResume();
         }
 
         /// <summary>

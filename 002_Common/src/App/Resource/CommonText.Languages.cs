@@ -11,12 +11,11 @@ namespace App.Resource
     {
         /// <summary>
         /// Indexes translated in every language, in the order Translate takes them:
-        /// AboutTitle, AboutBuyFull, AboutRateApp, AboutDownloadOtherApps, AboutFeedback, Settings,
-        /// SettingsLanguageAsDefault, SettingsLanguageSelect, AppUpdateInfoBody, AppUpdateVersionThis,
-        /// AppUpdateVersionAvail, AppRetingRemind, AppFullVersionRemind, MessageNotAgain, Language,
-        /// Yes, No, OK, Cancel.
+        /// AboutTitle, AboutBuyFull, AboutRateApp, AboutFeedback, Settings, SettingsLanguageAsDefault,
+        /// SettingsLanguageSelect, AppUpdateInfoBody, AppUpdateVersionThis, AppUpdateVersionAvail,
+        /// AppRetingRemind, AppFullVersionRemind, MessageNotAgain, Language, OK, Cancel.
         /// </summary>
-        static readonly int[] s_TranslatedIndexes = { 0, 3, 5, 6, 7, 23, 32, 34, 55, 56, 57, 61, 63, 70, 71, 72, 73, 74, 76 };
+        static readonly int[] s_TranslatedIndexes = { 0, 3, 5, 7, 23, 32, 34, 55, 56, 57, 61, 63, 70, 71, 74, 76 };
 
         static CommonText()
         {
@@ -181,213 +180,213 @@ namespace App.Resource
                 "Enter unlock code"
             };
             LanguageDE = Translate(
-                "Über", "Vollversion kaufen", "App bewerten", "Unsere anderen Apps", "Feedback senden",
+                "Über", "Vollversion kaufen", "App bewerten", "Feedback senden",
                 "Einstellungen", "Ausgewählte Sprache immer verwenden", "Sprache auswählen",
                 "Eine neue Version ist verfügbar. Jetzt aktualisieren?", "Diese Version: ",
                 "Verfügbare Version: ", "Gefällt Ihnen diese App? Bitte bewerten Sie sie im Store.",
                 "Die Vollversion hat keine Werbung. Jetzt holen?", "Diese Meldung nicht mehr anzeigen",
-                "Sprache", "Ja", "Nein", "OK", "Abbrechen");
+                "Sprache", "OK", "Abbrechen");
             LanguageFR = Translate(
                 "À propos", "Acheter la version complète", "Noter cette application",
-                "Nos autres applications", "Envoyer un commentaire", "Paramètres",
+                "Envoyer un commentaire", "Paramètres",
                 "Toujours utiliser la langue choisie", "Choisir la langue",
                 "Une nouvelle version est disponible. Mettre à jour maintenant ?", "Cette version : ",
                 "Version disponible : ",
                 "Vous aimez cette application ? Merci de la noter dans le store.",
                 "La version complète est sans publicité. L'obtenir maintenant ?",
-                "Ne plus afficher ce message", "Langue", "Oui", "Non", "OK", "Annuler");
+                "Ne plus afficher ce message", "Langue", "OK", "Annuler");
             LanguageES = Translate(
                 "Acerca de", "Comprar la versión completa", "Valorar esta aplicación",
-                "Nuestras otras aplicaciones", "Enviar comentarios", "Configuración",
+                "Enviar comentarios", "Configuración",
                 "Usar siempre el idioma seleccionado", "Seleccionar idioma",
                 "Hay una nueva versión disponible. ¿Actualizar ahora?", "Esta versión: ",
                 "Versión disponible: ", "¿Te gusta esta aplicación? Valórala en la tienda, por favor.",
                 "La versión completa no tiene anuncios. ¿Obtenerla ahora?",
-                "No volver a mostrar este mensaje", "Idioma", "Sí", "No", "Aceptar", "Cancelar");
+                "No volver a mostrar este mensaje", "Idioma", "Aceptar", "Cancelar");
             LanguageIT = Translate(
                 "Informazioni", "Acquista la versione completa", "Valuta questa app",
-                "Le nostre altre app", "Invia feedback", "Impostazioni",
+                "Invia feedback", "Impostazioni",
                 "Usa sempre la lingua selezionata", "Seleziona lingua",
                 "È disponibile una nuova versione. Aggiornare ora?", "Questa versione: ",
                 "Versione disponibile: ", "Ti piace questa app? Valutala nello store.",
                 "La versione completa non ha pubblicità. Vuoi ottenerla ora?",
-                "Non mostrare più questo messaggio", "Lingua", "Sì", "No", "OK", "Annulla");
+                "Non mostrare più questo messaggio", "Lingua", "OK", "Annulla");
             LanguagePT = Translate(
-                "Sobre", "Comprar a versão completa", "Avaliar este app", "Nossos outros apps",
+                "Sobre", "Comprar a versão completa", "Avaliar este app",
                 "Enviar comentários", "Configurações", "Sempre usar o idioma selecionado",
                 "Selecionar idioma", "Uma nova versão está disponível. Atualizar agora?",
                 "Esta versão: ", "Versão disponível: ",
                 "Gostou deste app? Avalie-o na loja, por favor.",
                 "A versão completa não tem anúncios. Obter agora?",
-                "Não mostrar esta mensagem novamente", "Idioma", "Sim", "Não", "OK", "Cancelar");
+                "Não mostrar esta mensagem novamente", "Idioma", "OK", "Cancelar");
             LanguageNL = Translate(
-                "Over", "Volledige versie kopen", "Deze app beoordelen", "Onze andere apps",
+                "Over", "Volledige versie kopen", "Deze app beoordelen",
                 "Feedback sturen", "Instellingen", "Altijd de gekozen taal gebruiken", "Taal kiezen",
                 "Er is een nieuwe versie beschikbaar. Nu bijwerken?", "Deze versie: ",
                 "Beschikbare versie: ", "Vind je deze app leuk? Beoordeel hem dan in de store.",
                 "De volledige versie heeft geen advertenties. Nu downloaden?",
-                "Dit bericht niet meer tonen", "Taal", "Ja", "Nee", "OK", "Annuleren");
+                "Dit bericht niet meer tonen", "Taal", "OK", "Annuleren");
             LanguageDA = Translate(
-                "Om", "Køb den fulde version", "Bedøm denne app", "Vores andre apps", "Send feedback",
+                "Om", "Køb den fulde version", "Bedøm denne app", "Send feedback",
                 "Indstillinger", "Brug altid det valgte sprog", "Vælg sprog",
                 "En ny version er tilgængelig. Opdater nu?", "Denne version: ", "Tilgængelig version: ",
                 "Kan du lide denne app? Bedøm den venligst i butikken.",
                 "Den fulde version har ingen reklamer. Hent den nu?", "Vis ikke denne meddelelse igen",
-                "Sprog", "Ja", "Nej", "OK", "Annuller");
+                "Sprog", "OK", "Annuller");
             LanguageSV = Translate(
-                "Om", "Köp den fullständiga versionen", "Betygsätt appen", "Våra andra appar",
+                "Om", "Köp den fullständiga versionen", "Betygsätt appen",
                 "Skicka feedback", "Inställningar", "Använd alltid det valda språket", "Välj språk",
                 "En ny version finns. Uppdatera nu?", "Denna version: ", "Tillgänglig version: ",
                 "Gillar du appen? Betygsätt den gärna i butiken.",
                 "Den fullständiga versionen har ingen reklam. Skaffa den nu?",
-                "Visa inte detta meddelande igen", "Språk", "Ja", "Nej", "OK", "Avbryt");
+                "Visa inte detta meddelande igen", "Språk", "OK", "Avbryt");
             LanguageNB_NO = Translate(
-                "Om", "Kjøp fullversjonen", "Vurder denne appen", "Våre andre apper",
+                "Om", "Kjøp fullversjonen", "Vurder denne appen",
                 "Send tilbakemelding", "Innstillinger", "Bruk alltid valgt språk", "Velg språk",
                 "En ny versjon er tilgjengelig. Oppdatere nå?", "Denne versjonen: ",
                 "Tilgjengelig versjon: ",
                 "Liker du denne appen? Gi den gjerne en vurdering i butikken.",
                 "Fullversjonen har ingen reklame. Vil du hente den nå?",
-                "Ikke vis denne meldingen igjen", "Språk", "Ja", "Nei", "OK", "Avbryt");
+                "Ikke vis denne meldingen igjen", "Språk", "OK", "Avbryt");
             LanguageFI = Translate(
-                "Tietoja", "Osta täysversio", "Arvioi tämä sovellus", "Muut sovelluksemme",
+                "Tietoja", "Osta täysversio", "Arvioi tämä sovellus",
                 "Lähetä palautetta", "Asetukset", "Käytä aina valittua kieltä", "Valitse kieli",
                 "Uusi versio on saatavilla. Päivitetäänkö nyt?", "Tämä versio: ",
                 "Saatavilla oleva versio: ", "Pidätkö sovelluksesta? Arvioi se kaupassa.",
                 "Täysversiossa ei ole mainoksia. Hankitaanko se nyt?",
-                "Älä näytä tätä viestiä uudelleen", "Kieli", "Kyllä", "Ei", "OK", "Peruuta");
+                "Älä näytä tätä viestiä uudelleen", "Kieli", "OK", "Peruuta");
             LanguageCS = Translate(
-                "O aplikaci", "Koupit plnou verzi", "Ohodnotit aplikaci", "Naše další aplikace",
+                "O aplikaci", "Koupit plnou verzi", "Ohodnotit aplikaci",
                 "Odeslat zpětnou vazbu", "Nastavení", "Vždy používat zvolený jazyk", "Vybrat jazyk",
                 "Je k dispozici nová verze. Aktualizovat nyní?", "Tato verze: ", "Dostupná verze: ",
                 "Líbí se vám tato aplikace? Ohodnoťte ji prosím v obchodě.",
                 "Plná verze je bez reklam. Získat ji nyní?", "Tuto zprávu již nezobrazovat", "Jazyk",
-                "Ano", "Ne", "OK", "Zrušit");
+                "OK", "Zrušit");
             LanguageSK = Translate(
-                "O aplikácii", "Kúpiť plnú verziu", "Ohodnotiť aplikáciu", "Naše ďalšie aplikácie",
+                "O aplikácii", "Kúpiť plnú verziu", "Ohodnotiť aplikáciu",
                 "Odoslať spätnú väzbu", "Nastavenia", "Vždy používať zvolený jazyk", "Vybrať jazyk",
                 "Je dostupná nová verzia. Aktualizovať teraz?", "Táto verzia: ", "Dostupná verzia: ",
                 "Páči sa vám táto aplikácia? Ohodnoťte ju, prosím, v obchode.",
                 "Plná verzia je bez reklám. Získať ju teraz?", "Túto správu už nezobrazovať", "Jazyk",
-                "Áno", "Nie", "OK", "Zrušiť");
+                "OK", "Zrušiť");
             LanguagePL = Translate(
-                "O aplikacji", "Kup pełną wersję", "Oceń tę aplikację", "Nasze inne aplikacje",
+                "O aplikacji", "Kup pełną wersję", "Oceń tę aplikację",
                 "Wyślij opinię", "Ustawienia", "Zawsze używaj wybranego języka", "Wybierz język",
                 "Dostępna jest nowa wersja. Zaktualizować teraz?", "Ta wersja: ", "Dostępna wersja: ",
                 "Podoba Ci się ta aplikacja? Oceń ją w sklepie.",
                 "Pełna wersja nie ma reklam. Pobrać ją teraz?", "Nie pokazuj więcej tego komunikatu",
-                "Język", "Tak", "Nie", "OK", "Anuluj");
+                "Język", "OK", "Anuluj");
             LanguageHU = Translate(
                 "Névjegy", "Teljes verzió megvásárlása", "Alkalmazás értékelése",
-                "További alkalmazásaink", "Visszajelzés küldése", "Beállítások",
+                "Visszajelzés küldése", "Beállítások",
                 "Mindig a kiválasztott nyelv használata", "Nyelv kiválasztása",
                 "Új verzió érhető el. Frissíti most?", "Ez a verzió: ", "Elérhető verzió: ",
                 "Tetszik az alkalmazás? Kérjük, értékelje az áruházban.",
                 "A teljes verzió reklámmentes. Megszerzi most?", "Ne jelenjen meg többé ez az üzenet",
-                "Nyelv", "Igen", "Nem", "OK", "Mégse");
+                "Nyelv", "OK", "Mégse");
             LanguageRO = Translate(
                 "Despre", "Cumpără versiunea completă", "Evaluează aplicația",
-                "Celelalte aplicații ale noastre", "Trimite feedback", "Setări",
+                "Trimite feedback", "Setări",
                 "Folosește mereu limba selectată", "Selectează limba",
                 "Este disponibilă o versiune nouă. Actualizezi acum?", "Această versiune: ",
                 "Versiune disponibilă: ", "Îți place aplicația? Te rugăm să o evaluezi în magazin.",
                 "Versiunea completă nu are reclame. O obții acum?", "Nu mai afișa acest mesaj", "Limbă",
-                "Da", "Nu", "OK", "Anulează");
+                "OK", "Anulează");
             LanguageEL = Translate(
                 "Σχετικά", "Αγορά πλήρους έκδοσης", "Αξιολογήστε την εφαρμογή",
-                "Οι άλλες εφαρμογές μας", "Αποστολή σχολίων", "Ρυθμίσεις",
+                "Αποστολή σχολίων", "Ρυθμίσεις",
                 "Να χρησιμοποιείται πάντα η επιλεγμένη γλώσσα", "Επιλογή γλώσσας",
                 "Υπάρχει νέα έκδοση. Ενημέρωση τώρα;", "Αυτή η έκδοση: ", "Διαθέσιμη έκδοση: ",
                 "Σας αρέσει η εφαρμογή; Αξιολογήστε την στο κατάστημα.",
                 "Η πλήρης έκδοση δεν έχει διαφημίσεις. Θέλετε να την αποκτήσετε τώρα;",
-                "Να μην εμφανιστεί ξανά αυτό το μήνυμα", "Γλώσσα", "Ναι", "Όχι", "OK", "Άκυρο");
+                "Να μην εμφανιστεί ξανά αυτό το μήνυμα", "Γλώσσα", "OK", "Άκυρο");
             LanguageRU = Translate(
-                "О программе", "Купить полную версию", "Оценить приложение", "Другие наши приложения",
+                "О программе", "Купить полную версию", "Оценить приложение",
                 "Отправить отзыв", "Настройки", "Всегда использовать выбранный язык", "Выбрать язык",
                 "Доступна новая версия. Обновить сейчас?", "Эта версия: ", "Доступная версия: ",
                 "Вам нравится это приложение? Пожалуйста, оцените его в магазине.",
                 "В полной версии нет рекламы. Получить её сейчас?",
-                "Больше не показывать это сообщение", "Язык", "Да", "Нет", "OK", "Отмена");
+                "Больше не показывать это сообщение", "Язык", "OK", "Отмена");
             LanguageUK = Translate(
-                "Про програму", "Купити повну версію", "Оцінити застосунок", "Інші наші застосунки",
+                "Про програму", "Купити повну версію", "Оцінити застосунок",
                 "Надіслати відгук", "Налаштування", "Завжди використовувати вибрану мову",
                 "Вибрати мову", "Доступна нова версія. Оновити зараз?", "Ця версія: ",
                 "Доступна версія: ",
                 "Вам подобається цей застосунок? Будь ласка, оцініть його в магазині.",
                 "У повній версії немає реклами. Отримати її зараз?",
-                "Більше не показувати це повідомлення", "Мова", "Так", "Ні", "OK", "Скасувати");
+                "Більше не показувати це повідомлення", "Мова", "OK", "Скасувати");
             LanguageBG = Translate(
-                "Относно", "Купете пълната версия", "Оценете приложението", "Другите ни приложения",
+                "Относно", "Купете пълната версия", "Оценете приложението",
                 "Изпратете отзив", "Настройки", "Винаги използвай избрания език", "Изберете език",
                 "Налична е нова версия. Да се обнови ли сега?", "Тази версия: ", "Налична версия: ",
                 "Харесва ли ви приложението? Моля, оценете го в магазина.",
                 "Пълната версия е без реклами. Искате ли да я вземете сега?",
-                "Не показвай повече това съобщение", "Език", "Да", "Не", "OK", "Отказ");
+                "Не показвай повече това съобщение", "Език", "OK", "Отказ");
             LanguageTR = Translate(
-                "Hakkında", "Tam sürümü satın al", "Bu uygulamayı değerlendir", "Diğer uygulamalarımız",
+                "Hakkında", "Tam sürümü satın al", "Bu uygulamayı değerlendir",
                 "Geri bildirim gönder", "Ayarlar", "Seçilen dili her zaman kullan", "Dil seçin",
                 "Yeni bir sürüm mevcut. Şimdi güncellensin mi?", "Bu sürüm: ", "Yeni sürüm: ",
                 "Bu uygulamayı beğendiniz mi? Lütfen mağazada değerlendirin.",
                 "Tam sürümde reklam yok. Şimdi almak ister misiniz?", "Bu mesajı bir daha gösterme",
-                "Dil", "Evet", "Hayır", "Tamam", "İptal");
+                "Dil", "Tamam", "İptal");
             LanguageID = Translate(
-                "Tentang", "Beli versi lengkap", "Beri nilai aplikasi ini", "Aplikasi kami yang lain",
+                "Tentang", "Beli versi lengkap", "Beri nilai aplikasi ini",
                 "Kirim masukan", "Pengaturan", "Selalu gunakan bahasa yang dipilih", "Pilih bahasa",
                 "Versi baru tersedia. Perbarui sekarang?", "Versi ini: ", "Versi tersedia: ",
                 "Suka aplikasi ini? Silakan beri nilai di toko.",
                 "Versi lengkap tanpa iklan. Dapatkan sekarang?", "Jangan tampilkan pesan ini lagi",
-                "Bahasa", "Ya", "Tidak", "OK", "Batal");
+                "Bahasa", "OK", "Batal");
             LanguageMS = Translate(
-                "Perihal", "Beli versi penuh", "Nilai aplikasi ini", "Aplikasi kami yang lain",
+                "Perihal", "Beli versi penuh", "Nilai aplikasi ini",
                 "Hantar maklum balas", "Tetapan", "Sentiasa gunakan bahasa yang dipilih",
                 "Pilih bahasa", "Versi baharu tersedia. Kemas kini sekarang?", "Versi ini: ",
                 "Versi tersedia: ", "Suka aplikasi ini? Sila nilai di kedai.",
                 "Versi penuh tiada iklan. Dapatkan sekarang?", "Jangan tunjukkan mesej ini lagi",
-                "Bahasa", "Ya", "Tidak", "OK", "Batal");
+                "Bahasa", "OK", "Batal");
             LanguageVI = Translate(
-                "Giới thiệu", "Mua bản đầy đủ", "Đánh giá ứng dụng", "Các ứng dụng khác của chúng tôi",
+                "Giới thiệu", "Mua bản đầy đủ", "Đánh giá ứng dụng",
                 "Gửi phản hồi", "Cài đặt", "Luôn dùng ngôn ngữ đã chọn", "Chọn ngôn ngữ",
                 "Đã có phiên bản mới. Cập nhật ngay?", "Phiên bản này: ", "Phiên bản mới: ",
                 "Bạn thích ứng dụng này? Hãy đánh giá trong cửa hàng.",
                 "Bản đầy đủ không có quảng cáo. Tải ngay?", "Không hiện lại thông báo này", "Ngôn ngữ",
-                "Có", "Không", "OK", "Hủy");
+                "OK", "Hủy");
             LanguageTH = Translate(
-                "เกี่ยวกับ", "ซื้อเวอร์ชันเต็ม", "ให้คะแนนแอปนี้", "แอปอื่นของเรา", "ส่งความคิดเห็น",
+                "เกี่ยวกับ", "ซื้อเวอร์ชันเต็ม", "ให้คะแนนแอปนี้", "ส่งความคิดเห็น",
                 "การตั้งค่า", "ใช้ภาษาที่เลือกเสมอ", "เลือกภาษา", "มีเวอร์ชันใหม่ อัปเดตตอนนี้หรือไม่",
                 "เวอร์ชันนี้: ", "เวอร์ชันใหม่: ", "ชอบแอปนี้ไหม โปรดให้คะแนนในร้านค้า",
-                "เวอร์ชันเต็มไม่มีโฆษณา รับตอนนี้หรือไม่", "ไม่ต้องแสดงข้อความนี้อีก", "ภาษา", "ใช่",
-                "ไม่", "ตกลง", "ยกเลิก");
+                "เวอร์ชันเต็มไม่มีโฆษณา รับตอนนี้หรือไม่", "ไม่ต้องแสดงข้อความนี้อีก", "ภาษา",
+                "ตกลง", "ยกเลิก");
             LanguageAR = Translate(
-                "حول", "شراء الإصدار الكامل", "قيّم هذا التطبيق", "تطبيقاتنا الأخرى", "إرسال ملاحظات",
+                "حول", "شراء الإصدار الكامل", "قيّم هذا التطبيق", "إرسال ملاحظات",
                 "الإعدادات", "استخدام اللغة المحددة دائمًا", "اختيار اللغة",
                 "يتوفر إصدار جديد. هل تريد التحديث الآن؟", "هذا الإصدار: ", "الإصدار المتوفر: ",
                 "هل يعجبك هذا التطبيق؟ يرجى تقييمه في المتجر.",
                 "الإصدار الكامل بدون إعلانات. هل تريد الحصول عليه الآن؟",
-                "لا تعرض هذه الرسالة مرة أخرى", "اللغة", "نعم", "لا", "موافق", "إلغاء");
+                "لا تعرض هذه الرسالة مرة أخرى", "اللغة", "موافق", "إلغاء");
             LanguageHI = Translate(
-                "परिचय", "पूर्ण संस्करण खरीदें", "इस ऐप को रेट करें", "हमारे अन्य ऐप", "फ़ीडबैक भेजें",
+                "परिचय", "पूर्ण संस्करण खरीदें", "इस ऐप को रेट करें", "फ़ीडबैक भेजें",
                 "सेटिंग्स", "हमेशा चुनी गई भाषा का उपयोग करें", "भाषा चुनें",
                 "नया संस्करण उपलब्ध है। अभी अपडेट करें?", "यह संस्करण: ", "उपलब्ध संस्करण: ",
                 "क्या आपको यह ऐप पसंद है? कृपया स्टोर में इसे रेट करें।",
                 "पूर्ण संस्करण में कोई विज्ञापन नहीं है। अभी प्राप्त करें?", "यह संदेश फिर से न दिखाएँ",
-                "भाषा", "हाँ", "नहीं", "ठीक है", "रद्द करें");
+                "भाषा", "ठीक है", "रद्द करें");
             LanguageJA = Translate(
-                "このアプリについて", "完全版を購入", "このアプリを評価", "他のアプリ", "フィードバックを送信", "設定", "選択した言語を常に使用する",
+                "このアプリについて", "完全版を購入", "このアプリを評価", "フィードバックを送信", "設定", "選択した言語を常に使用する",
                 "言語を選択", "新しいバージョンがあります。今すぐ更新しますか？", "このバージョン: ", "最新バージョン: ",
                 "このアプリを気に入っていただけましたか？ストアで評価してください。", "完全版には広告がありません。今すぐ入手しますか？", "今後このメッセージを表示しない",
-                "言語", "はい", "いいえ", "OK", "キャンセル");
+                "言語", "OK", "キャンセル");
             LanguageKO = Translate(
-                "정보", "정식 버전 구매", "이 앱 평가하기", "다른 앱 보기", "의견 보내기", "설정", "선택한 언어 항상 사용", "언어 선택",
+                "정보", "정식 버전 구매", "이 앱 평가하기", "의견 보내기", "설정", "선택한 언어 항상 사용", "언어 선택",
                 "새 버전이 있습니다. 지금 업데이트할까요?", "현재 버전: ", "새 버전: ", "이 앱이 마음에 드시나요? 스토어에서 평가해 주세요.",
-                "정식 버전에는 광고가 없습니다. 지금 받으시겠습니까?", "이 메시지를 다시 표시하지 않음", "언어", "예", "아니요", "확인", "취소");
+                "정식 버전에는 광고가 없습니다. 지금 받으시겠습니까?", "이 메시지를 다시 표시하지 않음", "언어", "확인", "취소");
             LanguageZH_CN = Translate(
-                "关于", "购买完整版", "为此应用评分", "我们的其他应用", "发送反馈", "设置", "始终使用所选语言", "选择语言", "有新版本可用。现在更新吗？",
-                "当前版本：", "可用版本：", "喜欢这个应用吗？请在商店中为它评分。", "完整版没有广告。现在获取吗？", "不再显示此消息", "语言", "是", "否",
+                "关于", "购买完整版", "为此应用评分", "发送反馈", "设置", "始终使用所选语言", "选择语言", "有新版本可用。现在更新吗？",
+                "当前版本：", "可用版本：", "喜欢这个应用吗？请在商店中为它评分。", "完整版没有广告。现在获取吗？", "不再显示此消息", "语言",
                 "确定", "取消");
             LanguageZH_TW = Translate(
-                "關於", "購買完整版", "為此應用程式評分", "我們的其他應用程式", "傳送意見回饋", "設定", "一律使用所選語言", "選擇語言",
+                "關於", "購買完整版", "為此應用程式評分", "傳送意見回饋", "設定", "一律使用所選語言", "選擇語言",
                 "有新版本可用。現在更新嗎？", "目前版本：", "可用版本：", "喜歡這個應用程式嗎？請在商店中為它評分。", "完整版沒有廣告。現在取得嗎？", "不再顯示此訊息",
-                "語言", "是", "否", "確定", "取消");
+                "語言", "確定", "取消");
 
             FillKeys(typeof(CommonText), Keys);
         }

@@ -357,10 +357,10 @@ namespace Framework.Base
         {
             unchecked
             {
-                var l_Hash = (int)2166136261;
-                foreach (var l_Char in a_Text)
-                    l_Hash = (l_Hash ^ l_Char) * 16777619;
-                return l_Hash;
+                var hash = (int)2166136261;
+                foreach (var character in a_Text)
+                    hash = (hash ^ character) * 16777619;
+                return hash;
             }
         }
 

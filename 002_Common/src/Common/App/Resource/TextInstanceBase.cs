@@ -341,12 +341,12 @@ namespace Common.App.Resource
         /// Maps each public static text property of a_TextClass to the index it reads; the
         /// properties are declared in index order.
         /// </summary>
-        protected static void FillKeys(Type a_TextClass, SortedDictionary<String, int> a_Keys)
+        protected static void FillKeys ( Type a_TextClass, SortedDictionary<String, int> a_Keys )
             {
             int l_Index = 0;
-            foreach (PropertyInfo l_Property in a_TextClass.GetProperties(BindingFlags.Public | BindingFlags.Static))
+            foreach (PropertyInfo l_Property in a_TextClass.GetProperties ( BindingFlags.Public | BindingFlags.Static ))
                 {
-                if (l_Property.PropertyType == typeof(String))
+                if (l_Property.PropertyType == typeof ( String ))
                     {
                     a_Keys[l_Property.Name] = l_Index++;
                     }
