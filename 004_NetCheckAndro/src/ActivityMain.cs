@@ -60,6 +60,12 @@ namespace NetCheck.Andro
 			CustomInitValreLin();
 		}
 
+		protected override void OnDestroy()
+		{
+			CommonText.OnLanguageChange -= CommonTextOnOnLanguageChange;
+			base.OnDestroy();
+		}
+
 		private void CreateTabs()
 		{
 			_TabHost = FindViewById<TabHost>(Android.Resource.Id.TabHost);

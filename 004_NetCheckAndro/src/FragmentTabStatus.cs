@@ -148,6 +148,8 @@ namespace NetCheck.Andro
     MobileInfoData _MobileInfoData = new MobileInfoData();
 
     bool _CheckingServiceInProgress;
+
+    CancellationTokenSource _Polling;
     #endregion
 
     #region Construction
@@ -271,7 +273,7 @@ namespace NetCheck.Andro
 
       SetStatusNotConnected(NotConnectedReason.NoWifiAndNoMobile);
 
-      App.Resource.CommonText.OnLanguageChange += delegate(string a_Language) { ApplyTexts(); };
+      App.Resource.CommonText.OnLanguageChange += CommonTextOnLanguageChange;
       ApplyTexts();
 
       _ConnectivityManager = (ConnectivityManager)GlobalObjects.CurrentContext.GetSystemService(Context.ConnectivityService);
@@ -302,13 +304,15 @@ namespace NetCheck.Andro
         _LayoutMain.FindViewById<LinearLayout>(Resource.Id.LinearLayoutRescan).LayoutParameters = l_LayoutParams;
       }
 
-      // This polling loop runs for the life of the process every 500 ms and skips work while the
+      // This polling loop runs every 500 ms until the view is destroyed and skips work while the
       // main activity is not active. The counter gives the first 10 polls, about 5 s, a forced
       // refresh.
+      _Polling = new CancellationTokenSource();
+      var l_Polling = _Polling.Token;
       Task.Factory.StartNew(() =>
                               {
                                 var l_cnt = 0;
-                                while (true)
+                                while (!l_Polling.IsCancellationRequested)
                                 {
                                   if (ActivityMain.Instance.IsActive)
                                   {
@@ -320,6 +324,18 @@ namespace NetCheck.Andro
 
                               });
       return _LayoutMain;
+    }
+
+    public override void OnDestroyView()
+    {
+      _Polling.Cancel();
+      App.Resource.CommonText.OnLanguageChange -= CommonTextOnLanguageChange;
+      base.OnDestroyView();
+    }
+
+    private void CommonTextOnLanguageChange(string a_Language)
+    {
+      ApplyTexts();
     }
 
     public static View GetControls(Func<string> a_Description1, Func<string> a_Description2)
@@ -758,9 +774,15 @@ namespace NetCheck.Andro
                                 Thread.Sleep(1000);
                                 _CurrentBasicStatus = UpdateBasicNetInfo();
                                 Lib.InvokeOnUiThread(() => UpdateStatus(_CurrentBasicStatus));
-                                CheckNetworkServices();
-                                Lib.InvokeOnUiThread(() => EnableRefreshButton());
-                                _CheckingServiceInProgress = false;
+                                try
+                                {
+                                  CheckNetworkServices();
+                                }
+                                finally
+                                {
+                                  Lib.InvokeOnUiThread(() => EnableRefreshButton());
+                                  _CheckingServiceInProgress = false;
+                                }
 
                               });
     }

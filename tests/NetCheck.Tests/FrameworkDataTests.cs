@@ -131,10 +131,12 @@ namespace NetCheck.Tests
         }
 
         [Fact]
-        public void KeyStoreGivesKeyOnlyForRsaSizedData()
+        public void KeyStoreGivesSmallestKeyThatHoldsTheData()
         {
             Assert.Equal(256, new byte[245].RsaEncryptWithPublicCapiKey(KeyStoreCapi.GetKeyForSize(245)).Length);
-            Assert.Null(KeyStoreCapi.GetKeyForSize(246));
+            Assert.Equal(512, new byte[300].RsaEncryptWithPublicCapiKey(KeyStoreCapi.GetKeyForSize(300)).Length);
+            Assert.Equal(2048, new byte[2037].RsaEncryptWithPublicCapiKey(KeyStoreCapi.GetKeyForSize(2037)).Length);
+            Assert.Null(KeyStoreCapi.GetKeyForSize(2038));
         }
     }
 

@@ -80,7 +80,7 @@ namespace NetCheck.Tests
             Assert.True(FragmentActivityBase.IsMessageHiddenByUser("Net Check help text"));
         }
 
-        private class Popups : FragmentActivityBase
+        internal class Popups : FragmentActivityBase
         {
             public static void Hide(string a_Message) { SetMessageHiddenByUser(a_Message); }
         }

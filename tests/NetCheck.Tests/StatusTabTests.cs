@@ -1,8 +1,13 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Android.Stubs;
+using Android.Widget;
 using App.Resource;
+using Common.App.Resource;
 using NetCheck.Andro;
 using Xunit;
 
@@ -89,6 +94,28 @@ namespace NetCheck.Tests
 
             Assert.Equal(AppText.StatusLowSpeed, Status(l_Dump));
             Assert.Matches("id=TextView2G background=#FFFFFF00", l_Dump);
+        }
+
+        [Fact]
+        public void ReopenedAppLeavesTheClosedScreenNeitherPollingNorListening()
+        {
+            WaitForStatus(AppText.StatusAllAvailable);
+            var l_Closed = ActivityMain.Instance;
+            // The second launch would show the rating reminder over the other tests' screens.
+            SettingsTests.Popups.Hide(CommonText.AppRetingRemind);
+
+            _Device.Run("back");
+            UiThread.Run(() => Screen.Start(typeof(SplashActivity)));
+            WaitForStatus(AppText.StatusAllAvailable);
+            _Device.Run("set wifi.connected false");
+            _Device.Run("set mobile.connected false");
+            WaitForStatus(AppText.StatusNoInternet);
+            _Device.Run("wait 1500");
+
+            Assert.NotSame(l_Closed, ActivityMain.Instance);
+            Assert.Equal(AppText.StatusAllAvailable, l_Closed.FindViewById<TextView>(Resource.Id.TextViewStatus).Text);
+            var l_Handlers = ((Delegate)typeof(CommonText).GetField("OnLanguageChange", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).GetInvocationList();
+            Assert.DoesNotContain(l_Handlers, h => h.Target == l_Closed || (h.Target is FragmentTabStatus l_Tab && l_Tab.Activity == l_Closed));
         }
 
         [Fact]

@@ -25,15 +25,28 @@ namespace ValreLin.Internal
         #endregion
 
         /// <summary>
-        /// Size is the byte length of the data to encrypt. Up to 245 bytes uses the 2048-bit key,
-        /// which is 256 bytes minus the 11 bytes of PKCS#1 v1.5 padding. Any larger size returns
-        /// null, so callers must handle null.
+        /// Size is the byte length of the data to encrypt. The smallest key that holds it is chosen:
+        /// a key of n bytes takes n - 11 bytes (PKCS#1 v1.5 padding), so the 2048-bit key takes up
+        /// to 245 bytes, the 4096-bit 501, the 8192-bit 1013 and the 16384-bit 2037. Any larger
+        /// size returns null, so callers must handle null.
         /// </summary>
         public static string GetKeyForSize(int a_Size)
         {
             if (a_Size <= 245)
             {
                 return c_PublicKey2048Xml;
+            }
+            if (a_Size <= 501)
+            {
+                return c_PublicKey4096Xml;
+            }
+            if (a_Size <= 1013)
+            {
+                return c_PublicKey8192Xml;
+            }
+            if (a_Size <= 2037)
+            {
+                return c_PublicKey16384Xml;
             }
             return null;
         }

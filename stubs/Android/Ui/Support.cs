@@ -40,6 +40,10 @@ namespace Android.Support.V4.App
             return null;
         }
 
+        public virtual void OnDestroyView()
+        {
+        }
+
         public void StartActivity(Intent intent)
         {
             Activity.StartActivity(intent);
@@ -51,6 +55,7 @@ namespace Android.Support.V4.App
         internal void Create(FragmentActivity a_Activity, ViewGroup a_Container)
         {
             Activity = a_Activity;
+            a_Activity.SupportFragmentManager.Fragments.Add(this);
             OnCreate(null);
             View = OnCreateView(a_Activity.LayoutInflater, a_Container, null);
         }
@@ -64,6 +69,15 @@ namespace Android.Support.V4.App
         {
             get { return _FragmentManager ?? (_FragmentManager = new FragmentManager(this)); }
         }
+
+        /// <summary>
+        /// The activity's fragments lose their views when it is destroyed.
+        /// </summary>
+        protected internal override void OnDestroy()
+        {
+            foreach (var l_Fragment in SupportFragmentManager.Fragments) l_Fragment.OnDestroyView();
+            base.OnDestroy();
+        }
     }
 
     public class FragmentManager : Java.Lang.Object
@@ -74,6 +88,8 @@ namespace Android.Support.V4.App
         }
 
         internal FragmentActivity Activity { get; private set; }
+
+        internal List<Fragment> Fragments { get; } = new List<Fragment>();
     }
 
     /// <summary>

@@ -170,7 +170,7 @@ namespace App.Resource
         /// <summary>
         /// Points s_CurrentLangArray at the table for a_Language, matched without regard to case.
         /// Any code not listed, including a Chinese or Norwegian code without a listed region,
-        /// selects English and stores "EN". A null a_Language throws at ToUpper.
+        /// selects English and stores "EN". A null a_Language throws at ToUpperInvariant.
         /// </summary>
         void Init(string a_Language)
         {
@@ -183,7 +183,7 @@ namespace App.Resource
             // for example "de" stays "de". Only the default branch replaces it, with "EN".
             s_CurrentLanguageCode = a_Language;
 
-            switch (a_Language.ToUpper())
+            switch (a_Language.ToUpperInvariant())
             {
                 // The fallback sets the stored code to "EN" so CurrentLanguageCode reports the
                 // table actually in use, not the unknown request.

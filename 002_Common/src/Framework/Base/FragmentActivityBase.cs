@@ -375,7 +375,7 @@ namespace Framework.Base
             if (a_PopupMessageParams.ShowHideMessage && IsMessageHiddenByUser(a_PopupMessageParams.MessageText)) return;
 
             // The flag is set before the UI thread runs the popup, so a second call made in
-            // between is rejected too. Only the two button handlers clear it.
+            // between is rejected too. The two button handlers clear it, as does a failure to show.
             _PopupIsShown = true;
 
             Lib.InvokeOnUiThreadAsync(() => ShowPopupInternal(a_PopupMessageParams));
@@ -422,7 +422,7 @@ namespace Framework.Base
                 _ListPickerPopupWindow = new PopupWindow(popupLayout, ViewGroup.LayoutParams.FillParent, ViewGroup.LayoutParams.WrapContent, true);
                 _ListPickerPopupWindow.ShowAtLocation(popupLayout, GravityFlags.Top, 0, 40);
             }
-            catch (Exception) { }
+            catch (Exception) { _ListPickerIsShown = false; }
         }
 
         /// <summary>
@@ -509,12 +509,12 @@ namespace Framework.Base
 
             try
             {
-                // The popup is focusable, so it takes key input from the screen behind it. Any
-                // error while showing it is swallowed.
+                // The popup is focusable, so it takes key input from the screen behind it. An
+                // error while showing it is swallowed, and the flag is cleared so later popups show.
                 _MessagePopupWindow = new PopupWindow(popupLayout, ViewGroup.LayoutParams.FillParent, ViewGroup.LayoutParams.WrapContent, true);
                 _MessagePopupWindow.ShowAtLocation(popupLayout, GravityFlags.Top, 0, 40);
             }
-            catch (Exception) { }
+            catch (Exception) { _PopupIsShown = false; }
         }
 
         private void ButonMessageOkOnClick(object a_Sender, EventArgs a_EventArgs)

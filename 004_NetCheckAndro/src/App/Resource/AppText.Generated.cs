@@ -205,7 +205,7 @@ namespace App.Resource
             s_CurrentLanguageCode = a_Language;
             // Matching ignores case. Codes must use a hyphen and the region, such as "ZH-CN" or
             // "NB-NO", not an underscore.
-            switch (a_Language.ToUpper())
+            switch (a_Language.ToUpperInvariant())
             {
                 // Any code without a case, including "NB" alone or "ZH" alone, shows English
                 // texts.
