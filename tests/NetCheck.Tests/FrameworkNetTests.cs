@@ -450,6 +450,25 @@ namespace NetCheck.Tests
         }
 
         [Fact]
+        public void StartCheckRunsAfterStopOrOneTimeCheckAndKeepsSignalDuringCheck()
+        {
+            new NicInfo().StopCheck();
+            var l_NicInfo = new NicInfo();
+            var l_Complete = new AutoResetEvent(false);
+            int l_Starts = 0;
+            l_NicInfo.OnNetCheckStart += () => { if (++l_Starts == 2) l_NicInfo.StartCheck(); };
+            l_NicInfo.OnNetCheckComplete += (c, i, e, n) => l_Complete.Set();
+            l_NicInfo.StopCheck();
+            l_NicInfo.StartCheckOnce();
+            Assert.True(l_Complete.WaitOne(5000));
+
+            l_NicInfo.StartCheck();
+            Assert.True(l_Complete.WaitOne(5000));
+            Assert.True(l_Complete.WaitOne(5000));
+            l_NicInfo.StopCheck();
+        }
+
+        [Fact]
         public void NetworkChangeMonitorRaisesOnConnectivityBroadcast()
         {
             var l_Monitor = new NetworkChangeMonitor();

@@ -94,8 +94,8 @@ namespace Framework.Net
                     CheckConfiguration();
                     if (_IsOneTimeCheck)
                     {
-                        // A one-time check ends the thread, but _CheckThread stays set, so a later
-                        // StartCheck only signals the event and starts no new thread.
+                        // A one-time check ends the thread; _CheckThread is cleared below, so a
+                        // later StartCheck starts a new one.
                         break;
                     }
                 }
@@ -112,6 +112,7 @@ namespace Framework.Net
                     _AutoResetEvent.WaitOne();
                 }
             }
+            _CheckThread = null;
         }
 
         public void ResetCurrentCheck()
@@ -125,11 +126,13 @@ namespace Framework.Net
         }
 
         /// <summary>
-        /// The first call creates the event and the thread; later calls only signal a recheck.
+        /// The first call, or the first after the thread ended, creates the event and the thread;
+        /// later calls only signal a recheck.
         /// </summary>
         public void StartCheck(bool a_IsOneTimeCheck = false)
         {
             _IsOneTimeCheck = a_IsOneTimeCheck;
+            _StopCheck = false;
             if (_CheckThread == null)
             {
                 _AutoResetEvent = new AutoResetEvent(false);
@@ -145,23 +148,23 @@ namespace Framework.Net
         public void StopCheck()
         {
             _StopCheck = true;
-            TriggerRecheck();
+            if (_CheckThread != null)
+            {
+                TriggerRecheck();
+            }
         }
 
         /// <summary>
-        /// Signals from a pool thread after an optional delay. No signal is sent while a check is
-        /// running; the loop checks again on its own after it.
+        /// Signals from a pool thread after an optional delay. A signal sent while a check is
+        /// running stays set, so the loop checks again after it.
         /// </summary>
         private void TriggerRecheck(int a_Milliseconds = 0)
         {
-            if (!_IsChecking)
+            ThreadPool.QueueUserWorkItem(a_State =>
             {
-                ThreadPool.QueueUserWorkItem(a_State =>
-                {
-                    Thread.Sleep(a_Milliseconds);
-                    _AutoResetEvent.Set();
-                });
-            }
+                Thread.Sleep(a_Milliseconds);
+                _AutoResetEvent.Set();
+            });
         }
 
         /// <summary>
@@ -269,7 +272,6 @@ namespace Framework.Net
 
             if (networkInfoWimax != null && networkInfoWimax.IsAvailable)
             {
-                nicConfig.InternetSource = NicType.Mobile;
                 nicConfig.MobileAvailable = true;
                 nicConfig.MobileTechnology = MobileTechnology.Mobile_4G;
             }
