@@ -55,12 +55,19 @@ namespace Framework
         }
 
         /// <summary>
-        /// Prefers the device id, falling back to GetUserId; unlike GetUserId this first read is
-        /// not wrapped in try/catch.
+        /// Prefers the device id, falling back to GetUserId; as in GetUserId a denied permission
+        /// falls through.
         /// </summary>
         public static string GetDeviceUniqueId()
         {
-            string id = ((TelephonyManager)AndroidGlobal.Context.GetSystemService(Context.TelephonyService)).DeviceId;
+            string id = null;
+            try
+            {
+                id = ((TelephonyManager)AndroidGlobal.Context.GetSystemService(Context.TelephonyService)).DeviceId;
+            }
+            catch (System.Exception)
+            {
+            }
             if (id.IsNullOrEmptyWithTrim())
             {
                 id = PhoneInfo.GetUserId();

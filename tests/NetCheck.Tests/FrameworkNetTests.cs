@@ -489,6 +489,7 @@ namespace NetCheck.Tests
             Assert.Equal(Get("telephony.simSerial"), PhoneInfo.GetUserId());
             Assert.Equal(Get("telephony.deviceId"), PhoneInfo.GetDeviceUniqueId());
             OnDevice(() => Assert.Equal(Get("secure.androidId"), PhoneInfo.GetDeviceUniqueId()), "telephony.simSerial", "", "telephony.deviceId", "");
+            OnDevice(() => Assert.Equal(Get("secure.androidId"), PhoneInfo.GetDeviceUniqueId()), "telephony.phoneStateDenied", "true");
         }
     }
 }

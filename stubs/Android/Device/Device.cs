@@ -196,6 +196,8 @@ namespace Android.Stubs
         {
             public string DeviceId { get; set; }
             public string SimSerial { get; set; }
+            /// <summary>READ_PHONE_STATE not granted: the device id and SIM serial reads throw, as on Android.</summary>
+            public bool PhoneStateDenied { get; set; }
         }
 
         public class DisplayState

@@ -39,12 +39,12 @@ namespace Android.Telephony
 
         public virtual string DeviceId
         {
-            get { return Device.State.Telephony.DeviceId; }
+            get { return Device.State.Telephony.PhoneStateDenied ? throw new System.Security.SecurityException("READ_PHONE_STATE") : Device.State.Telephony.DeviceId; }
         }
 
         public virtual string SimSerialNumber
         {
-            get { return Device.State.Telephony.SimSerial; }
+            get { return Device.State.Telephony.PhoneStateDenied ? throw new System.Security.SecurityException("READ_PHONE_STATE") : Device.State.Telephony.SimSerial; }
         }
 
         public virtual string SimOperatorName
