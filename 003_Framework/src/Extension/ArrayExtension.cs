@@ -111,7 +111,7 @@ namespace Framework.Extension
         /// <returns>Target, new created, buffer.</returns>
         public static Int16[] ToShortArray(this byte[] a_Array, int a_Count)
         {
-            Int16[] targetArray = new Int16[a_Count / 2];
+            Int16[] targetArray = new Int16[(a_Count + 1) / 2];
             Buffer.BlockCopy(a_Array, 0, targetArray, 0, a_Count);
 
             return targetArray;
@@ -548,21 +548,22 @@ namespace Framework.Extension
         /// <returns>RSA encrypted byte array.</returns>
         public static byte[] RsaEncryptWithPublicCapiKey(this byte[] a_Bytes, string a_PublicKey)
         {
-            RSACryptoServiceProvider csp = new RSACryptoServiceProvider();
-
-            if (a_PublicKey.StartsWith("<RSAKeyValue>"))
+            using (RSACryptoServiceProvider csp = new RSACryptoServiceProvider())
             {
-                // XML format.
-                csp.FromXmlString(a_PublicKey);
-            }
-            else
-            {
-                // use CSP blob format.
-                var privateKeyAsBytes = Convert.FromBase64String(a_PublicKey);
-                csp.ImportCspBlob(privateKeyAsBytes);
-            }
+                if (a_PublicKey.StartsWith("<RSAKeyValue>"))
+                {
+                    // XML format.
+                    csp.FromXmlString(a_PublicKey);
+                }
+                else
+                {
+                    // use CSP blob format.
+                    var privateKeyAsBytes = Convert.FromBase64String(a_PublicKey);
+                    csp.ImportCspBlob(privateKeyAsBytes);
+                }
 
-            return csp.Encrypt(a_Bytes, false);
+                return csp.Encrypt(a_Bytes, false);
+            }
         }
 
         /// <summary>
@@ -573,21 +574,22 @@ namespace Framework.Extension
         /// <returns>RSA decrypted byte array.</returns>
         public static byte[] RsaDecryptWithPrivateCapiKey(this byte[] a_Bytes, string a_PrivateKey)
         {
-            RSACryptoServiceProvider csp = new RSACryptoServiceProvider();
-
-            if (a_PrivateKey.StartsWith("<RSAKeyValue>"))
+            using (RSACryptoServiceProvider csp = new RSACryptoServiceProvider())
             {
-                // XML format.
-                csp.FromXmlString(a_PrivateKey);
-            }
-            else
-            {
-                // use private blob format
-                var privateKeyAsBytes = Convert.FromBase64String(a_PrivateKey);
-                csp.ImportCspBlob(privateKeyAsBytes);
-            }
+                if (a_PrivateKey.StartsWith("<RSAKeyValue>"))
+                {
+                    // XML format.
+                    csp.FromXmlString(a_PrivateKey);
+                }
+                else
+                {
+                    // use private blob format
+                    var privateKeyAsBytes = Convert.FromBase64String(a_PrivateKey);
+                    csp.ImportCspBlob(privateKeyAsBytes);
+                }
 
-            return csp.Decrypt(a_Bytes, false);
+                return csp.Decrypt(a_Bytes, false);
+            }
         }
 
         /// <summary>
@@ -601,7 +603,8 @@ namespace Framework.Extension
             // 16 bytes (128 bits) initial vector needed.
             byte[] IV = GetSecureRandomBytes(16);
 
-            var encryptor = new AesManaged().CreateEncryptor(a_Key, IV);
+            using (var aes = new AesManaged())
+            using (var encryptor = aes.CreateEncryptor(a_Key, IV))
             using (var dest = new MemoryStream())
             {
                 dest.WriteArray(IV);
@@ -624,7 +627,8 @@ namespace Framework.Extension
         {
             byte[] IV = a_Bytes2Decrypt.SubArray(0, 16);
 
-            var decryptor = new AesManaged().CreateDecryptor(a_Key, IV);
+            using (var aes = new AesManaged())
+            using (var decryptor = aes.CreateDecryptor(a_Key, IV))
             using (var dest = new MemoryStream())
             {
                 using (var cs = new CryptoStream(dest, decryptor, CryptoStreamMode.Write))

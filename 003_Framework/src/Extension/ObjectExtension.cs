@@ -113,9 +113,9 @@ namespace Framework.Extension
             {
                 if (prop.Name == "Value")
                 {
-                    var value = (string) prop.GetValue(a_Object, null);
+                    var value = prop.GetValue(a_Object, null);
                     if (value == null) break;
-                    return value;
+                    return value.ToString();
                 }
             }
 
@@ -170,7 +170,7 @@ namespace Framework.Extension
         {
             string json = a_Object.SerializeJson();
             
-            IsolatedStorageFile userStore = IsolatedStorageFile.GetUserStoreForApplication();
+            using (IsolatedStorageFile userStore = IsolatedStorageFile.GetUserStoreForApplication())
             using (var writeStream = new IsolatedStorageFileStream(a_FileName, FileMode.Create, userStore))
             {
                 byte[] jsonBytes = json.ToBytesUtf8();
@@ -185,15 +185,17 @@ namespace Framework.Extension
         /// <returns>The deserialized object from the file, null if the file does not exist</returns>
         public static object LoadFromIsolatedStorage(this Object a_Object, string a_FileName)
         {
-            IsolatedStorageFile userStore = IsolatedStorageFile.GetUserStoreForApplication();
-            if (userStore.FileExists(a_FileName) == false)
+            using (IsolatedStorageFile userStore = IsolatedStorageFile.GetUserStoreForApplication())
             {
-                return null;
-            }
-            using (var readStream = new IsolatedStorageFileStream(a_FileName, FileMode.Open, userStore))
-            {
-                    byte[] jsonBytes = readStream.ToArray();
-                    return jsonBytes.DeserializeJson(a_Object.GetType());
+                if (userStore.FileExists(a_FileName) == false)
+                {
+                    return null;
+                }
+                using (var readStream = new IsolatedStorageFileStream(a_FileName, FileMode.Open, userStore))
+                {
+                        byte[] jsonBytes = readStream.ToArray();
+                        return jsonBytes.DeserializeJson(a_Object.GetType());
+                }
             }
         }
 
@@ -207,7 +209,7 @@ namespace Framework.Extension
                 while (enumerator.MoveNext())
                 {
                     var result = enumerator.Current;
-                    if (result.Equals(a_TSource))
+                    if (Equals(result, a_TSource))
                     {
                         // Wenn es sowas gibt,
                         // dann aus dem nächsten Element den Wert zurückgeben.
