@@ -548,22 +548,21 @@ namespace Framework.Extension
         /// <returns>RSA encrypted byte array.</returns>
         public static byte[] RsaEncryptWithPublicCapiKey(this byte[] a_Bytes, string a_PublicKey)
         {
-            using (RSACryptoServiceProvider csp = new RSACryptoServiceProvider())
-            {
-                if (a_PublicKey.StartsWith("<RSAKeyValue>"))
-                {
-                    // XML format.
-                    csp.FromXmlString(a_PublicKey);
-                }
-                else
-                {
-                    // use CSP blob format.
-                    var privateKeyAsBytes = Convert.FromBase64String(a_PublicKey);
-                    csp.ImportCspBlob(privateKeyAsBytes);
-                }
+            RSACryptoServiceProvider csp = new RSACryptoServiceProvider();
 
-                return csp.Encrypt(a_Bytes, false);
+            if (a_PublicKey.StartsWith("<RSAKeyValue>"))
+            {
+                // XML format.
+                csp.FromXmlString(a_PublicKey);
             }
+            else
+            {
+                // use CSP blob format.
+                var privateKeyAsBytes = Convert.FromBase64String(a_PublicKey);
+                csp.ImportCspBlob(privateKeyAsBytes);
+            }
+
+            return csp.Encrypt(a_Bytes, false);
         }
 
         /// <summary>
@@ -574,22 +573,21 @@ namespace Framework.Extension
         /// <returns>RSA decrypted byte array.</returns>
         public static byte[] RsaDecryptWithPrivateCapiKey(this byte[] a_Bytes, string a_PrivateKey)
         {
-            using (RSACryptoServiceProvider csp = new RSACryptoServiceProvider())
-            {
-                if (a_PrivateKey.StartsWith("<RSAKeyValue>"))
-                {
-                    // XML format.
-                    csp.FromXmlString(a_PrivateKey);
-                }
-                else
-                {
-                    // use private blob format
-                    var privateKeyAsBytes = Convert.FromBase64String(a_PrivateKey);
-                    csp.ImportCspBlob(privateKeyAsBytes);
-                }
+            RSACryptoServiceProvider csp = new RSACryptoServiceProvider();
 
-                return csp.Decrypt(a_Bytes, false);
+            if (a_PrivateKey.StartsWith("<RSAKeyValue>"))
+            {
+                // XML format.
+                csp.FromXmlString(a_PrivateKey);
             }
+            else
+            {
+                // use private blob format
+                var privateKeyAsBytes = Convert.FromBase64String(a_PrivateKey);
+                csp.ImportCspBlob(privateKeyAsBytes);
+            }
+
+            return csp.Decrypt(a_Bytes, false);
         }
 
         /// <summary>
@@ -603,8 +601,7 @@ namespace Framework.Extension
             // 16 bytes (128 bits) initial vector needed.
             byte[] IV = GetSecureRandomBytes(16);
 
-            using (var aes = new AesManaged())
-            using (var encryptor = aes.CreateEncryptor(a_Key, IV))
+            var encryptor = new AesManaged().CreateEncryptor(a_Key, IV);
             using (var dest = new MemoryStream())
             {
                 dest.WriteArray(IV);
@@ -627,8 +624,7 @@ namespace Framework.Extension
         {
             byte[] IV = a_Bytes2Decrypt.SubArray(0, 16);
 
-            using (var aes = new AesManaged())
-            using (var decryptor = aes.CreateDecryptor(a_Key, IV))
+            var decryptor = new AesManaged().CreateDecryptor(a_Key, IV);
             using (var dest = new MemoryStream())
             {
                 using (var cs = new CryptoStream(dest, decryptor, CryptoStreamMode.Write))

@@ -185,17 +185,15 @@ namespace Framework.Extension
         /// <returns>The deserialized object from the file, null if the file does not exist</returns>
         public static object LoadFromIsolatedStorage(this Object a_Object, string a_FileName)
         {
-            using (IsolatedStorageFile userStore = IsolatedStorageFile.GetUserStoreForApplication())
+            using IsolatedStorageFile userStore = IsolatedStorageFile.GetUserStoreForApplication();
+            if (userStore.FileExists(a_FileName) == false)
             {
-                if (userStore.FileExists(a_FileName) == false)
-                {
-                    return null;
-                }
-                using (var readStream = new IsolatedStorageFileStream(a_FileName, FileMode.Open, userStore))
-                {
-                        byte[] jsonBytes = readStream.ToArray();
-                        return jsonBytes.DeserializeJson(a_Object.GetType());
-                }
+                return null;
+            }
+            using (var readStream = new IsolatedStorageFileStream(a_FileName, FileMode.Open, userStore))
+            {
+                    byte[] jsonBytes = readStream.ToArray();
+                    return jsonBytes.DeserializeJson(a_Object.GetType());
             }
         }
 
