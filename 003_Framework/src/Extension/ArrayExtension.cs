@@ -111,7 +111,7 @@ namespace Framework.Extension
         /// <returns>Target, new created, buffer.</returns>
         public static Int16[] ToShortArray(this byte[] a_Array, int a_Count)
         {
-            Int16[] targetArray = new Int16[a_Count / 2];
+            Int16[] targetArray = new Int16[(a_Count + 1) / 2];
             Buffer.BlockCopy(a_Array, 0, targetArray, 0, a_Count);
 
             return targetArray;
