@@ -236,6 +236,8 @@ namespace Framework.Internet
                 return;
             }
 
+            DownloadCompletedEventArgs args;
+
             try
             {
                 var response = (HttpWebResponse)httpWebRequest.EndGetResponse(a_AsyncResult);
@@ -250,7 +252,7 @@ namespace Framework.Internet
                     dataReceived = responseStream.ReadToEnd(32 * 1024);
                 }
 
-                var args = new DownloadCompletedEventArgs {Success = true, StatusCode = (int) response.StatusCode, StatusMessage = response.StatusDescription};
+                args = new DownloadCompletedEventArgs {Success = true, StatusCode = (int) response.StatusCode, StatusMessage = response.StatusDescription};
 
                 if (ReadResponseHeaderValues)
                 {
@@ -274,13 +276,16 @@ namespace Framework.Internet
                 {
                     args.BinaryResultList = new List<byte[]> {dataReceived};
                 }
-
-                CompleteCallback(args);
             }
             catch (Exception e)
             {
                 HandleGetResponseException(e);
+                return;
             }
+
+            // Outside the try, so an exception from a DownloadCompleted handler is not taken for a
+            // failed request.
+            CompleteCallback(args);
         }
 
         private void HandleGetResponseException(Exception a_Exception)
@@ -326,8 +331,8 @@ namespace Framework.Internet
         {
             _RequestStop = DateTime.Now;
 
-            // Any failure retries once against the fallback address; only the second outcome
-            // reaches DownloadCompleted, and _RequestStop is set again then.
+            // Any failure but an abort retries once against the fallback address; only the second
+            // outcome reaches DownloadCompleted, and _RequestStop is set again then.
             if (!a_DownloadCompletedEventArgs.Success && !_FallbackUsed && !String.IsNullOrEmpty(WebAdressFallback))
             {
                 _FallbackUsed = true;
@@ -358,6 +363,8 @@ namespace Framework.Internet
             {
                 if (IsRequestRunning)
                 {
+                    // The abort arrives as a failure, which must not start the fallback request.
+                    _FallbackUsed = true;
                     _HttpWebRequest.Abort();
                     IsRequestRunning = false;
                 }
