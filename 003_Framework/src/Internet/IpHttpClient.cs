@@ -30,7 +30,7 @@ namespace Framework.Internet
         {
             IpHttpClientData l_Result = null;
 
-            AutoResetEvent l_AutoResetEvent = new AutoResetEvent(true);
+            using AutoResetEvent l_AutoResetEvent = new AutoResetEvent(true);
 
             using (IpHttpClient l_IpHttpClient = new IpHttpClient())
             {
@@ -70,7 +70,7 @@ namespace Framework.Internet
         {
             byte[] l_Result = null;
 
-            AutoResetEvent l_AutoResetEvent = new AutoResetEvent(true);
+            using AutoResetEvent l_AutoResetEvent = new AutoResetEvent(true);
 
             using (IpHttpClient l_IpHttpClient = new IpHttpClient())
             {
@@ -129,7 +129,7 @@ namespace Framework.Internet
         {
             byte[] l_Result = null;
 
-            AutoResetEvent l_AutoResetEvent = new AutoResetEvent(true);
+            using AutoResetEvent l_AutoResetEvent = new AutoResetEvent(true);
 
 
             using (IpHttpClient l_IpHttpClient = new IpHttpClient())
@@ -228,7 +228,7 @@ namespace Framework.Internet
                         a_IpHttpClientData.Error = IpHttpClientError.NotConnected;
                         Error(a_IpHttpClientData);
 
-                        break;
+                        return;
 
                     case NetworkTypes.Mobile2G:
 
@@ -307,7 +307,7 @@ namespace Framework.Internet
                 // Content-Length or Connection in RequestHeaderFields itself. The same data object
                 // cannot be passed to StartRequest twice, because these entries stay in the
                 // dictionary after the first call.
-                a_IpHttpClientData.RequestHeaderFields.Add("Host", l_Uri.Host);
+                a_IpHttpClientData.RequestHeaderFields.Add("Host", l_Uri.Authority);
 
 
                 if (l_Post)
@@ -432,7 +432,10 @@ namespace Framework.Internet
                 }
                 if (a_IpHttpClientData.StatusCode >= 400)
                 {
-                    System.Diagnostics.Debugger.Break();
+                    if (System.Diagnostics.Debugger.IsAttached)
+                    {
+                        System.Diagnostics.Debugger.Break();
+                    }
 
                     Lib.Log(a_IpHttpClientData.Url + " - Status: " + a_IpHttpClientData.StatusCode);
                 }
@@ -488,32 +491,11 @@ namespace Framework.Internet
                         }
                     }
 
-                    // The parts of the reason phrase are joined without spaces, so "404 Not Found"
-                    // is stored as "NotFound". Only words up to the eighth field of the status
-                    // line are kept.
+                    // The reason phrase is every field after the status code, joined with spaces
+                    // again, so "404 Not Found" is stored as "Not Found".
                     if (l_HttpStatusLineParams.Count() >= 3)
                     {
-                        a_IpHttpClientData.ReasonPhrase = l_HttpStatusLineParams[2];
-                        if (l_HttpStatusLineParams.Count() >= 4)
-                        {
-                            a_IpHttpClientData.ReasonPhrase += l_HttpStatusLineParams[3];
-                        }
-                        if (l_HttpStatusLineParams.Count() >= 5)
-                        {
-                            a_IpHttpClientData.ReasonPhrase += l_HttpStatusLineParams[4];
-                        }
-                        if (l_HttpStatusLineParams.Count() >= 6)
-                        {
-                            a_IpHttpClientData.ReasonPhrase += l_HttpStatusLineParams[5];
-                        }
-                        if (l_HttpStatusLineParams.Count() >= 7)
-                        {
-                            a_IpHttpClientData.ReasonPhrase += l_HttpStatusLineParams[6];
-                        }
-                        if (l_HttpStatusLineParams.Count() >= 8)
-                        {
-                            a_IpHttpClientData.ReasonPhrase += l_HttpStatusLineParams[7];
-                        }
+                        a_IpHttpClientData.ReasonPhrase = string.Join(" ", l_HttpStatusLineParams, 2, l_HttpStatusLineParams.Length - 2);
                     }
 
                     l_FirstLine = false;
@@ -565,9 +547,30 @@ namespace Framework.Internet
 
             }
 
-            //index of first data after header
-            int l_FirstDataIndex = l_EOH + 4;
+            //index of first data after header; l_EOH counts characters, the data index counts bytes
+            int l_FirstDataIndex = Encoding.UTF8.GetByteCount(l_HeaderString) + 4;
             a_IpHttpClientData.ResponseData.StartIndex = l_FirstDataIndex;
+
+            // A chunked body is decoded: each chunk is a hex size line, the data and a line end,
+            // until the chunk of size 0.
+            string l_TransferEncoding;
+            if (a_IpHttpClientData.ResponseHeaderFields.TryGetValue("transfer-encoding", out l_TransferEncoding) && l_TransferEncoding.ToLower().Contains("chunked"))
+            {
+                byte[] l_Chunked = a_IpHttpClientData.ResponseData.GetSingleArray();
+                a_IpHttpClientData.ResponseData = new AutoGrowArray(8192);
+                int l_Index = 0;
+                int l_LineEnd;
+                while (l_Index < l_Chunked.Length && (l_LineEnd = Array.IndexOf(l_Chunked, (byte)'\n', l_Index)) >= 0)
+                {
+                    int l_ChunkSize = int.Parse(Encoding.ASCII.GetString(l_Chunked, l_Index, l_LineEnd - l_Index).Split(';')[0].Trim(), NumberStyles.HexNumber);
+                    if (l_ChunkSize == 0)
+                    {
+                        break;
+                    }
+                    a_IpHttpClientData.ResponseData.Add(l_Chunked.Skip(l_LineEnd + 1).Take(l_ChunkSize).ToArray());
+                    l_Index = l_LineEnd + 1 + l_ChunkSize + 2;
+                }
+            }
 
             if (a_IpHttpClientData.StatusCode >= 400)
             {
@@ -576,7 +579,10 @@ namespace Framework.Internet
 
                 a_IpHttpClientData.ErrorBody = l_ErrorBody;
 
-                System.Diagnostics.Debugger.Break();
+                if (System.Diagnostics.Debugger.IsAttached)
+                {
+                    System.Diagnostics.Debugger.Break();
+                }
             }
 
             //parse success!

@@ -70,7 +70,10 @@ namespace Framework.Internet
 
 		public void Cancel()
 		{
-			_SocketRequestResponseClient.Cancel();
+			if (_SocketRequestResponseClient != null)
+			{
+				_SocketRequestResponseClient.Cancel();
+			}
 		}
 
 		private string _Url;
@@ -95,10 +98,9 @@ namespace Framework.Internet
 				switch (Net.NetworkType.Get())
 				{
 					case Net.NetworkTypes.NotConnected:
-						// Reporting NotConnected does not stop the request; it is still built and
-						// sent with the 512 KB default.
+						// Without a network no request is sent.
 						Error(SocketHttpClientError.NotConnected);
-						break;
+						return;
 					case Net.NetworkTypes.Mobile2G:
 						receiveSegmentSize = 4*1024;
 						break;
@@ -110,6 +112,8 @@ namespace Framework.Internet
 						break;
 				} 
 			}
+			// The client of an earlier request on this instance is released before it is replaced.
+			Dispose();
 			_SocketRequestResponseClient = new SocketRequestResponseClient(receiveSegmentSize);
 			_SocketRequestResponseClient.OnError += new OnErrorCallback(SocketRequestResponseClientOnOnError);
 			_SocketRequestResponseClient.OnGetCompleted += new OnCompletedCallback(SocketRequestResponseClientOnOnGetCompleted);
@@ -138,7 +142,7 @@ namespace Framework.Internet
 			requestString.Append(fileName);
 			requestString.Append(" HTTP/1.1");
 			requestString.Append(c_NewLine);
-			AddHttpAttribute(requestString, "Host", url.Host);
+			AddHttpAttribute(requestString, "Host", url.Authority);
 			// "Connection: Close" makes the server end the stream after one response, which marks
 			// the end of the body since no chunked or keep-alive handling is done.
 			AddHttpAttribute(requestString, "Connection", "Close");
@@ -216,7 +220,10 @@ namespace Framework.Internet
 
 				if (headerInfo.StatusCode >= 400)
 				{
-					System.Diagnostics.Debugger.Break();
+					if (System.Diagnostics.Debugger.IsAttached)
+					{
+						System.Diagnostics.Debugger.Break();
+					}
 					Lib.Log(_Url + " - Status: " + headerInfo.StatusCode);
 				}
 
@@ -267,29 +274,9 @@ namespace Framework.Internet
 					}
 					if(segments.Count() >= 3)
 					{
-						// Reason phrase words are joined without spaces, so "Not Found" becomes
-						// "NotFound"; words past the seventh are dropped.
-						headerInfo.ReasonPhrase = segments[2];
-						if (segments.Count() >= 4)
-						{
-							headerInfo.ReasonPhrase += segments[3];
-						}
-						if (segments.Count() >= 5)
-						{
-							headerInfo.ReasonPhrase += segments[4];
-						}
-						if (segments.Count() >= 6)
-						{
-							headerInfo.ReasonPhrase += segments[5];
-						}
-						if (segments.Count() >= 7)
-						{
-							headerInfo.ReasonPhrase += segments[6];
-						}
-						if (segments.Count() >= 8)
-						{
-							headerInfo.ReasonPhrase += segments[7];
-						}
+						// The reason phrase is every word after the status code, joined with spaces
+						// again, so "Not Found" stays "Not Found".
+						headerInfo.ReasonPhrase = string.Join(" ", segments, 2, segments.Length - 2);
 					}
 					isFirstLine = false;
 				}
@@ -316,14 +303,17 @@ namespace Framework.Internet
 				}
 			}
 
-			// Skips the four bytes of "\r\n\r\n". This is a character index used as a byte offset,
-			// which matches only while the header is single-byte UTF-8.
-			int bodyStart = separatorIndex + 4;
+			// Skips the four bytes of "\r\n\r\n" after the header's bytes, which differ from its
+			// characters where the header holds multibyte UTF-8.
+			int bodyStart = Encoding.UTF8.GetByteCount(header.Substring(0, separatorIndex)) + 4;
 			a_HttpResponse.StartIndex = bodyStart;
 
 			if (headerInfo.StatusCode >= 400)
 			{
-				System.Diagnostics.Debugger.Break();
+				if (System.Diagnostics.Debugger.IsAttached)
+				{
+					System.Diagnostics.Debugger.Break();
+				}
 			}
 
 			Lib.Log(headerInfo.StatusCode + " - (Socket) - " + _Url );
@@ -368,8 +358,11 @@ namespace Framework.Internet
 
 		public void Dispose()
 		{
-			_SocketRequestResponseClient.Cancel();
-			_SocketRequestResponseClient.Dispose();
+			if (_SocketRequestResponseClient != null)
+			{
+				_SocketRequestResponseClient.Cancel();
+				_SocketRequestResponseClient.Dispose();
+			}
 		}
 	}
 }
