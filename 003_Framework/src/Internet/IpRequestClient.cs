@@ -17,7 +17,7 @@ namespace Framework.Internet
     public class IpRequestClient : IDisposable
     {
         private readonly AutoResetEvent _AutoResetEvent = new AutoResetEvent(false);
-        private bool _RequestRunning;
+        private volatile bool _RequestRunning;
 
         public event Action<IpRequestData> OnProgressSend;
         public event Action<IpRequestData> OnProgressReceive;
@@ -40,59 +40,64 @@ namespace Framework.Internet
         {
             _RequestRunning = true;
 
-            a_IpRequestData.IpState = IpState.Connecting;
-
-            var l_Stopwatch = new Stopwatch();
-            l_Stopwatch.Start();
-
-            // The socket used to send/receive data over a tcp connection.
-            using (var l_Socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+            try
             {
-                l_Socket.NoDelay = true;
+                a_IpRequestData.IpState = IpState.Connecting;
 
-                // Connect to the host.
-                if (Connect(l_Socket, a_IpRequestData))
+                var l_Stopwatch = new Stopwatch();
+                l_Stopwatch.Start();
+
+                // The socket used to send/receive data over a tcp connection.
+                using (var l_Socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
                 {
-                    a_IpRequestData.IpState = IpState.Sending;
-                    // Send data
-                    a_IpRequestData.ConnectMilliseconds = (int)l_Stopwatch.Elapsed.TotalMilliseconds;
-                    // Each phase is timed on its own: ConnectMilliseconds, then SendMilliseconds,
-                    // then ReceiveMilliseconds.
-                    l_Stopwatch.Restart();
+                    l_Socket.NoDelay = true;
 
-                    if (Send(l_Socket, a_IpRequestData))
+                    // Connect to the host.
+                    if (Connect(l_Socket, a_IpRequestData))
                     {
-                        a_IpRequestData.IpState = IpState.Receiving;
-                        // Receive response data.
-                        a_IpRequestData.SendMilliseconds = (int)l_Stopwatch.Elapsed.TotalMilliseconds;
+                        a_IpRequestData.IpState = IpState.Sending;
+                        // Send data
+                        a_IpRequestData.ConnectMilliseconds = (int)l_Stopwatch.Elapsed.TotalMilliseconds;
+                        // Each phase is timed on its own: ConnectMilliseconds, then SendMilliseconds,
+                        // then ReceiveMilliseconds.
                         l_Stopwatch.Restart();
-                        if (Receive(l_Socket, a_IpRequestData))
+
+                        if (Send(l_Socket, a_IpRequestData))
                         {
-                            a_IpRequestData.ReceiveMilliseconds = (int)l_Stopwatch.Elapsed.TotalMilliseconds;
-                            a_IpRequestData.IpState = IpState.Complete;
+                            a_IpRequestData.IpState = IpState.Receiving;
+                            // Receive response data.
+                            a_IpRequestData.SendMilliseconds = (int)l_Stopwatch.Elapsed.TotalMilliseconds;
+                            l_Stopwatch.Restart();
+                            if (Receive(l_Socket, a_IpRequestData))
+                            {
+                                a_IpRequestData.ReceiveMilliseconds = (int)l_Stopwatch.Elapsed.TotalMilliseconds;
+                                a_IpRequestData.IpState = IpState.Complete;
+                            }
+                            else
+                            {
+                                // Receive Error
+                                FireError(a_IpRequestData);
+                            }
                         }
                         else
                         {
-                            // Receive Error
+                            // Send Error
                             FireError(a_IpRequestData);
                         }
                     }
                     else
                     {
-                        // Send Error
+                        // Connect Error
                         FireError(a_IpRequestData);
                     }
-                }
-                else
-                {
-                    // Connect Error
-                    FireError(a_IpRequestData);
-                }
 
-                // Cleared on every path that returns normally so that a pending Dispose loop can
-                // stop.
+                    return a_IpRequestData;
+                }
+            }
+            finally
+            {
+                // Cleared on every path, an exception too, so that a pending Dispose loop can stop.
                 _RequestRunning = false;
-                return a_IpRequestData;
             }
 
         }
@@ -117,7 +122,7 @@ namespace Framework.Internet
 
             var l_Remote = new DnsEndPoint(a_IpRequestData.Host, a_IpRequestData.Port);
 
-            var l_SocketAsyncEventArgs = new SocketAsyncEventArgs();
+            using var l_SocketAsyncEventArgs = new SocketAsyncEventArgs();
             l_SocketAsyncEventArgs.RemoteEndPoint = l_Remote;
 
             var l_SendCompleteAction = new EventHandler<SocketAsyncEventArgs>((a_Sender, a_SocketAsyncEventArgs) =>
@@ -183,6 +188,7 @@ namespace Framework.Internet
             var l_Position = 0;
 
             var l_SendSuccess = false;
+            a_IpRequestData.BytesSent = 0;
             // A SendBlockSize of 0 or less sends the whole payload as one block.
             var l_BlockSize = a_IpRequestData.SendBlockSize > 0 ? a_IpRequestData.SendBlockSize : a_IpRequestData.BytesToSend.Length;
 
@@ -196,13 +202,15 @@ namespace Framework.Internet
             l_Stopwatch.Start();
 
             Action l_SendNextBlock = null;
+            var l_SendOn = false;
 
             var l_SendCompleteAction = new EventHandler<SocketAsyncEventArgs>((a_Sender, a_SocketAsyncEventArgs) =>
                                                                                   {
                                                                                       if (a_SocketAsyncEventArgs.SocketError == SocketError.Success)
                                                                                       {
                                                                                           l_Position += a_SocketAsyncEventArgs.BytesTransferred;
-                                                                                          a_IpRequestData.BytesSent = l_Position;
+                                                                                          // Counted on its own, as l_Position restarts at 0 for each filler block.
+                                                                                          a_IpRequestData.BytesSent += a_SocketAsyncEventArgs.BytesTransferred;
 
                                                                                           l_BlockCount++;
                                                                                           l_BlockAverageCalIndex++;
@@ -280,8 +288,16 @@ namespace Framework.Internet
                                                                                                   l_Stopwatch.Restart();
                                                                                               }
                                                                                           }
-                                                                                          // Send the next block.
-                                                                                          l_SendNextBlock();
+                                                                                          // Send the next block; after a send that completed at once the loop in
+                                                                                          // l_SendNextBlock sends it.
+                                                                                          if (a_Sender == this)
+                                                                                          {
+                                                                                              l_SendOn = true;
+                                                                                          }
+                                                                                          else
+                                                                                          {
+                                                                                              l_SendNextBlock();
+                                                                                          }
                                                                                       }
                                                                                       else
                                                                                       {
@@ -290,55 +306,64 @@ namespace Framework.Internet
                                                                                       }
                                                                                   });
 
-            var l_SocketAsyncEventArgsSend = new SocketAsyncEventArgs();
+            using var l_SocketAsyncEventArgsSend = new SocketAsyncEventArgs();
             l_SocketAsyncEventArgsSend.Completed += l_SendCompleteAction;
 
             l_SendNextBlock = () =>
                                   {
-                                      int l_BytesToSend;
-                                      var l_ByteArray = a_IpRequestData.BytesToSend;
-
-                                      // Sends the rest of the payload, capped at the current block
-                                      // size.
-                                      if (l_Position < a_IpRequestData.BytesToSend.Length)
+                                      // A send that completes at once is handled here and this loop sends the next
+                                      // block, so fast sends do not nest one call per block.
+                                      bool l_Pending;
+                                      do
                                       {
-                                          l_BytesToSend = a_IpRequestData.BytesToSend.Length - l_Position;
-                                          if (l_BytesToSend > l_BlockSize)
+                                          l_Pending = true;
+                                          l_SendOn = false;
+                                          int l_BytesToSend;
+                                          var l_ByteArray = a_IpRequestData.BytesToSend;
+
+                                          // Sends the rest of the payload, capped at the current block
+                                          // size.
+                                          if (l_Position < a_IpRequestData.BytesToSend.Length)
                                           {
+                                              l_BytesToSend = a_IpRequestData.BytesToSend.Length - l_Position;
+                                              if (l_BytesToSend > l_BlockSize)
+                                              {
+                                                  l_BytesToSend = l_BlockSize;
+                                              }
+                                          }
+                                          else
+                                          {
+                                              // Measure mode after the payload is used up: sends a
+                                              // whole block of filler from position 0, making a new
+                                              // random array only when the block size has changed.
+                                              if (l_ByteArray.Length != l_BlockSize)
+                                              {
+                                                  l_ByteArray = NumberExtension.GetRandomBytes(l_BlockSize);
+                                              }
+                                              l_Position = 0;
                                               l_BytesToSend = l_BlockSize;
                                           }
-                                      }
-                                      else
-                                      {
-                                          // Measure mode after the payload is used up: sends a
-                                          // whole block of filler from position 0, making a new
-                                          // random array only when the block size has changed.
-                                          if (l_ByteArray.Length != l_BlockSize)
-                                          {
-                                              l_ByteArray = NumberExtension.GetRandomBytes(l_BlockSize);
-                                          }
-                                          l_Position = 0;
-                                          l_BytesToSend = l_BlockSize;
-                                      }
 
-                                      Lib.IgnoreException(() =>
-                                                              {
-                                                                  // The send region must lie inside l_ByteArray; in
-                                                                  // measure mode l_Position is reset to 0 above so a
-                                                                  // full block fits.
-                                                                  l_SocketAsyncEventArgsSend.SetBuffer(l_ByteArray, l_Position, l_BytesToSend);
+                                          Lib.IgnoreException(() =>
+                                                                  {
+                                                                      // The send region must lie inside l_ByteArray; in
+                                                                      // measure mode l_Position is reset to 0 above so a
+                                                                      // full block fits.
+                                                                      l_SocketAsyncEventArgsSend.SetBuffer(l_ByteArray, l_Position, l_BytesToSend);
 
-                                                                  if (!a_Socket.SendAsync(l_SocketAsyncEventArgsSend))
-                                                                  {
-                                                                      l_SendCompleteAction(this, l_SocketAsyncEventArgsSend);
-                                                                  }
-                                                                  // Progress is raised after the send is posted, so
-                                                                  // BytesSent may not yet include this block.
-                                                                  if (OnProgressSend != null)
-                                                                  {
-                                                                      OnProgressSend(a_IpRequestData);
-                                                                  }
-                                                              });
+                                                                      if (!a_Socket.SendAsync(l_SocketAsyncEventArgsSend))
+                                                                      {
+                                                                          l_Pending = false;
+                                                                          l_SendCompleteAction(this, l_SocketAsyncEventArgsSend);
+                                                                      }
+                                                                      // Progress is raised after the send is posted, so
+                                                                      // BytesSent may not yet include this block.
+                                                                      if (OnProgressSend != null)
+                                                                      {
+                                                                          OnProgressSend(a_IpRequestData);
+                                                                      }
+                                                                  });
+                                      } while (!l_Pending && l_SendOn);
                                   };
 
             _AutoResetEvent.Reset();
@@ -391,6 +416,7 @@ namespace Framework.Internet
             l_Stopwatch.Start();
 
             Action l_ReceiveNextBlock = null;
+            var l_ReadOn = false;
 
             var l_ReceiveCompleteAction = new EventHandler<SocketAsyncEventArgs>((a_Sender, a_SocketAsyncEventArgs) =>
                                                                                      {
@@ -418,8 +444,8 @@ namespace Framework.Internet
 
                                                                                                  // A first block of only zero bytes is treated as an
                                                                                                  // empty response outside download measuring; the
-                                                                                                 // wait ends but l_ReceiveSuccess stays false, so
-                                                                                                 // ReceiveError overwrites FirstReceiveBlockEmpty.
+                                                                                                 // wait ends with l_ReceiveSuccess false and the
+                                                                                                 // state FirstReceiveBlockEmpty.
                                                                                                  if (l_BlockCount == 1 && !a_IpRequestData.JustMeasureDownload)
                                                                                                  {
                                                                                                      int l_BufferPosition;
@@ -481,8 +507,16 @@ namespace Framework.Internet
                                                                                                          l_Stopwatch.Restart();
                                                                                                      }
                                                                                                  }
-                                                                                                 // Read the next block.
-                                                                                                 l_ReceiveNextBlock();
+                                                                                                 // Read the next block; after a read that completed at once the loop in
+                                                                                                 // l_ReceiveNextBlock reads it.
+                                                                                                 if (a_Sender == this)
+                                                                                                 {
+                                                                                                     l_ReadOn = true;
+                                                                                                 }
+                                                                                                 else
+                                                                                                 {
+                                                                                                     l_ReceiveNextBlock();
+                                                                                                 }
                                                                                              }
                                                                                          }
                                                                                          else
@@ -491,29 +525,37 @@ namespace Framework.Internet
                                                                                              _AutoResetEvent.Set();
                                                                                          }
                                                                                      });
-            var l_SocketAsyncEventArgsReceive = new SocketAsyncEventArgs();
+            using var l_SocketAsyncEventArgsReceive = new SocketAsyncEventArgs();
             l_SocketAsyncEventArgsReceive.Completed += l_ReceiveCompleteAction;
 
             l_ReceiveNextBlock = () => Lib.IgnoreException(() =>
                                                                {
-                                                                   // The event will be raised when data has been received
-                                                                   if (l_ReceiveBuffer.Length != l_BlockSize)
+                                                                   bool l_Pending;
+                                                                   do
                                                                    {
-                                                                       l_ReceiveBuffer = new byte[l_BlockSize];
-                                                                   }
-                                                                   l_SocketAsyncEventArgsReceive.SetBuffer(l_ReceiveBuffer, 0, l_ReceiveBuffer.Length);
+                                                                       l_Pending = true;
+                                                                       l_ReadOn = false;
+                                                                       // The event will be raised when data has been received
+                                                                       if (l_ReceiveBuffer.Length != l_BlockSize)
+                                                                       {
+                                                                           l_ReceiveBuffer = new byte[l_BlockSize];
+                                                                       }
+                                                                       l_SocketAsyncEventArgsReceive.SetBuffer(l_ReceiveBuffer, 0, l_ReceiveBuffer.Length);
 
-                                                                   // Synchronous completion does not raise Completed,
-                                                                   // so the handler is called directly.
-                                                                   if (!a_Socket.ReceiveAsync(l_SocketAsyncEventArgsReceive))
-                                                                   {
-                                                                       l_ReceiveCompleteAction(this, l_SocketAsyncEventArgsReceive);
-                                                                   }
+                                                                       // Synchronous completion does not raise Completed,
+                                                                       // so the handler is called directly and this loop
+                                                                       // reads the next block, not a nested call.
+                                                                       if (!a_Socket.ReceiveAsync(l_SocketAsyncEventArgsReceive))
+                                                                       {
+                                                                           l_Pending = false;
+                                                                           l_ReceiveCompleteAction(this, l_SocketAsyncEventArgsReceive);
+                                                                       }
 
-                                                                   if (OnProgressReceive != null)
-                                                                   {
-                                                                       OnProgressReceive(a_IpRequestData);
-                                                                   }
+                                                                       if (OnProgressReceive != null)
+                                                                       {
+                                                                           OnProgressReceive(a_IpRequestData);
+                                                                       }
+                                                                   } while (!l_Pending && l_ReadOn);
                                                                });
 
             _AutoResetEvent.Reset();
@@ -535,7 +577,10 @@ namespace Framework.Internet
 
             if (!l_ReceiveSuccess)
             {
-                a_IpRequestData.IpState = IpState.ReceiveError;
+                if (a_IpRequestData.IpState != IpState.FirstReceiveBlockEmpty)
+                {
+                    a_IpRequestData.IpState = IpState.ReceiveError;
+                }
                 return false;
             }
 
