@@ -64,8 +64,11 @@ namespace Framework.Internet
         /// <returns> </returns>
         public int PreviewFirstBytesAsInt()
         {
-            // Reads four bytes without locking and without checking that Count is at least 4.
-            return BitConverter.ToInt32(_Bytes, _CurrentStartIndex);
+            // Reads four bytes without checking that Count is at least 4.
+            lock (_Lock)
+            {
+                return BitConverter.ToInt32(_Bytes, _CurrentStartIndex);
+            }
         }
 
         /// <summary>

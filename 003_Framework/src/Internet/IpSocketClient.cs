@@ -155,6 +155,7 @@ namespace Framework.Internet
             var l_ReceiveBufferAutoGrow = new AutoGrowArray(8192 * 1);
 
             Action l_ReceiveNextBlock = null;
+            var l_ReadOn = false;
 
             var l_ReceiveCompleteAction = new EventHandler<SocketAsyncEventArgs>((a_Sender, a_SocketAsyncEventArgs) =>
                                                                                      {
@@ -180,15 +181,13 @@ namespace Framework.Internet
 
                                                                                                  // Needs more than the 4-byte length prefix before a
                                                                                                  // message can be checked; with exactly 4 bytes the
-                                                                                                 // length is not read yet.
-                                                                                                 if (l_ReceiveBufferAutoGrow.Count > 4)
+                                                                                                 // length is not read yet. Every whole message in the
+                                                                                                 // buffer is taken, so a read holding two raises both.
+                                                                                                 while (l_ReceiveBufferAutoGrow.Count > 4)
                                                                                                  {
                                                                                                      var l_ReceiveRequestBytesCount = l_ReceiveBufferAutoGrow.PreviewFirstBytesAsInt();
                                                                                                      // Example: a prefix of 10 needs at least 14 buffered
-                                                                                                     // bytes before the message is taken. Only one
-                                                                                                     // message is taken per read, so a read holding two
-                                                                                                     // whole messages raises the second only after the
-                                                                                                     // next read completes.
+                                                                                                     // bytes before the message is taken.
                                                                                                      if (l_ReceiveBufferAutoGrow.Count >= l_ReceiveRequestBytesCount + 4)
                                                                                                      {
                                                                                                          var l_Response = l_ReceiveBufferAutoGrow.PullSingleArrayFromStart(l_ReceiveRequestBytesCount, 4);
@@ -197,17 +196,30 @@ namespace Framework.Internet
                                                                                                              OnDataReceived(l_Response);
                                                                                                          }
                                                                                                      }
+                                                                                                     else
+                                                                                                     {
+                                                                                                         break;
+                                                                                                     }
                                                                                                  }
 
-                                                                                                 // Read the next block.
-                                                                                                 l_ReceiveNextBlock();
+                                                                                                 // Read the next block; after a read that completed at once the loop in
+                                                                                                 // l_ReceiveNextBlock reads it.
+                                                                                                 if (a_Sender == this)
+                                                                                                 {
+                                                                                                     l_ReadOn = true;
+                                                                                                 }
+                                                                                                 else
+                                                                                                 {
+                                                                                                     l_ReceiveNextBlock();
+                                                                                                 }
                                                                                              }
                                                                                          }
                                                                                          else
                                                                                          {
-                                                                                             // On a socket error the loop stops and the wait
-                                                                                             // returns true, so the caller does not see it as a
-                                                                                             // failure.
+                                                                                             // On a socket error the loop stops and StartReceiver
+                                                                                             // reports ReceiveError.
+                                                                                             _IpSocketData.IpState = IpState.ReceiveError;
+                                                                                             _IpSocketData.SocketError = a_SocketAsyncEventArgs.SocketError;
                                                                                              l_AutoResetEvent.Set();
                                                                                          }
                                                                                      });
@@ -218,14 +230,21 @@ namespace Framework.Internet
             // wait running until the receive timeout.
             l_ReceiveNextBlock = () => Lib.IgnoreException(() =>
                                                                {
-                                                                   l_SocketAsyncEventArgsReceive.SetBuffer(l_ReceiveBuffer, 0, l_ReceiveBuffer.Length);
-                                                                   // A synchronous finish does not raise Completed, so
-                                                                   // the handler is called here, which recurses when
-                                                                   // data is already buffered.
-                                                                   if (!_Socket.ReceiveAsync(l_SocketAsyncEventArgsReceive))
+                                                                   bool l_Pending;
+                                                                   do
                                                                    {
-                                                                       l_ReceiveCompleteAction(this, l_SocketAsyncEventArgsReceive);
-                                                                   }
+                                                                       l_Pending = true;
+                                                                       l_ReadOn = false;
+                                                                       l_SocketAsyncEventArgsReceive.SetBuffer(l_ReceiveBuffer, 0, l_ReceiveBuffer.Length);
+                                                                       // A synchronous finish does not raise Completed, so
+                                                                       // the handler is called here and this loop reads the
+                                                                       // next block, so buffered data does not nest calls.
+                                                                       if (!_Socket.ReceiveAsync(l_SocketAsyncEventArgsReceive))
+                                                                       {
+                                                                           l_Pending = false;
+                                                                           l_ReceiveCompleteAction(this, l_SocketAsyncEventArgsReceive);
+                                                                       }
+                                                                   } while (!l_Pending && l_ReadOn);
                                                                });
 
             l_AutoResetEvent.Reset();
@@ -252,7 +271,7 @@ namespace Framework.Internet
                 return false;
             }
 
-            return true;
+            return _IpSocketData.IpState != IpState.ReceiveError;
         }
 
 
@@ -292,8 +311,6 @@ namespace Framework.Internet
                                                                                   {
                                                                                       if (a_SocketAsyncEventArgs.SocketError == SocketError.Success)
                                                                                       {
-                                                                                          l_SendSuccess = true;
-
                                                                                           // After the length block completes, the same handler
                                                                                           // switches to the payload; after the payload it
                                                                                           // falls through and signals the waiter.
@@ -305,6 +322,8 @@ namespace Framework.Internet
                                                                                               l_SendNextBlock();
                                                                                               return;
                                                                                           }
+
+                                                                                          l_SendSuccess = true;
                                                                                       }
                                                                                       else
                                                                                       {
@@ -316,17 +335,26 @@ namespace Framework.Internet
                                                                                       l_AutoResetEvent.Set();
                                                                                   });
 
-            var l_SocketAsyncEventArgsSend = new SocketAsyncEventArgs();
+            using var l_SocketAsyncEventArgsSend = new SocketAsyncEventArgs();
             l_SocketAsyncEventArgsSend.Completed += l_SendCompleteAction;
 
-            l_SendNextBlock = () => Lib.IgnoreException(() =>
-                                                            {
-                                                                l_SocketAsyncEventArgsSend.SetBuffer(l_CurrentBlock, 0, l_CurrentBlock.Length);
-                                                                if (!a_Socket.SendAsync(l_SocketAsyncEventArgsSend))
-                                                                {
-                                                                    l_SendCompleteAction(this, l_SocketAsyncEventArgsSend);
-                                                                }
-                                                            });
+            l_SendNextBlock = () =>
+                                  {
+                                      try
+                                      {
+                                          l_SocketAsyncEventArgsSend.SetBuffer(l_CurrentBlock, 0, l_CurrentBlock.Length);
+                                          if (!a_Socket.SendAsync(l_SocketAsyncEventArgsSend))
+                                          {
+                                              l_SendCompleteAction(this, l_SocketAsyncEventArgsSend);
+                                          }
+                                      }
+                                      catch (Exception)
+                                      {
+                                          // A send that cannot start, e.g. on a socket not
+                                          // connected or closed, ends the wait as SendError.
+                                          l_AutoResetEvent.Set();
+                                      }
+                                  };
 
             l_AutoResetEvent.Reset();
 
