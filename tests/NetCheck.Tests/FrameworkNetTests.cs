@@ -169,6 +169,19 @@ namespace NetCheck.Tests
         }
 
         [Fact]
+        public void AbortDoesNotStartFallback()
+        {
+            using (var l_Server = LocalServer.Http((h, b) => null))
+            using (var l_Fallback = LocalServer.Echo())
+            {
+                var l_Client = new HttpClient { WebAdress = l_Server.Url, WebAdressFallback = l_Fallback.Url };
+                var l_Result = Run(l_Client, () => { l_Client.StringResultGetBegin(); Thread.Sleep(300); l_Client.Abort(); });
+
+                Assert.False(l_Result.Success);
+            }
+        }
+
+        [Fact]
         public void HelperGetsStringWithTimeout()
         {
             using (var l_Server = LocalServer.Echo())
@@ -240,6 +253,96 @@ namespace NetCheck.Tests
                 var l_Data = new IpRequestClient().StartRequest(new IpRequestData { Host = "127.0.0.1", Port = l_Server.Port, BytesToSend = "GET / HTTP/1.1\r\n\r\n".ToBytesUtf8(), ReceiveBlockSize = 1024, ReceiveTimeoutMilliseconds = 300, ResponseData = new AutoGrowArray() });
 
                 Assert.Equal(IpState.ReceiveTimeout, l_Data.IpState);
+            }
+        }
+
+        /// <summary>
+        /// Connects an IpSocketClient to a server run by a_Serve and collects the messages until
+        /// the connection ends or fails.
+        /// </summary>
+        private static IpSocketData Receive(Action<NetworkStream> a_Serve, List<string> a_Received)
+        {
+            using (var l_Server = new LocalServer(a_Serve))
+            {
+                var l_Client = new IpSocketClient();
+                var l_Data = new IpSocketData { Host = "127.0.0.1", Port = l_Server.Port };
+                var l_Ended = new ManualResetEventSlim();
+                l_Client.OnDataReceived += d => a_Received.Add(d.ToStringUtf8());
+                l_Client.OnDisconnect += l_Ended.Set;
+                l_Client.OnError += d => l_Ended.Set();
+                l_Client.StartClientAsync(l_Data);
+                Assert.True(l_Ended.Wait(10000));
+                return l_Data;
+            }
+        }
+
+        [Fact]
+        public void IpSocketClientRaisesEveryMessageOfOneRead()
+        {
+            var l_Received = new List<string>();
+            Receive(s => s.Write(BitConverter.GetBytes(1).Append("a".ToBytesUtf8()).Append(BitConverter.GetBytes(2)).Append("bc".ToBytesUtf8())), l_Received);
+
+            Assert.Equal(new[] { "a", "bc" }, l_Received);
+        }
+
+        [Fact]
+        public void IpSocketClientReadsLongStream()
+        {
+            var l_Frame = BitConverter.GetBytes(4092).Append(new byte[4092]);
+            var l_Received = new List<string>();
+            Receive(s => s.Write(Enumerable.Repeat(l_Frame, 5000).SelectMany(f => f).ToArray()), l_Received);
+
+            Assert.Equal(5000, l_Received.Count);
+        }
+
+        [Fact]
+        public void IpSocketClientReportsConnectionReset()
+        {
+            var l_Data = Receive(s => s.Socket.Close(0), new List<string>());
+
+            Assert.Equal(IpState.ReceiveError, l_Data.IpState);
+            Assert.Equal(SocketError.ConnectionReset, l_Data.SocketError);
+        }
+
+        [Fact]
+        public void IpSocketClientReportsSendOnClosedSocket()
+        {
+            var l_Client = new IpSocketClient();
+            var l_Data = new IpSocketData { Host = "127.0.0.1", Port = new Uri(LocalServer.ClosedUrl()).Port };
+            l_Client.StartClientAsync(l_Data).Wait(5000);
+            l_Client.SendBytesAsync("x".ToBytesUtf8());
+
+            Assert.True(SpinWait.SpinUntil(() => l_Data.IpState == IpState.SendError, 5000));
+        }
+
+        [Fact]
+        public void IpRequestClientCountsEveryUploadBlock()
+        {
+            using (var l_Server = new LocalServer(s => s.CopyTo(Stream.Null)))
+            {
+                var l_Data = new IpRequestClient().StartRequest(new IpRequestData { Host = "127.0.0.1", Port = l_Server.Port, BytesToSend = new byte[10], SendBlockSize = 524288, SendTimeoutMilliseconds = 1000, JustMeasureUpload = true });
+
+                Assert.Equal(IpState.SendTimeout, l_Data.IpState);
+                // A block holds at most 524288 bytes, so more than that counts the payload and filler.
+                Assert.True(l_Data.BytesSent > 524288, "sent " + l_Data.BytesSent);
+            }
+        }
+
+        [Fact]
+        public void IpRequestClientReadsBufferedResponseInALoop()
+        {
+            // Reads that complete at once must not nest: the stack below a progress event stays
+            // flat however many blocks were already buffered.
+            int l_Depth = 0, l_Base = new System.Diagnostics.StackTrace().FrameCount;
+            using (var l_Server = LocalServer.Http((h, b) => LocalServer.Reply(200, new string('x', 4 * 1024 * 1024))))
+            {
+                var l_Client = new IpRequestClient();
+                l_Client.OnProgressSend += d => Thread.Sleep(300);
+                l_Client.OnProgressReceive += d => l_Depth = Math.Max(l_Depth, new System.Diagnostics.StackTrace().FrameCount);
+                var l_Data = l_Client.StartRequest(new IpRequestData { Host = "127.0.0.1", Port = l_Server.Port, BytesToSend = "GET / HTTP/1.1\r\n\r\n".ToBytesUtf8(), ReceiveBlockSize = 65536, ResponseData = new AutoGrowArray() });
+
+                Assert.Equal(IpState.Complete, l_Data.IpState);
+                Assert.True(l_Depth - l_Base < 50, "depth " + (l_Depth - l_Base));
             }
         }
     }
@@ -320,7 +423,7 @@ namespace NetCheck.Tests
                 l_Client.StartRequestAsync(new IpHttpClientData { Url = l_Server.Url }).Wait(5000);
 
                 Assert.Equal(404, l_Result.StatusCode);
-                Assert.Equal("NotFound", l_Result.ReasonPhrase);
+                Assert.Equal("Not Found", l_Result.ReasonPhrase);
                 Assert.Equal("missing", l_Result.ErrorBody);
                 Assert.Equal("a:b", l_Result.ResponseHeaderFields["x-test"]);
                 Assert.True(l_Progress > 0);
@@ -337,6 +440,30 @@ namespace NetCheck.Tests
 
             Assert.Equal(IpState.ConnectError, l_Error.IpState);
             Assert.Equal(IpHttpClientError.SocketError, l_Error.Error);
+        }
+
+        [Fact]
+        public void IpHttpClientStopsWithoutNetwork()
+        {
+            using (var l_Server = LocalServer.Echo())
+            {
+                var l_Events = new List<string>();
+                var l_Client = new IpHttpClient();
+                l_Client.OnError += d => l_Events.Add("error " + d.Error);
+                l_Client.OnComplete += d => l_Events.Add("complete");
+                OnDevice(() => l_Client.StartRequest(new IpHttpClientData { Url = l_Server.Url }), "wifi.connected", "false");
+
+                Assert.Equal(new[] { "error NotConnected" }, l_Events);
+            }
+        }
+
+        [Fact]
+        public void IpHttpClientDecodesChunkedBody()
+        {
+            using (var l_Server = LocalServer.Http((h, b) => "HTTP/1.1 200 OK\r\nTransfer-Encoding: chunked\r\nConnection: close\r\n\r\n5\r\nhello\r\n6;x=1\r\n world\r\n0\r\n\r\n"))
+            {
+                Assert.Equal("hello world", IpHttpClient.GetStringUtf8(l_Server.Url));
+            }
         }
 
         private static T Await<T>(Action<Action<T>> a_Start)
