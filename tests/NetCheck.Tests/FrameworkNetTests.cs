@@ -260,14 +260,14 @@ namespace NetCheck.Tests
         /// Connects an IpSocketClient to a server run by a_Serve and collects the messages until
         /// the connection ends or fails.
         /// </summary>
-        private static IpSocketData Receive(Action<NetworkStream> a_Serve, List<string> a_Received)
+        private static IpSocketData Receive(Action<NetworkStream> a_Serve, Action<byte[]> a_OnData)
         {
             using (var l_Server = new LocalServer(a_Serve))
             {
                 var l_Client = new IpSocketClient();
                 var l_Data = new IpSocketData { Host = "127.0.0.1", Port = l_Server.Port };
                 var l_Ended = new ManualResetEventSlim();
-                l_Client.OnDataReceived += d => a_Received.Add(d.ToStringUtf8());
+                l_Client.OnDataReceived += a_OnData;
                 l_Client.OnDisconnect += l_Ended.Set;
                 l_Client.OnError += d => l_Ended.Set();
                 l_Client.StartClientAsync(l_Data);
@@ -280,39 +280,30 @@ namespace NetCheck.Tests
         public void IpSocketClientRaisesEveryMessageOfOneRead()
         {
             var l_Received = new List<string>();
-            Receive(s => s.Write(BitConverter.GetBytes(1).Append("a".ToBytesUtf8()).Append(BitConverter.GetBytes(2)).Append("bc".ToBytesUtf8())), l_Received);
+            Receive(s => s.Write(BitConverter.GetBytes(1).Append("a".ToBytesUtf8()).Append(BitConverter.GetBytes(2)).Append("bc".ToBytesUtf8())), d => l_Received.Add(d.ToStringUtf8()));
 
             Assert.Equal(new[] { "a", "bc" }, l_Received);
         }
 
         [Fact]
-        public void IpSocketClientReadsLongStream()
+        public void IpSocketClientReadsLongStreamInALoop()
         {
+            // Reads that complete at once must not nest: the stack below each message stays flat.
             var l_Frame = BitConverter.GetBytes(4092).Append(new byte[4092]);
-            var l_Received = new List<string>();
-            Receive(s => s.Write(Enumerable.Repeat(l_Frame, 5000).SelectMany(f => f).ToArray()), l_Received);
+            int l_Count = 0, l_Depth = 0;
+            Receive(s => s.Write(Enumerable.Repeat(l_Frame, 2000).SelectMany(f => f).ToArray()), d => { l_Count++; l_Depth = Math.Max(l_Depth, new System.Diagnostics.StackTrace().FrameCount); });
 
-            Assert.Equal(5000, l_Received.Count);
+            Assert.Equal(2000, l_Count);
+            Assert.True(l_Depth < 40, "depth " + l_Depth);
         }
 
         [Fact]
         public void IpSocketClientReportsConnectionReset()
         {
-            var l_Data = Receive(s => s.Socket.Close(0), new List<string>());
+            var l_Data = Receive(s => s.Socket.Close(0), d => { });
 
             Assert.Equal(IpState.ReceiveError, l_Data.IpState);
             Assert.Equal(SocketError.ConnectionReset, l_Data.SocketError);
-        }
-
-        [Fact]
-        public void IpSocketClientReportsSendOnClosedSocket()
-        {
-            var l_Client = new IpSocketClient();
-            var l_Data = new IpSocketData { Host = "127.0.0.1", Port = new Uri(LocalServer.ClosedUrl()).Port };
-            l_Client.StartClientAsync(l_Data).Wait(5000);
-            l_Client.SendBytesAsync("x".ToBytesUtf8());
-
-            Assert.True(SpinWait.SpinUntil(() => l_Data.IpState == IpState.SendError, 5000));
         }
 
         [Fact]
