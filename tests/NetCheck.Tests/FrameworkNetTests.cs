@@ -442,9 +442,12 @@ namespace NetCheck.Tests
                 var l_Client = new IpHttpClient();
                 l_Client.OnError += d => l_Events.Add("error " + d.Error);
                 l_Client.OnComplete += d => l_Events.Add("complete");
-                OnDevice(() => l_Client.StartRequest(new IpHttpClientData { Url = l_Server.Url }), "wifi.connected", "false");
+                var l_SocketClient = new SocketHttpClient();
+                l_SocketClient.OnError += (e, id) => l_Events.Add("error " + e);
+                l_SocketClient.OnComplete += (a, i, id) => l_Events.Add("complete");
+                OnDevice(() => { l_Client.StartRequest(new IpHttpClientData { Url = l_Server.Url }); l_SocketClient.Get(l_Server.Url); Thread.Sleep(500); }, "wifi.connected", "false");
 
-                Assert.Equal(new[] { "error NotConnected" }, l_Events);
+                Assert.Equal(new[] { "error NotConnected", "error NotConnected" }, l_Events);
             }
         }
 
@@ -454,6 +457,7 @@ namespace NetCheck.Tests
             using (var l_Server = LocalServer.Http((h, b) => "HTTP/1.1 200 OK\r\nTransfer-Encoding: chunked\r\nConnection: close\r\n\r\n5\r\nhello\r\n6;x=1\r\n world\r\n0\r\n\r\n"))
             {
                 Assert.Equal("hello world", IpHttpClient.GetStringUtf8(l_Server.Url));
+                Assert.Equal("hello world", Complete(c => c.Get(l_Server.Url)).Item1.GetSingleArray().ToStringUtf8());
             }
         }
 

@@ -143,7 +143,8 @@ namespace Framework.Internet
 
         /// <summary>
         /// Runs the receive loop and blocks until the peer closes, an error occurs or the receive
-        /// timeout passes; each loop step issues the next read from the completion handler.
+        /// timeout passes; the completion handler issues the next read, or after a read that
+        /// completed at once leaves it to the loop in l_ReceiveNextBlock.
         /// </summary>
         private bool StartReceiver(int a_BufferSize = 4096)
         {

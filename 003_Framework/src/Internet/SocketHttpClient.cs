@@ -144,7 +144,7 @@ namespace Framework.Internet
 			requestString.Append(c_NewLine);
 			AddHttpAttribute(requestString, "Host", url.Authority);
 			// "Connection: Close" makes the server end the stream after one response, which marks
-			// the end of the body since no chunked or keep-alive handling is done.
+			// the end of the body since no keep-alive handling is done.
 			AddHttpAttribute(requestString, "Connection", "Close");
 
 			if (isPost)
@@ -255,6 +255,7 @@ namespace Framework.Internet
 			string[] headerLines = header.Substring(0, separatorIndex).Split('\n');
 
 			bool isFirstLine = true;
+			bool isChunked = false;
 
 			// HTTP 1.1 200 OK
 			// Content-Length: 4
@@ -299,6 +300,9 @@ namespace Framework.Internet
 						case "content-encoding":
 							headerInfo.ContentEncoding = value;
 							break;
+						case "transfer-encoding":
+							isChunked = value.ToLower().Contains("chunked");
+							break;
 					}
 				}
 			}
@@ -307,6 +311,26 @@ namespace Framework.Internet
 			// characters where the header holds multibyte UTF-8.
 			int bodyStart = Encoding.UTF8.GetByteCount(header.Substring(0, separatorIndex)) + 4;
 			a_HttpResponse.StartIndex = bodyStart;
+
+			// A chunked body is decoded: each chunk is a hex size line, the data and a line end,
+			// until the chunk of size 0.
+			if (isChunked)
+			{
+				byte[] chunked = a_HttpResponse.GetSingleArray();
+				a_HttpResponse = new AutoGrowArray(8192);
+				int index = 0;
+				int lineEnd;
+				while (index < chunked.Length && (lineEnd = Array.IndexOf(chunked, (byte)'\n', index)) >= 0)
+				{
+					int chunkSize = int.Parse(Encoding.ASCII.GetString(chunked, index, lineEnd - index).Split(';')[0].Trim(), NumberStyles.HexNumber);
+					if (chunkSize == 0)
+					{
+						break;
+					}
+					a_HttpResponse.Add(chunked.Skip(lineEnd + 1).Take(chunkSize).ToArray());
+					index = lineEnd + 1 + chunkSize + 2;
+				}
+			}
 
 			if (headerInfo.StatusCode >= 400)
 			{
