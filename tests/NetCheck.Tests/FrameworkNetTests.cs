@@ -257,10 +257,10 @@ namespace NetCheck.Tests
         }
 
         /// <summary>
-        /// Connects an IpSocketClient to a server run by a_Serve and collects the messages until
-        /// the connection ends or fails.
+        /// Connects an IpSocketClient to a server run by a_Serve, sends a_Send once connected and
+        /// hands each message to a_OnData until the connection ends or fails.
         /// </summary>
-        private static IpSocketData Receive(Action<NetworkStream> a_Serve, Action<byte[]> a_OnData)
+        private static IpSocketData Receive(Action<NetworkStream> a_Serve, Action<byte[]> a_OnData, byte[] a_Send = null)
         {
             using (var l_Server = new LocalServer(a_Serve))
             {
@@ -268,6 +268,7 @@ namespace NetCheck.Tests
                 var l_Data = new IpSocketData { Host = "127.0.0.1", Port = l_Server.Port };
                 var l_Ended = new ManualResetEventSlim();
                 l_Client.OnDataReceived += a_OnData;
+                l_Client.OnConnected += () => { if (a_Send != null) l_Client.SendBytesAsync(a_Send); };
                 l_Client.OnDisconnect += l_Ended.Set;
                 l_Client.OnError += d => l_Ended.Set();
                 l_Client.StartClientAsync(l_Data);
@@ -300,7 +301,8 @@ namespace NetCheck.Tests
         [Fact]
         public void IpSocketClientReportsConnectionReset()
         {
-            var l_Data = Receive(s => s.Socket.Close(0), d => { });
+            // The server resets the line once the client's message shows it is connected.
+            var l_Data = Receive(s => { s.ReadExactly(new byte[5]); s.Socket.Close(0); }, d => { }, "x".ToBytesUtf8());
 
             Assert.Equal(IpState.ReceiveError, l_Data.IpState);
             Assert.Equal(SocketError.ConnectionReset, l_Data.SocketError);
