@@ -169,6 +169,19 @@ namespace NetCheck.Tests
         }
 
         [Fact]
+        public void AbortDoesNotStartFallback()
+        {
+            using (var l_Server = LocalServer.Http((h, b) => null))
+            using (var l_Fallback = LocalServer.Echo())
+            {
+                var l_Client = new HttpClient { WebAdress = l_Server.Url, WebAdressFallback = l_Fallback.Url };
+                var l_Result = Run(l_Client, () => { l_Client.StringResultGetBegin(); Thread.Sleep(300); l_Client.Abort(); });
+
+                Assert.False(l_Result.Success);
+            }
+        }
+
+        [Fact]
         public void HelperGetsStringWithTimeout()
         {
             using (var l_Server = LocalServer.Echo())
@@ -240,6 +253,89 @@ namespace NetCheck.Tests
                 var l_Data = new IpRequestClient().StartRequest(new IpRequestData { Host = "127.0.0.1", Port = l_Server.Port, BytesToSend = "GET / HTTP/1.1\r\n\r\n".ToBytesUtf8(), ReceiveBlockSize = 1024, ReceiveTimeoutMilliseconds = 300, ResponseData = new AutoGrowArray() });
 
                 Assert.Equal(IpState.ReceiveTimeout, l_Data.IpState);
+            }
+        }
+
+        /// <summary>
+        /// Connects an IpSocketClient to a server run by a_Serve, sends a_Send once connected and
+        /// hands each message to a_OnData until the connection ends or fails.
+        /// </summary>
+        private static IpSocketData Receive(Action<NetworkStream> a_Serve, Action<byte[]> a_OnData, byte[] a_Send = null)
+        {
+            using (var l_Server = new LocalServer(a_Serve))
+            {
+                var l_Client = new IpSocketClient();
+                var l_Data = new IpSocketData { Host = "127.0.0.1", Port = l_Server.Port };
+                var l_Ended = new ManualResetEventSlim();
+                l_Client.OnDataReceived += a_OnData;
+                l_Client.OnConnected += () => { if (a_Send != null) l_Client.SendBytesAsync(a_Send); };
+                l_Client.OnDisconnect += l_Ended.Set;
+                l_Client.OnError += d => l_Ended.Set();
+                l_Client.StartClientAsync(l_Data);
+                Assert.True(l_Ended.Wait(10000));
+                return l_Data;
+            }
+        }
+
+        [Fact]
+        public void IpSocketClientRaisesEveryMessageOfOneRead()
+        {
+            var l_Received = new List<string>();
+            Receive(s => s.Write(BitConverter.GetBytes(1).Append("a".ToBytesUtf8()).Append(BitConverter.GetBytes(2)).Append("bc".ToBytesUtf8())), d => l_Received.Add(d.ToStringUtf8()));
+
+            Assert.Equal(new[] { "a", "bc" }, l_Received);
+        }
+
+        [Fact]
+        public void IpSocketClientReadsLongStreamInALoop()
+        {
+            // Reads that complete at once must not nest: the stack below each message stays flat.
+            var l_Frame = BitConverter.GetBytes(4092).Append(new byte[4092]);
+            int l_Count = 0, l_Depth = 0;
+            Receive(s => s.Write(Enumerable.Repeat(l_Frame, 2000).SelectMany(f => f).ToArray()), d => { l_Count++; l_Depth = Math.Max(l_Depth, new System.Diagnostics.StackTrace().FrameCount); });
+
+            Assert.Equal(2000, l_Count);
+            Assert.True(l_Depth < 40, "depth " + l_Depth);
+        }
+
+        [Fact]
+        public void IpSocketClientReportsConnectionReset()
+        {
+            // The server resets the line once the client's message shows it is connected.
+            var l_Data = Receive(s => { s.ReadExactly(new byte[5]); s.Socket.Close(0); }, d => { }, "x".ToBytesUtf8());
+
+            Assert.Equal(IpState.ReceiveError, l_Data.IpState);
+            Assert.Equal(SocketError.ConnectionReset, l_Data.SocketError);
+        }
+
+        [Fact]
+        public void IpRequestClientCountsEveryUploadBlock()
+        {
+            using (var l_Server = new LocalServer(s => s.CopyTo(Stream.Null)))
+            {
+                var l_Data = new IpRequestClient().StartRequest(new IpRequestData { Host = "127.0.0.1", Port = l_Server.Port, BytesToSend = new byte[10], SendBlockSize = 524288, SendTimeoutMilliseconds = 1000, JustMeasureUpload = true });
+
+                Assert.Equal(IpState.SendTimeout, l_Data.IpState);
+                // A block holds at most 524288 bytes, so more than that counts the payload and filler.
+                Assert.True(l_Data.BytesSent > 524288, "sent " + l_Data.BytesSent);
+            }
+        }
+
+        [Fact]
+        public void IpRequestClientReadsBufferedResponseInALoop()
+        {
+            // Reads that complete at once must not nest: the stack below a progress event stays
+            // flat however many blocks were already buffered.
+            int l_Depth = 0, l_Base = new System.Diagnostics.StackTrace().FrameCount;
+            using (var l_Server = LocalServer.Http((h, b) => LocalServer.Reply(200, new string('x', 4 * 1024 * 1024))))
+            {
+                var l_Client = new IpRequestClient();
+                l_Client.OnProgressSend += d => Thread.Sleep(300);
+                l_Client.OnProgressReceive += d => l_Depth = Math.Max(l_Depth, new System.Diagnostics.StackTrace().FrameCount);
+                var l_Data = l_Client.StartRequest(new IpRequestData { Host = "127.0.0.1", Port = l_Server.Port, BytesToSend = "GET / HTTP/1.1\r\n\r\n".ToBytesUtf8(), ReceiveBlockSize = 65536, ResponseData = new AutoGrowArray() });
+
+                Assert.Equal(IpState.Complete, l_Data.IpState);
+                Assert.True(l_Depth - l_Base < 50, "depth " + (l_Depth - l_Base));
             }
         }
     }
@@ -320,7 +416,7 @@ namespace NetCheck.Tests
                 l_Client.StartRequestAsync(new IpHttpClientData { Url = l_Server.Url }).Wait(5000);
 
                 Assert.Equal(404, l_Result.StatusCode);
-                Assert.Equal("NotFound", l_Result.ReasonPhrase);
+                Assert.Equal("Not Found", l_Result.ReasonPhrase);
                 Assert.Equal("missing", l_Result.ErrorBody);
                 Assert.Equal("a:b", l_Result.ResponseHeaderFields["x-test"]);
                 Assert.True(l_Progress > 0);
@@ -337,6 +433,34 @@ namespace NetCheck.Tests
 
             Assert.Equal(IpState.ConnectError, l_Error.IpState);
             Assert.Equal(IpHttpClientError.SocketError, l_Error.Error);
+        }
+
+        [Fact]
+        public void IpHttpClientStopsWithoutNetwork()
+        {
+            using (var l_Server = LocalServer.Echo())
+            {
+                var l_Events = new List<string>();
+                var l_Client = new IpHttpClient();
+                l_Client.OnError += d => l_Events.Add("error " + d.Error);
+                l_Client.OnComplete += d => l_Events.Add("complete");
+                var l_SocketClient = new SocketHttpClient();
+                l_SocketClient.OnError += (e, id) => l_Events.Add("error " + e);
+                l_SocketClient.OnComplete += (a, i, id) => l_Events.Add("complete");
+                OnDevice(() => { l_Client.StartRequest(new IpHttpClientData { Url = l_Server.Url }); l_SocketClient.Get(l_Server.Url); Thread.Sleep(500); }, "wifi.connected", "false");
+
+                Assert.Equal(new[] { "error NotConnected", "error NotConnected" }, l_Events);
+            }
+        }
+
+        [Fact]
+        public void IpHttpClientDecodesChunkedBody()
+        {
+            using (var l_Server = LocalServer.Http((h, b) => "HTTP/1.1 200 OK\r\nTransfer-Encoding: chunked\r\nConnection: close\r\n\r\n5\r\nhello\r\n6;x=1\r\n world\r\n0\r\n\r\n"))
+            {
+                Assert.Equal("hello world", IpHttpClient.GetStringUtf8(l_Server.Url));
+                Assert.Equal("hello world", Complete(c => c.Get(l_Server.Url)).Item1.GetSingleArray().ToStringUtf8());
+            }
         }
 
         private static T Await<T>(Action<Action<T>> a_Start)
