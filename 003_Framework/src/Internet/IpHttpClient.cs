@@ -551,25 +551,10 @@ namespace Framework.Internet
             int l_FirstDataIndex = Encoding.UTF8.GetByteCount(l_HeaderString) + 4;
             a_IpHttpClientData.ResponseData.StartIndex = l_FirstDataIndex;
 
-            // A chunked body is decoded: each chunk is a hex size line, the data and a line end,
-            // until the chunk of size 0.
             string l_TransferEncoding;
             if (a_IpHttpClientData.ResponseHeaderFields.TryGetValue("transfer-encoding", out l_TransferEncoding) && l_TransferEncoding.ToLower().Contains("chunked"))
             {
-                byte[] l_Chunked = a_IpHttpClientData.ResponseData.GetSingleArray();
-                a_IpHttpClientData.ResponseData = new AutoGrowArray(8192);
-                int l_Index = 0;
-                int l_LineEnd;
-                while (l_Index < l_Chunked.Length && (l_LineEnd = Array.IndexOf(l_Chunked, (byte)'\n', l_Index)) >= 0)
-                {
-                    int l_ChunkSize = int.Parse(Encoding.ASCII.GetString(l_Chunked, l_Index, l_LineEnd - l_Index).Split(';')[0].Trim(), NumberStyles.HexNumber);
-                    if (l_ChunkSize == 0)
-                    {
-                        break;
-                    }
-                    a_IpHttpClientData.ResponseData.Add(l_Chunked.Skip(l_LineEnd + 1).Take(l_ChunkSize).ToArray());
-                    l_Index = l_LineEnd + 1 + l_ChunkSize + 2;
-                }
+                a_IpHttpClientData.ResponseData = DecodeChunked(a_IpHttpClientData.ResponseData.GetSingleArray());
             }
 
             if (a_IpHttpClientData.StatusCode >= 400)
@@ -592,6 +577,28 @@ namespace Framework.Internet
             {
                 OnComplete(a_IpHttpClientData);
             }
+        }
+
+        /// <summary>
+        /// Decodes a chunked body: each chunk is a hex size line, the data and a line end, until
+        /// the chunk of size 0.
+        /// </summary>
+        internal static AutoGrowArray DecodeChunked(byte[] a_Chunked)
+        {
+            var l_Body = new AutoGrowArray(8192);
+            int l_Index = 0;
+            int l_LineEnd;
+            while (l_Index < a_Chunked.Length && (l_LineEnd = Array.IndexOf(a_Chunked, (byte)'\n', l_Index)) >= 0)
+            {
+                int l_ChunkSize = int.Parse(Encoding.ASCII.GetString(a_Chunked, l_Index, l_LineEnd - l_Index).Split(';')[0].Trim(), NumberStyles.HexNumber);
+                if (l_ChunkSize == 0)
+                {
+                    break;
+                }
+                l_Body.Add(a_Chunked.Skip(l_LineEnd + 1).Take(l_ChunkSize).ToArray());
+                l_Index = l_LineEnd + 1 + l_ChunkSize + 2;
+            }
+            return l_Body;
         }
 
         //------------------------------------------------------------

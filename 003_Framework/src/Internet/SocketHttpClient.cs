@@ -312,24 +312,9 @@ namespace Framework.Internet
 			int bodyStart = Encoding.UTF8.GetByteCount(header.Substring(0, separatorIndex)) + 4;
 			a_HttpResponse.StartIndex = bodyStart;
 
-			// A chunked body is decoded: each chunk is a hex size line, the data and a line end,
-			// until the chunk of size 0.
 			if (isChunked)
 			{
-				byte[] chunked = a_HttpResponse.GetSingleArray();
-				a_HttpResponse = new AutoGrowArray(8192);
-				int index = 0;
-				int lineEnd;
-				while (index < chunked.Length && (lineEnd = Array.IndexOf(chunked, (byte)'\n', index)) >= 0)
-				{
-					int chunkSize = int.Parse(Encoding.ASCII.GetString(chunked, index, lineEnd - index).Split(';')[0].Trim(), NumberStyles.HexNumber);
-					if (chunkSize == 0)
-					{
-						break;
-					}
-					a_HttpResponse.Add(chunked.Skip(lineEnd + 1).Take(chunkSize).ToArray());
-					index = lineEnd + 1 + chunkSize + 2;
-				}
+				a_HttpResponse = IpHttpClient.DecodeChunked(a_HttpResponse.GetSingleArray());
 			}
 
 			if (headerInfo.StatusCode >= 400)
