@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
@@ -8,6 +9,7 @@ using Android.Stubs;
 using Android.Widget;
 using App.Resource;
 using Common.App.Resource;
+using Framework.Base;
 using NetCheck.Andro;
 using Xunit;
 
@@ -97,7 +99,7 @@ namespace NetCheck.Tests
         }
 
         [Fact]
-        public void ReopenedAppLeavesTheClosedScreenNeitherPollingNorListening()
+        public void ReopenedAppLeavesNothingOfTheClosedScreenBehind()
         {
             WaitForStatus(AppText.StatusAllAvailable);
             var l_Closed = ActivityMain.Instance;
@@ -105,8 +107,18 @@ namespace NetCheck.Tests
             SettingsTests.Popups.Hide(CommonText.AppRetingRemind);
 
             _Device.Run("back");
+            // With no screen running, a popup or list picker cannot show; later ones must still.
+            l_Closed.ShowPopup(new PopupMessageParams { MessageText = "closed" });
+            l_Closed.ShowListPicker(new ListPickerParams { ListItems = new List<Tuple<string, string>> { Tuple.Create("A", "") } });
+            _Device.Run("wait 0");
             UiThread.Run(() => Screen.Start(typeof(SplashActivity)));
             WaitForStatus(AppText.StatusAllAvailable);
+            ActivityMain.Instance.ShowPopup(new PopupMessageParams { MessageText = "open" });
+            Assert.Contains("text=\"open\"", _Device.Run("dump"));
+            _Device.Run("tap button_message_ok");
+            ActivityMain.Instance.ShowListPicker(new ListPickerParams { ListItems = new List<Tuple<string, string>> { Tuple.Create("A", "") } });
+            Assert.Contains("id=ListViewPicker", _Device.Run("dump"));
+            _Device.Run("pick 0");
             _Device.Run("set wifi.connected false");
             _Device.Run("set mobile.connected false");
             WaitForStatus(AppText.StatusNoInternet);

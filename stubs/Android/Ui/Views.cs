@@ -261,6 +261,13 @@ namespace Android.Views
             outMetrics.Density = Device.Density;
         }
     }
+
+    public class WindowManagerBadTokenException : Exception
+    {
+        public WindowManagerBadTokenException(string message) : base(message)
+        {
+        }
+    }
 }
 
 namespace Android.Util

@@ -311,6 +311,8 @@ namespace Android.Widget
 
         public void ShowAtLocation(View parent, GravityFlags gravity, int x, int y)
         {
+            // As on Android, a window needs a running activity: with none on screen it is refused.
+            if (Screen.Current == null) throw new WindowManagerBadTokenException("Unable to add window -- is your activity running?");
             if (IsShowing) return;
             IsShowing = true;
             Screen.AddPopup(this);
