@@ -15,7 +15,7 @@ namespace ValreLin.Internal
         private const string UsageTimeQualifier = "AS365_TotalActiveTime";
         private const string LaunchCountQualifier = "AS365_LaunchCount";
         private const string ActivateCountQualifier = "AS365_ActivateCount";
-        private const string FirstStartTimeTimeQualifier = "AS365_FirstStartTime";
+        private const string FirstStartTimeQualifier = "AS365_FirstStartTime";
         private const string SessionGuidQualifier = "AS365_SessionGuid";
         private const string DeviceLoggedQualifier = "AS365_DeviceLogged";
 
@@ -77,7 +77,7 @@ namespace ValreLin.Internal
             if (!s_EventsRegistered)
             {
                 s_EventsRegistered = true;
-                PseudoLauch();
+                PseudoLaunch();
                 AppDomain.CurrentDomain.UnhandledException += CurrentDomainOnUnhandledException;
                 Android.Runtime.AndroidEnvironment.UnhandledExceptionRaiser += AndroidEnvironmentOnUnhandledExceptionRaiser;
             }
@@ -96,7 +96,7 @@ namespace ValreLin.Internal
         {
         }
 
-        private void PseudoLauch()
+        private void PseudoLaunch()
         {
         }
 
@@ -239,11 +239,11 @@ namespace ValreLin.Internal
             get
             {
                 // Null means no first start has been recorded yet.
-                return AppSettingsBase.GetOrDefault<DateTime?>(FirstStartTimeTimeQualifier);
+                return AppSettingsBase.GetOrDefault<DateTime?>(FirstStartTimeQualifier);
             }
             set
             {
-                AppSettingsBase.Set(FirstStartTimeTimeQualifier, value);
+                AppSettingsBase.Set(FirstStartTimeQualifier, value);
             }
         }
         
