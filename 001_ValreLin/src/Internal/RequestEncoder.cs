@@ -229,19 +229,19 @@ namespace ValreLin.Internal
                 // Network names and descriptions are sent only when they hold text.
                 if(a_ServiceRequest.NetworkInfo.MobileInterfaceDescription.IsNotNullOrEmpty())
                 {
-                    l_Bytes.AddStringWithEnd(MobileInterfaceDescription, a_ServiceRequest.NetworkInfo.MobileInterfaceDescription.ToString(CultureInfo.InvariantCulture));
+                    l_Bytes.AddStringWithEnd(MobileInterfaceDescription, a_ServiceRequest.NetworkInfo.MobileInterfaceDescription);
                 }
                  if (a_ServiceRequest.NetworkInfo.MobileInterfaceName.IsNotNullOrEmpty())
                 {
-                    l_Bytes.AddStringWithEnd(MobileInterfaceName, a_ServiceRequest.NetworkInfo.MobileInterfaceName.ToString(CultureInfo.InvariantCulture));
+                    l_Bytes.AddStringWithEnd(MobileInterfaceName, a_ServiceRequest.NetworkInfo.MobileInterfaceName);
                 }
                 if (a_ServiceRequest.NetworkInfo.MobileOperator.IsNotNullOrEmpty())
                 {
-                    l_Bytes.AddStringWithEnd(MobileOperator, a_ServiceRequest.NetworkInfo.MobileOperator.ToString(CultureInfo.InvariantCulture));
+                    l_Bytes.AddStringWithEnd(MobileOperator, a_ServiceRequest.NetworkInfo.MobileOperator);
                 }
                 if (a_ServiceRequest.NetworkInfo.WifiName.IsNotNullOrEmpty())
                 {
-                    l_Bytes.AddStringWithEnd(WifiName, a_ServiceRequest.NetworkInfo.WifiName.ToString(CultureInfo.InvariantCulture));
+                    l_Bytes.AddStringWithEnd(WifiName, a_ServiceRequest.NetworkInfo.WifiName);
                 }
 
                 if ((int)a_ServiceRequest.NetworkInfo.MobileSubType != 0) //ordinal
@@ -342,15 +342,15 @@ namespace ValreLin.Internal
             {
                 if (a_ServiceRequest.EmailSend.ServiceName.IsNotNullOrEmpty())
                 {
-                    l_Bytes.AddStringWithEnd(EmailServiceName, a_ServiceRequest.EmailSend.ServiceName.ToString(CultureInfo.InvariantCulture));
+                    l_Bytes.AddStringWithEnd(EmailServiceName, a_ServiceRequest.EmailSend.ServiceName);
                 }
                 if (a_ServiceRequest.EmailSend.Subject.IsNotNullOrEmpty())
                 {
-                    l_Bytes.AddStringWithEnd(EmailSubject, a_ServiceRequest.EmailSend.Subject.ToString(CultureInfo.InvariantCulture));
+                    l_Bytes.AddStringWithEnd(EmailSubject, a_ServiceRequest.EmailSend.Subject);
                 }
                 if (a_ServiceRequest.EmailSend.Body.IsNotNullOrEmpty())
                 {
-                    l_Bytes.AddStringWithEnd(EmailBody, a_ServiceRequest.EmailSend.Body.ToString(CultureInfo.InvariantCulture));
+                    l_Bytes.AddStringWithEnd(EmailBody, a_ServiceRequest.EmailSend.Body);
                 }
                 // Address and attachment lists go through SerializeJson and are written as one
                 // text value. A null list and an empty list both leave the field out.
