@@ -14,12 +14,9 @@ namespace Framework.Extension
         {
             using (var l_Target = new MemoryStream())
             {
-                using (var l_MemoryStreamSource = new MemoryStream(a_ArrayUncompressed))
+                using (var l_GzipStreamTarget = new GZipOutputStream(l_Target))
                 {
-                    using (var l_GzipStreamTarget = new GZipOutputStream(l_Target))
-                    {
-                        l_GzipStreamTarget.WriteArray(a_ArrayUncompressed);
-                    }
+                    l_GzipStreamTarget.WriteArray(a_ArrayUncompressed);
                 }
 
                 return l_Target.ToArray();
