@@ -75,7 +75,7 @@ namespace Framework.Base
         private PopupWindow _ListPickerPopupWindow;
         private ListPickerParams _ListPickerParams;
         private Button _ButtonCancel;
-        private Button _ButonMessageOk;
+        private Button _ButtonMessageOk;
         private CheckBox _CheckBoxHide;
         private TextView _TextViewMessage;
         public bool IsActive { get; set; }
@@ -456,12 +456,12 @@ namespace Framework.Base
 
             _ButtonCancel = popupLayout.FindViewById<Button>(Framework.Andro.Common.Resource.Id.button_confirmation_cancel);
             _ButtonCancel.Text = App.Resource.CommonText.Cancel;
-            _ButonMessageOk = popupLayout.FindViewById<Button>(Framework.Andro.Common.Resource.Id.button_message_ok);
-            _ButonMessageOk.Text = App.Resource.CommonText.OK;
+            _ButtonMessageOk = popupLayout.FindViewById<Button>(Framework.Andro.Common.Resource.Id.button_message_ok);
+            _ButtonMessageOk.Text = App.Resource.CommonText.OK;
             // Pads short labels so the button is not too narrow. For example, "OK" becomes four
             // spaces + "OK" + four spaces.
-            if (_ButonMessageOk.Text.Length <= 3)
-                _ButonMessageOk.Text = "    " + _ButonMessageOk.Text + "    ";
+            if (_ButtonMessageOk.Text.Length <= 3)
+                _ButtonMessageOk.Text = "    " + _ButtonMessageOk.Text + "    ";
             _TextViewMessage = popupLayout.FindViewById<TextView>(Framework.Andro.Common.Resource.Id.textview_message);
             _TextViewMessage.Text = a_PopupMessageParams.MessageText;
             _TextViewMessage.TextSize = 20f;
@@ -478,8 +478,8 @@ namespace Framework.Base
 
             // Handlers are attached to the fresh buttons of each newly inflated layout, so they do
             // not stack across popups.
-            _ButonMessageOk.Click += ButonMessageOkOnClick;
-            _ButtonCancel.Click += ButonConfirmCancelOnClick;
+            _ButtonMessageOk.Click += ButtonMessageOkOnClick;
+            _ButtonCancel.Click += ButtonConfirmCancelOnClick;
 
             // Every type except ConfirmCancel hides the cancel button, which leaves OK as the only
             // way to close the popup.
@@ -517,7 +517,7 @@ namespace Framework.Base
             catch (Exception) { _PopupIsShown = false; }
         }
 
-        private void ButonMessageOkOnClick(object a_Sender, EventArgs a_EventArgs)
+        private void ButtonMessageOkOnClick(object a_Sender, EventArgs a_EventArgs)
         {
             // The flag is cleared before the callback runs, so the callback may open another
             // popup.
@@ -533,7 +533,7 @@ namespace Framework.Base
         /// Mirrors the OK handler but runs CancelOrButton2. Both handlers honour the "don't show
         /// again" checkbox.
         /// </summary>
-        private void ButonConfirmCancelOnClick(object a_Sender, EventArgs a_EventArgs)
+        private void ButtonConfirmCancelOnClick(object a_Sender, EventArgs a_EventArgs)
         {
             _PopupIsShown = false;
             if (_CheckBoxHide.Visibility == ViewStates.Visible && _CheckBoxHide.Checked)
