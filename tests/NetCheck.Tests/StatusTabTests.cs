@@ -104,7 +104,7 @@ namespace NetCheck.Tests
             WaitForStatus(AppText.StatusAllAvailable);
             var l_Closed = ActivityMain.Instance;
             // The second launch would show the rating reminder over the other tests' screens.
-            SettingsTests.Popups.Hide(CommonText.AppRetingRemind);
+            SettingsTests.Popups.Hide(CommonText.AppRatingRemind);
 
             _Device.Run("back");
             // With no screen running, a popup or list picker cannot show; later ones must still.

@@ -13,7 +13,7 @@ namespace App.Resource
         /// Indexes translated in every language, in the order Translate takes them:
         /// AboutTitle, AboutBuyFull, AboutRateApp, AboutFeedback, Settings, SettingsLanguageAsDefault,
         /// SettingsLanguageSelect, AppUpdateInfoBody, AppUpdateVersionThis, AppUpdateVersionAvail,
-        /// AppRetingRemind, AppFullVersionRemind, MessageNotAgain, Language, OK, Cancel.
+        /// AppRatingRemind, AppFullVersionRemind, MessageNotAgain, Language, OK, Cancel.
         /// </summary>
         static readonly int[] s_TranslatedIndexes = { 0, 3, 5, 7, 23, 32, 34, 55, 56, 57, 61, 63, 70, 71, 74, 76 };
 

@@ -727,7 +727,7 @@ namespace App.Resource
                 return s_CurrentLangArray[60];
             }
         }
-        public static string AppRetingRemind
+        public static string AppRatingRemind
         {
             get
             {

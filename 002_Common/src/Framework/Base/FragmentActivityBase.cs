@@ -306,14 +306,14 @@ namespace Framework.Base
 					                                                  }),
 				});
 			}
-			else if (AppInfo.ShowRatingReminder && !IsMessageHiddenByUser(App.Resource.CommonText.AppRetingRemind))
+			else if (AppInfo.ShowRatingReminder && !IsMessageHiddenByUser(App.Resource.CommonText.AppRatingRemind))
 			{
 				ShowPopup(new PopupMessageParams()
 				{
-					MessageType = MessageType.ConfirmCancel, MessageText = App.Resource.CommonText.AppRetingRemind, ShowHideMessage = true,
+					MessageType = MessageType.ConfirmCancel, MessageText = App.Resource.CommonText.AppRatingRemind, ShowHideMessage = true,
 					OkOrConfirmOrButton1 = () => Lib.InvokeOnUiThread(()    => 
 					                                                  {
-                                                                          SetMessageHiddenByUser(App.Resource.CommonText.AppRetingRemind);
+                                                                          SetMessageHiddenByUser(App.Resource.CommonText.AppRatingRemind);
 						                                                  OpenMarketplace();
 					                                                  }),
 				});
