@@ -10,12 +10,10 @@ namespace Framework.Api
     public class CommonDataKindsEmail
     {
  
-        // standard_field
         public const string Email = "DATA1";
 
         public const string Type = "DATA2";
 
-        // standard_field
         public const string Label = "DATA3";
     }
 }

@@ -13,22 +13,17 @@ namespace Framework.Api
          * A custom type. The custom label should be supplied by user.
          */
 
-        // standard_value
         public const string Custom = "0";
 
         /**
          * A type of the e-mail address.
          */
-        // standard_value
         public const string Home = "1";
 
-        // standard_value
         public const string Work = "2";
 
-        // standard_value
         public const string Other = "3";
 
-        // standard_value
         public const string Mobile = "4";
 
     }

@@ -27,6 +27,6 @@ namespace Framework.Api
          * if {@link #TYPE} is {@link #TYPE_CUSTOM}.
          * <P>Type: TEXT</P>
          */
-        public const string Label = "DATA3"; // standard_field
+        public const string Label = "DATA3";
     }
 }

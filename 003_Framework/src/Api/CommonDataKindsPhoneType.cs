@@ -20,7 +20,7 @@ namespace Framework.Api
         public const string Home = "1";
         public const string Mobile = "2";
         public const string Work = "3";
-        public const string FaxWork = /* standard_value */ "4";
+        public const string FaxWork = "4";
         public const string FaxHome = "5";
     }
 }
