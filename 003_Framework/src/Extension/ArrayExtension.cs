@@ -658,15 +658,15 @@ namespace Framework.Extension
         /// Using AES data after RSA key.
         /// </summary>
         /// <param name="a_Data2Decrypt">Data to be decrypted.</param>
-        /// <param name="a_PrivateKCapiey">RSA private key to decrypt AES key with.</param>
+        /// <param name="a_PrivateCapiKey">RSA private key to decrypt AES key with.</param>
         /// <returns>Decrypted data.</returns>
-        public static byte[] AesRsaDecryptCombined(this byte[] a_Data2Decrypt, string a_PrivateKCapiey)
+        public static byte[] AesRsaDecryptCombined(this byte[] a_Data2Decrypt, string a_PrivateCapiKey)
         {
-            int RsaEncryptedAesKeyLenth = BitConverter.ToInt32(a_Data2Decrypt.SubArray(0, 4), 0);
-            byte[] RsaEncryptedAesKey = a_Data2Decrypt.SubArray(4, RsaEncryptedAesKeyLenth);
-            byte[] AesEncryptedData = a_Data2Decrypt.SubArray(4 + RsaEncryptedAesKeyLenth);
+            int RsaEncryptedAesKeyLength = BitConverter.ToInt32(a_Data2Decrypt.SubArray(0, 4), 0);
+            byte[] RsaEncryptedAesKey = a_Data2Decrypt.SubArray(4, RsaEncryptedAesKeyLength);
+            byte[] AesEncryptedData = a_Data2Decrypt.SubArray(4 + RsaEncryptedAesKeyLength);
 
-            byte[] AesKey = RsaDecryptWithPrivateCapiKey(RsaEncryptedAesKey, a_PrivateKCapiey);
+            byte[] AesKey = RsaDecryptWithPrivateCapiKey(RsaEncryptedAesKey, a_PrivateCapiKey);
 
             return AesDecrypt(AesEncryptedData, AesKey);
         }
