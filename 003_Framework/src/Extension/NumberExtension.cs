@@ -23,14 +23,14 @@ namespace Framework.Extension
             return string.Format("{0}.{1}.{2}.{3}", d, c, b, a);
         }
 
-        public static string ToIpString(this byte[] a_IpLong)
+        public static string ToIpString(this byte[] a_IpBytes)
         {
             // Bad input gives a placeholder text instead of an exception, so the result can go
             // straight into a log. The bytes are printed in array order.
-            if (a_IpLong == null) return "[NULL IP]";
-            if (a_IpLong.Length != 4) return "[Incorrect IP Bytes]";
+            if (a_IpBytes == null) return "[NULL IP]";
+            if (a_IpBytes.Length != 4) return "[Incorrect IP Bytes]";
 
-            return string.Format("{0}.{1}.{2}.{3}", a_IpLong[0], a_IpLong[1], a_IpLong[2], a_IpLong[3]);
+            return string.Format("{0}.{1}.{2}.{3}", a_IpBytes[0], a_IpBytes[1], a_IpBytes[2], a_IpBytes[3]);
         }
 
         /// <summary>
