@@ -80,7 +80,7 @@ namespace Framework.Net
         /// Loop of the check thread: run one check, then sleep 5 s and poll again while offline, or
         /// block on the event until TriggerRecheck signals when online.
         /// </summary>
-        public void CheckTread()
+        public void CheckThread()
         {
             while (!_StopCheck)
             {
@@ -136,7 +136,7 @@ namespace Framework.Net
             if (_CheckThread == null)
             {
                 _AutoResetEvent = new AutoResetEvent(false);
-                _CheckThread = new Thread(CheckTread);
+                _CheckThread = new Thread(CheckThread);
                 _CheckThread.Start();
             }
             else
