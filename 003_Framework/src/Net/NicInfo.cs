@@ -23,7 +23,7 @@ namespace Framework.Net
     /// Raised only when the source stays mobile across a check but technology, subtype or bandwidth
     /// differs.
     /// </summary>
-    public delegate void MobileParameterChanged(int a_MobileBandwidthInKiloBit, MobileTechnology handler, MobileSubType a_MobileSubType);
+    public delegate void MobileParameterChanged(int a_MobileBandwidthInKiloBit, MobileTechnology a_MobileTechnology, MobileSubType a_MobileSubType);
 
     /// <summary>
     /// Polls the Android connectivity services on a background thread and raises events whenever
