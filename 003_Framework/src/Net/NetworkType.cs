@@ -27,8 +27,8 @@ namespace Framework.Net
 
 
             // Wi-Fi is checked before mobile so a device with both up reports Wifi.
-            NetworkInfo networkInfo2 =  cm.GetNetworkInfo(ConnectivityType.Wifi);
-            if (networkInfo2 != null && networkInfo2.IsConnected)
+            NetworkInfo wifiNetInfo =  cm.GetNetworkInfo(ConnectivityType.Wifi);
+            if (wifiNetInfo != null && wifiNetInfo.IsConnected)
             {
                 // Wifi is connected
                 WifiManager wifi = ((WifiManager) AndroidGlobal.Context.GetSystemService(Context.WifiService));
@@ -38,12 +38,12 @@ namespace Framework.Net
                 string linkSpeedUnits = WifiInfo.LinkSpeedUnits;
                 string ssid = wifi.ConnectionInfo.SSID;
                 int ipAddress = wifi.DhcpInfo.IpAddress;
-                var description = networkInfo2.GetDetailedState();
+                var description = wifiNetInfo.GetDetailedState();
                 return NetworkTypes.Wifi;
             }
 
             NetworkInfo mobileNetInfo = cm.GetNetworkInfo(ConnectivityType.Mobile);
-            var description1 = mobileNetInfo != null ? mobileNetInfo.GetDetailedState() : null;
+            var mobileDescription = mobileNetInfo != null ? mobileNetInfo.GetDetailedState() : null;
 
             TelephonyManager telephonyManager = (TelephonyManager) AndroidGlobal.Context.GetSystemService(Context.TelephonyService);
 
