@@ -125,7 +125,7 @@ namespace Framework.Internet
             using var l_SocketAsyncEventArgs = new SocketAsyncEventArgs();
             l_SocketAsyncEventArgs.RemoteEndPoint = l_Remote;
 
-            var l_SendCompleteAction = new EventHandler<SocketAsyncEventArgs>((a_Sender, a_SocketAsyncEventArgs) =>
+            var l_ConnectCompleteAction = new EventHandler<SocketAsyncEventArgs>((a_Sender, a_SocketAsyncEventArgs) =>
                                                                                   {
                                                                                       if (a_SocketAsyncEventArgs.SocketError == SocketError.Success)
                                                                                       {
@@ -139,12 +139,12 @@ namespace Framework.Internet
                                                                                       _AutoResetEvent.Set();
                                                                                   });
 
-            l_SocketAsyncEventArgs.Completed += l_SendCompleteAction;
+            l_SocketAsyncEventArgs.Completed += l_ConnectCompleteAction;
 
             try
             {
-                var l_SendNext = a_Socket.ConnectAsync(l_SocketAsyncEventArgs);
-                if (l_SendNext)
+                var l_ConnectPending = a_Socket.ConnectAsync(l_SocketAsyncEventArgs);
+                if (l_ConnectPending)
                 {
                     if (a_IpRequestData.ConnectTimeoutMilliseconds == 0)
                     {
@@ -161,7 +161,7 @@ namespace Framework.Internet
                 else
                 {
                     // Synchronous completion does not raise Completed, so the handler runs here.
-                    l_SendCompleteAction(this, l_SocketAsyncEventArgs);
+                    l_ConnectCompleteAction(this, l_SocketAsyncEventArgs);
                 }
             }
             catch (SocketException e)

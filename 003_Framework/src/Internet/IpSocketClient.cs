@@ -82,7 +82,7 @@ namespace Framework.Internet
             var l_SocketAsyncEventArgs = new SocketAsyncEventArgs();
             l_SocketAsyncEventArgs.RemoteEndPoint = l_Remote;
 
-            var l_SendCompleteAction = new EventHandler<SocketAsyncEventArgs>((a_Sender, a_SocketAsyncEventArgs) =>
+            var l_ConnectCompleteAction = new EventHandler<SocketAsyncEventArgs>((a_Sender, a_SocketAsyncEventArgs) =>
                                                                                   {
                                                                                       if (a_SocketAsyncEventArgs.SocketError == SocketError.Success)
                                                                                       {
@@ -99,12 +99,12 @@ namespace Framework.Internet
                                                                                       l_AutoResetEvent.Set();
                                                                                   });
 
-            l_SocketAsyncEventArgs.Completed += l_SendCompleteAction;
+            l_SocketAsyncEventArgs.Completed += l_ConnectCompleteAction;
 
             try
             {
-                var l_SendNext = a_Socket.ConnectAsync(l_SocketAsyncEventArgs);
-                if (l_SendNext)
+                var l_ConnectPending = a_Socket.ConnectAsync(l_SocketAsyncEventArgs);
+                if (l_ConnectPending)
                 {
                     // A timeout of 0 waits with no limit.
                     if (a_IpSocketData.ConnectTimeoutMilliseconds == 0)
@@ -122,7 +122,7 @@ namespace Framework.Internet
                 {
                     // ConnectAsync returned false, meaning it finished synchronously and Completed
                     // will not be raised, so the handler is called directly.
-                    l_SendCompleteAction(this, l_SocketAsyncEventArgs);
+                    l_ConnectCompleteAction(this, l_SocketAsyncEventArgs);
                 }
             }
             catch (SocketException e)
