@@ -296,7 +296,7 @@ namespace Framework.Internet
         /// Sends a 4-byte length block followed by the payload, as the receiver's framing expects;
         /// the prefix uses the platform byte order of BitConverter.
         /// </summary>
-        private bool Send(Socket a_Socket, IpSocketData a_IpRequestData, byte[] a_Bytes2Send)
+        private bool Send(Socket a_Socket, IpSocketData a_IpSocketData, byte[] a_Bytes2Send)
         {
             var l_WasLengthBlock = true;
 
@@ -328,7 +328,7 @@ namespace Framework.Internet
                                                                                       }
                                                                                       else
                                                                                       {
-                                                                                          a_IpRequestData.SocketError = a_SocketAsyncEventArgs.SocketError;
+                                                                                          a_IpSocketData.SocketError = a_SocketAsyncEventArgs.SocketError;
                                                                                       }
 
                                                                                       // Reached after the payload is sent or on any error;
@@ -361,20 +361,20 @@ namespace Framework.Internet
 
             l_SendNextBlock();
 
-            if (a_IpRequestData.SendTimeoutMilliseconds == 0)
+            if (a_IpSocketData.SendTimeoutMilliseconds == 0)
             {
                 l_AutoResetEvent.WaitOne();
             }
-            else if (!l_AutoResetEvent.WaitOne(a_IpRequestData.SendTimeoutMilliseconds))
+            else if (!l_AutoResetEvent.WaitOne(a_IpSocketData.SendTimeoutMilliseconds))
             {
-                a_IpRequestData.IpState = IpState.SendTimeout;
-                a_IpRequestData.SocketError = SocketError.TimedOut;
+                a_IpSocketData.IpState = IpState.SendTimeout;
+                a_IpSocketData.SocketError = SocketError.TimedOut;
                 return false;
             }
 
             if (!l_SendSuccess)
             {
-                a_IpRequestData.IpState = IpState.SendError;
+                a_IpSocketData.IpState = IpState.SendError;
                 return false;
             }
 
