@@ -80,8 +80,7 @@ namespace Framework.Internet
                     // without raising an error.
                     if (a_Data.StatusCode == 200)
                     {
-                         byte[] l_TempByteArray = a_Data.ResponseData.GetSingleArray();
-                         l_Result = l_TempByteArray;
+                         l_Result = a_Data.ResponseData.GetSingleArray();
                     }
                     l_AutoResetEvent.Set(); 
                 };
@@ -560,9 +559,7 @@ namespace Framework.Internet
             if (a_IpHttpClientData.StatusCode >= 400)
             {
                 //when status code indicates error, read body as text
-                string l_ErrorBody =a_IpHttpClientData.ResponseData.GetSingleArray().ToStringUtf8();
-
-                a_IpHttpClientData.ErrorBody = l_ErrorBody;
+                a_IpHttpClientData.ErrorBody = a_IpHttpClientData.ResponseData.GetSingleArray().ToStringUtf8();
 
                 if (System.Diagnostics.Debugger.IsAttached)
                 {
