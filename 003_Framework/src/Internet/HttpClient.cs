@@ -46,7 +46,7 @@ namespace Framework.Internet
 
         public string WebAdressFallback { get; set; }
 
-        public bool NoDistatch { get; set; }
+        public bool NoDispatch { get; set; }
 
         public object Context { get; set; }
 
