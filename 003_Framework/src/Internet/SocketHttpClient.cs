@@ -263,11 +263,11 @@ namespace Framework.Internet
 
 			foreach (string headerLine in headerLines)
 			{
-				string toTrim = headerLine.Trim();
+				string trimmedLine = headerLine.Trim();
 
 				if(isFirstLine)
 				{
-					var segments = toTrim.Split(' ');
+					var segments = trimmedLine.Split(' ');
 					if(segments.Count() >= 2)
 					{
 						headerInfo.HttpVersion = segments[0];
@@ -285,9 +285,9 @@ namespace Framework.Internet
 				{
 					// Only the text up to the second colon is kept as value, and a line without a
 					// colon throws here.
-					string[] toTrims = toTrim.Split(':');
-					string name = toTrims[0].Trim().ToLower();
-					string value = toTrims[1].Trim();
+					string[] lineParts = trimmedLine.Split(':');
+					string name = lineParts[0].Trim().ToLower();
+					string value = lineParts[1].Trim();
 
 					switch (name)
 					{
