@@ -335,8 +335,8 @@ namespace Framework.Internet
 
 			foreach (byte[] buffer in a_Data)
 			{
-			    string path = Encoding.UTF8.GetString(buffer, 0, buffer.Length);
-			    responseText.Append(path);
+			    string text = Encoding.UTF8.GetString(buffer, 0, buffer.Length);
+			    responseText.Append(text);
 			}
 
 			return responseText.ToString();
