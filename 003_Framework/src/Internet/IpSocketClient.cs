@@ -82,7 +82,7 @@ namespace Framework.Internet
             var l_SocketAsyncEventArgs = new SocketAsyncEventArgs();
             l_SocketAsyncEventArgs.RemoteEndPoint = l_Remote;
 
-            var l_SendCompleteAction = new EventHandler<SocketAsyncEventArgs>((a_Sender, a_SocketAsyncEventArgs) =>
+            var l_ConnectCompleteAction = new EventHandler<SocketAsyncEventArgs>((a_Sender, a_SocketAsyncEventArgs) =>
                                                                                   {
                                                                                       if (a_SocketAsyncEventArgs.SocketError == SocketError.Success)
                                                                                       {
@@ -99,12 +99,12 @@ namespace Framework.Internet
                                                                                       l_AutoResetEvent.Set();
                                                                                   });
 
-            l_SocketAsyncEventArgs.Completed += l_SendCompleteAction;
+            l_SocketAsyncEventArgs.Completed += l_ConnectCompleteAction;
 
             try
             {
-                var l_SendNext = a_Socket.ConnectAsync(l_SocketAsyncEventArgs);
-                if (l_SendNext)
+                var l_ConnectPending = a_Socket.ConnectAsync(l_SocketAsyncEventArgs);
+                if (l_ConnectPending)
                 {
                     // A timeout of 0 waits with no limit.
                     if (a_IpSocketData.ConnectTimeoutMilliseconds == 0)
@@ -122,7 +122,7 @@ namespace Framework.Internet
                 {
                     // ConnectAsync returned false, meaning it finished synchronously and Completed
                     // will not be raised, so the handler is called directly.
-                    l_SendCompleteAction(this, l_SocketAsyncEventArgs);
+                    l_ConnectCompleteAction(this, l_SocketAsyncEventArgs);
                 }
             }
             catch (SocketException e)
@@ -296,7 +296,7 @@ namespace Framework.Internet
         /// Sends a 4-byte length block followed by the payload, as the receiver's framing expects;
         /// the prefix uses the platform byte order of BitConverter.
         /// </summary>
-        private bool Send(Socket a_Socket, IpSocketData a_IpRequestData, byte[] a_Bytes2Send)
+        private bool Send(Socket a_Socket, IpSocketData a_IpSocketData, byte[] a_Bytes2Send)
         {
             var l_WasLengthBlock = true;
 
@@ -328,7 +328,7 @@ namespace Framework.Internet
                                                                                       }
                                                                                       else
                                                                                       {
-                                                                                          a_IpRequestData.SocketError = a_SocketAsyncEventArgs.SocketError;
+                                                                                          a_IpSocketData.SocketError = a_SocketAsyncEventArgs.SocketError;
                                                                                       }
 
                                                                                       // Reached after the payload is sent or on any error;
@@ -361,20 +361,20 @@ namespace Framework.Internet
 
             l_SendNextBlock();
 
-            if (a_IpRequestData.SendTimeoutMilliseconds == 0)
+            if (a_IpSocketData.SendTimeoutMilliseconds == 0)
             {
                 l_AutoResetEvent.WaitOne();
             }
-            else if (!l_AutoResetEvent.WaitOne(a_IpRequestData.SendTimeoutMilliseconds))
+            else if (!l_AutoResetEvent.WaitOne(a_IpSocketData.SendTimeoutMilliseconds))
             {
-                a_IpRequestData.IpState = IpState.SendTimeout;
-                a_IpRequestData.SocketError = SocketError.TimedOut;
+                a_IpSocketData.IpState = IpState.SendTimeout;
+                a_IpSocketData.SocketError = SocketError.TimedOut;
                 return false;
             }
 
             if (!l_SendSuccess)
             {
-                a_IpRequestData.IpState = IpState.SendError;
+                a_IpSocketData.IpState = IpState.SendError;
                 return false;
             }
 
