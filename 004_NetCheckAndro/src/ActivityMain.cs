@@ -107,7 +107,7 @@ namespace NetCheck.Andro
 		/// calls do nothing, even from another activity. The current activity must contain
 		/// AdContainerTabLayout.
 		/// </summary>
-		public static void CreadeAdView()
+		public static void CreateAdView()
 		{
 			if (_AdView == null)
 			{

@@ -878,7 +878,7 @@ namespace NetCheck.Andro
 
       // The ad view is created once all three checks have finished, whether or not HTTPS
       // succeeded.
-      Lib.InvokeOnUiThread(ActivityMain.CreadeAdView);
+      Lib.InvokeOnUiThread(ActivityMain.CreateAdView);
 
       if (!l_HttpsSuccess)
       {
