@@ -105,7 +105,7 @@ namespace NetCheck.Andro
     int _WifiConnectAnimationIndex;
 
     private static Object _UpdateLock = new Object();
-    bool l_RescanTrigger;
+    bool _RescanTrigger;
 
     private string WebAdressHttp
     {
@@ -349,7 +349,7 @@ namespace NetCheck.Andro
       // Otherwise the polling thread picks up the flag on its next pass.
       if (_ButtonRescan.Enabled)
       {
-        l_RescanTrigger = true;
+        _RescanTrigger = true;
       }
     }
 
@@ -397,15 +397,15 @@ namespace NetCheck.Andro
           var l_ChangeStatus = _CurrentBasicStatus.HasChange(l_CurrentInfo);
           // During the first 10 polls the view is refreshed even if nothing changed. After that an
           // unchanged status is skipped unless a rescan was asked for.
-          if (l_ChangeStatus == ChangeStatus.NoChange && a_IgnoreChange == false && l_RescanTrigger == false) return;
+          if (l_ChangeStatus == ChangeStatus.NoChange && a_IgnoreChange == false && _RescanTrigger == false) return;
 
           _CurrentBasicStatus = l_CurrentInfo;
           // Only a change in the connecting service or a rescan starts the DNS/HTTP/HTTPS checks.
           // Other changes just redraw the device icons.
-          if (l_ChangeStatus == ChangeStatus.ServiceChange || l_RescanTrigger)
+          if (l_ChangeStatus == ChangeStatus.ServiceChange || _RescanTrigger)
           {
             _BasicStatusIsNew = true;
-            l_RescanTrigger = false;
+            _RescanTrigger = false;
 
             Lib.InvokeOnUiThread(() =>
                                    {
