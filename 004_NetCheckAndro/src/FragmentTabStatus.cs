@@ -1118,11 +1118,11 @@ namespace NetCheck.Andro
     /// This returns the first list entry whose qualifier occurs anywhere in the subtype name,
     /// ignoring case. List order therefore decides between qualifiers that overlap.
     /// </summary>
-    MobileInfoDataItem TryGetMobileInfoFromSubtypeName(string l_SubType)
+    MobileInfoDataItem TryGetMobileInfoFromSubtypeName(string a_SubType)
     {
       foreach (var l_SearchItem in _MobileInfoData.MobileInfoDataList)
       {
-        if (l_SubType.IndexOf(l_SearchItem.SearchQualifier, StringComparison.InvariantCultureIgnoreCase) != -1) return l_SearchItem;
+        if (a_SubType.IndexOf(l_SearchItem.SearchQualifier, StringComparison.InvariantCultureIgnoreCase) != -1) return l_SearchItem;
       }
       return null;
     }
