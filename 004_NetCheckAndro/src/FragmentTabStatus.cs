@@ -1048,13 +1048,13 @@ namespace NetCheck.Andro
           {
             l_BasicStatus.WifiStatus = DeviceStatus.Connected;
             l_BasicStatus.InternetSource = InternetSource.Wifi;
-            var l_WifiInfo = (Android.Net.Wifi.WifiManager)AndroidGlobal.Context.GetSystemService(Context.WifiService);
-            l_BasicStatus.WifiSpeed = l_WifiInfo.ConnectionInfo.LinkSpeed + " mbit";
-            l_BasicStatus.WifiName = l_WifiInfo.ConnectionInfo.SSID;
+            var l_WifiManager = (Android.Net.Wifi.WifiManager)AndroidGlobal.Context.GetSystemService(Context.WifiService);
+            l_BasicStatus.WifiSpeed = l_WifiManager.ConnectionInfo.LinkSpeed + " mbit";
+            l_BasicStatus.WifiName = l_WifiManager.ConnectionInfo.SSID;
             // DhcpInfo.IpAddress is an int in network byte order. On little-endian devices
             // BitConverter.GetBytes gives the octets in display order, for example 0x0101A8C0
             // becomes 192.168.1.1.
-            var l_IpAddress = Java.Net.InetAddress.GetByAddress(BitConverter.GetBytes(l_WifiInfo.DhcpInfo.IpAddress));
+            var l_IpAddress = Java.Net.InetAddress.GetByAddress(BitConverter.GetBytes(l_WifiManager.DhcpInfo.IpAddress));
             l_BasicStatus.WifiIp = l_IpAddress.HostAddress;
           }
         }
