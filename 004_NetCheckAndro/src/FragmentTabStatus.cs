@@ -719,12 +719,12 @@ namespace NetCheck.Andro
     {
       Lib.InvokeOnUiThread(() => _ImageViewCircleOwnIp.Visibility = ViewStates.Visible);
 
-      var l_OwnIpTask = HttpClientHelper.GetString("http://s1.ipservice.example/OwnIp", 10000);
-      if (l_OwnIpTask.Success)
+      var l_OwnIpResult = HttpClientHelper.GetString("http://s1.ipservice.example/OwnIp", 10000);
+      if (l_OwnIpResult.Success)
       {
         // The reply is expected to be "ip|hostname". A body with no '|' would throw when the
         // second part is read.
-        var l_TempArray = l_OwnIpTask.StringResult.Split('|');
+        var l_TempArray = l_OwnIpResult.StringResult.Split('|');
         var l_Ip = l_TempArray[0];
         var l_Dns = l_TempArray[1];
         Lib.InvokeOnUiThread(() =>
