@@ -594,7 +594,7 @@ namespace NetCheck.Andro
       bool l_DnsSuccess = false;
       long l_DnsTime = 0;
       int l_Timeout = 3000;
-      var l_AvarageTimeFirst = true;
+      var l_AverageTimeFirst = true;
       Lib.InvokeOnUiThread(() => _ImageViewCircleDns.Visibility = ViewStates.Visible);
       for (int l_Ctr = 0; l_Ctr < 5; l_Ctr++)
       {
@@ -612,9 +612,9 @@ namespace NetCheck.Andro
             // Only the first answer slower than 500 ms is discarded and retried, because the first
             // lookup on a fresh link may include setup time. A second slow answer is accepted as
             // the measured time.
-            if (l_DnsTime > 500 && l_AvarageTimeFirst)
+            if (l_DnsTime > 500 && l_AverageTimeFirst)
             {
-              l_AvarageTimeFirst = false;
+              l_AverageTimeFirst = false;
               continue;
             }
             l_DnsSuccess = l_Task.Result.AddressList.Length > 0;
