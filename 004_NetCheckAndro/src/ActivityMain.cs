@@ -62,7 +62,7 @@ namespace NetCheck.Andro
 
 		protected override void OnDestroy()
 		{
-			CommonText.OnLanguageChange -= CommonTextOnOnLanguageChange;
+			CommonText.OnLanguageChange -= CommonTextOnLanguageChange;
 			base.OnDestroy();
 		}
 
@@ -99,7 +99,7 @@ namespace NetCheck.Andro
 			if (ScreenHeight >= 1500) TabHeight = 80;
 			_TabFragmentPager.Height = TabHeight;
 			
-			CommonText.OnLanguageChange += CommonTextOnOnLanguageChange;
+			CommonText.OnLanguageChange += CommonTextOnLanguageChange;
 		}
 
 		/// <summary>
@@ -121,7 +121,7 @@ namespace NetCheck.Andro
 			}
 		}
 
-		private void CommonTextOnOnLanguageChange(string a_Language)
+		private void CommonTextOnLanguageChange(string a_Language)
 		{
 			// Indexes 0 to 2 must follow the order of the AddTab calls in CreateTabs.
 			_TabFragmentPager.SetTabText(AppText.PivotItemStatus, 0);
