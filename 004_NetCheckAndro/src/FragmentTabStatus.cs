@@ -105,7 +105,7 @@ namespace NetCheck.Andro
     int _WifiConnectAnimationIndex;
 
     private static Object _UpdateLock = new Object();
-    bool l_RescanTrigger;
+    bool _RescanTrigger;
 
     private string WebAdressHttp
     {
@@ -349,7 +349,7 @@ namespace NetCheck.Andro
       // Otherwise the polling thread picks up the flag on its next pass.
       if (_ButtonRescan.Enabled)
       {
-        l_RescanTrigger = true;
+        _RescanTrigger = true;
       }
     }
 
@@ -397,15 +397,15 @@ namespace NetCheck.Andro
           var l_ChangeStatus = _CurrentBasicStatus.HasChange(l_CurrentInfo);
           // During the first 10 polls the view is refreshed even if nothing changed. After that an
           // unchanged status is skipped unless a rescan was asked for.
-          if (l_ChangeStatus == ChangeStatus.NoChange && a_IgnoreChange == false && l_RescanTrigger == false) return;
+          if (l_ChangeStatus == ChangeStatus.NoChange && a_IgnoreChange == false && _RescanTrigger == false) return;
 
           _CurrentBasicStatus = l_CurrentInfo;
           // Only a change in the connecting service or a rescan starts the DNS/HTTP/HTTPS checks.
           // Other changes just redraw the device icons.
-          if (l_ChangeStatus == ChangeStatus.ServiceChange || l_RescanTrigger)
+          if (l_ChangeStatus == ChangeStatus.ServiceChange || _RescanTrigger)
           {
             _BasicStatusIsNew = true;
-            l_RescanTrigger = false;
+            _RescanTrigger = false;
 
             Lib.InvokeOnUiThread(() =>
                                    {
@@ -594,7 +594,7 @@ namespace NetCheck.Andro
       bool l_DnsSuccess = false;
       long l_DnsTime = 0;
       int l_Timeout = 3000;
-      var l_AvarageTimeFirst = true;
+      var l_AverageTimeFirst = true;
       Lib.InvokeOnUiThread(() => _ImageViewCircleDns.Visibility = ViewStates.Visible);
       for (int l_Ctr = 0; l_Ctr < 5; l_Ctr++)
       {
@@ -612,9 +612,9 @@ namespace NetCheck.Andro
             // Only the first answer slower than 500 ms is discarded and retried, because the first
             // lookup on a fresh link may include setup time. A second slow answer is accepted as
             // the measured time.
-            if (l_DnsTime > 500 && l_AvarageTimeFirst)
+            if (l_DnsTime > 500 && l_AverageTimeFirst)
             {
-              l_AvarageTimeFirst = false;
+              l_AverageTimeFirst = false;
               continue;
             }
             l_DnsSuccess = l_Task.Result.AddressList.Length > 0;
@@ -719,12 +719,12 @@ namespace NetCheck.Andro
     {
       Lib.InvokeOnUiThread(() => _ImageViewCircleOwnIp.Visibility = ViewStates.Visible);
 
-      var l_OwnIpTask = HttpClientHelper.GetString("http://s1.ipservice.example/OwnIp", 10000);
-      if (l_OwnIpTask.Success)
+      var l_OwnIpResult = HttpClientHelper.GetString("http://s1.ipservice.example/OwnIp", 10000);
+      if (l_OwnIpResult.Success)
       {
         // The reply is expected to be "ip|hostname". A body with no '|' would throw when the
         // second part is read.
-        var l_TempArray = l_OwnIpTask.StringResult.Split('|');
+        var l_TempArray = l_OwnIpResult.StringResult.Split('|');
         var l_Ip = l_TempArray[0];
         var l_Dns = l_TempArray[1];
         Lib.InvokeOnUiThread(() =>
@@ -878,7 +878,7 @@ namespace NetCheck.Andro
 
       // The ad view is created once all three checks have finished, whether or not HTTPS
       // succeeded.
-      Lib.InvokeOnUiThread(ActivityMain.CreadeAdView);
+      Lib.InvokeOnUiThread(ActivityMain.CreateAdView);
 
       if (!l_HttpsSuccess)
       {
@@ -1048,13 +1048,13 @@ namespace NetCheck.Andro
           {
             l_BasicStatus.WifiStatus = DeviceStatus.Connected;
             l_BasicStatus.InternetSource = InternetSource.Wifi;
-            var l_WifiInfo = (Android.Net.Wifi.WifiManager)AndroidGlobal.Context.GetSystemService(Context.WifiService);
-            l_BasicStatus.WifiSpeed = l_WifiInfo.ConnectionInfo.LinkSpeed + " mbit";
-            l_BasicStatus.WifiName = l_WifiInfo.ConnectionInfo.SSID;
+            var l_WifiManager = (Android.Net.Wifi.WifiManager)AndroidGlobal.Context.GetSystemService(Context.WifiService);
+            l_BasicStatus.WifiSpeed = l_WifiManager.ConnectionInfo.LinkSpeed + " mbit";
+            l_BasicStatus.WifiName = l_WifiManager.ConnectionInfo.SSID;
             // DhcpInfo.IpAddress is an int in network byte order. On little-endian devices
             // BitConverter.GetBytes gives the octets in display order, for example 0x0101A8C0
             // becomes 192.168.1.1.
-            var l_IpAddress = Java.Net.InetAddress.GetByAddress(BitConverter.GetBytes(l_WifiInfo.DhcpInfo.IpAddress));
+            var l_IpAddress = Java.Net.InetAddress.GetByAddress(BitConverter.GetBytes(l_WifiManager.DhcpInfo.IpAddress));
             l_BasicStatus.WifiIp = l_IpAddress.HostAddress;
           }
         }
@@ -1118,11 +1118,11 @@ namespace NetCheck.Andro
     /// This returns the first list entry whose qualifier occurs anywhere in the subtype name,
     /// ignoring case. List order therefore decides between qualifiers that overlap.
     /// </summary>
-    MobileInfoDataItem TryGetMobileInfoFromSubtypeName(string l_SubType)
+    MobileInfoDataItem TryGetMobileInfoFromSubtypeName(string a_SubType)
     {
       foreach (var l_SearchItem in _MobileInfoData.MobileInfoDataList)
       {
-        if (l_SubType.IndexOf(l_SearchItem.SearchQualifier, StringComparison.InvariantCultureIgnoreCase) != -1) return l_SearchItem;
+        if (a_SubType.IndexOf(l_SearchItem.SearchQualifier, StringComparison.InvariantCultureIgnoreCase) != -1) return l_SearchItem;
       }
       return null;
     }
